@@ -1,0 +1,34 @@
+using Microsoft.VisualStudio.PlatformUI;
+using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
+using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel;
+using System.Windows;
+
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
+{
+    /// <summary>
+    /// Interaction logic for CopySettingsFromWindow.xaml
+    /// </summary>
+    public partial class CopySettingsFromWindow : DialogWindow
+    {
+        /// <summary>
+        /// View model for the dialog, created per window and used as its data context.
+        /// </summary>
+        CopySettingsFromConfigViewModel vm;
+
+        public CopySettingsFromWindow(ushort logicalID)
+        {
+            InitializeComponent();
+            // The logical ID is passed straight to the view model, which decides which controllers
+            // are offered as copy sources.
+            vm = new CopySettingsFromConfigViewModel(logicalID);
+            DataContext = vm;
+        }
+
+        private void btnOK_Click(object sender, RoutedEventArgs e)
+        {
+            // OK only closes the window; no dialog result is set here.
+            this.Close();
+           
+        }
+    }
+}

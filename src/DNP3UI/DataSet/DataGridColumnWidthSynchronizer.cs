@@ -1,0 +1,94 @@
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
+{
+    using System;
+    using System.Linq;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    /// <summary>
+    /// Class to handle column width synchronization from one datagrid to another.
+    /// </summary>
+    public class DataGridColumnWidthSynchronizer
+    {
+        /// <summary>
+        /// Recommended pattern for attached properties
+        /// </summary>
+        public static readonly DependencyProperty SynchronizeWidthWithProperty =
+            DependencyProperty.RegisterAttached(
+                "SynchronizeWidthWith",
+                typeof(DataGrid),
+                typeof(DataGridColumnWidthSynchronizer),
+                new PropertyMetadata(null, SynchronizeWidthWithChanged));
+
+        /// <summary>
+        /// This DependecyPropertyChanged handler is supposed to be called from Source side when
+        /// source data gridView sets its width. the huge lambda expression will be only executed
+        /// when "Width" property of columns is changed.
+        /// </summary>
+        /// <param name="d">Source Datagrid</param>
+        /// <param name="dpce">DependencyPropertyChangedEventArgs</param>
+        private static void SynchronizeWidthWithChanged(DependencyObject d, DependencyPropertyChangedEventArgs dpce)
+        {
+            // The property is set on the target grid, and its value is the source grid whose
+            // widths are copied.
+            if (!(d is DataGrid target))
+            {
+                return;
+            }
+
+            if (!(dpce.NewValue is DataGrid source))
+            {
+                return;
+            }
+
+            // Removing before adding prevents a second subscription when the property is set again
+            // with the same source.
+            source.LayoutUpdated -= Handler;
+            source.LayoutUpdated += Handler;
+
+            // This is the nested handeler
+            void Handler(object sender, EventArgs e)
+            {
+                // The dictionary is rebuilt on every layout pass. Two source columns with the same
+                // header text throw on ToDictionary.
+                var sourceColumns =
+                    (from col in source.Columns
+                     where col.Header != null
+                     select col).ToDictionary(col => col.Header.ToString(), col => col);
+
+                foreach (var tmpColumn in target.Columns)
+                {
+                    var localClubs = tmpColumn.Header?.ToString();
+                    // Columns are matched by header text, and target columns with no matching
+                    // source header keep their own width.
+                    if (localClubs != null && sourceColumns.ContainsKey(localClubs))
+                    {
+                        // The actual rendered width is copied as a fixed width, so star sizing on
+                        // the target column is replaced.
+                        tmpColumn.Width = sourceColumns[localClubs].ActualWidth;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Set the synchronized DataGrid
+        /// </summary>
+        /// <param name="element">The dependency object to set the attached property value on.</param>
+        /// <param name="value">The value of the attached property being set.</param>
+        public static void SetSynchronizeWidthWith(DependencyObject element, DataGrid value)
+        {
+            element.SetValue(SynchronizeWidthWithProperty, value);
+        }
+
+        /// <summary>
+        /// Used to retrieve the value from SynchronizeWidthWithProperty.
+        /// </summary>
+        /// <param name="element">DependencyObject</param>
+        /// <returns>returns object type</returns>
+        public static DataGrid GetSynchronizeWidthWith(DependencyObject element)
+        {
+            return (DataGrid)element.GetValue(SynchronizeWidthWithProperty);
+        }
+    }
+}

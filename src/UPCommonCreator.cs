@@ -1,0 +1,94 @@
+using System;
+using System.Windows.Controls;
+using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
+using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MemBakUI;
+using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
+
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
+{
+    /// <summary>
+    /// Routes a plug-in tag to the creator for its module type; tags that are not
+    /// DeviceInfoTreeTagUP, or whose PhysicalID is not a UP module, get null.
+    /// </summary>
+    public class UPCommonCreator : IFeaturePageCreator
+    {
+        private SerialPortPageCreator serialPortPageCreator = new SerialPortPageCreator();
+        private MembakPageCreator membakPageCreator = new MembakPageCreator();
+        private MotionHSCPageCreator hscPageCreator = new MotionHSCPageCreator();
+        private UPModuleWithChannelsCreatorWPF upModuleWithChannelsCreatorWPF = new UPModuleWithChannelsCreatorWPF();
+
+        public UserControl GetControl(DeviceInfoTreeTag tag)
+        {
+            DeviceInfoTreeTagUP upTag = tag as DeviceInfoTreeTagUP;
+
+            if (upTag == null)
+            {
+                return null;
+            }
+
+            // Stays null for HSC when the configuration page is not supported, so that module
+            // shows no page.
+            UserControl userControl = null;
+
+            if (PPICDConstants.IsUPModule(upTag.PhysicalID))
+            {
+                // UP modules
+                switch ((PhysicalModuleID)upTag.PhysicalID)
+                {
+                    case PhysicalModuleID.UP_ANALOG:
+                    case PhysicalModuleID.UP_DC_INPUT:
+                    case PhysicalModuleID.UP_DC_INPUT_SINK:
+                    case PhysicalModuleID.UP_DC_OUTPUT_SRC_4PT:
+                    case PhysicalModuleID.UP_DC_INPUT_TC_4PT:
+                    case PhysicalModuleID.UP_DC_INPUT_RTD_4PT:
+                        userControl = upModuleWithChannelsCreatorWPF.GetControl(upTag);
+                        break;
+
+                    // These ones are pass-through        
+                    case PhysicalModuleID.MEMBAK_SD:
+                    case PhysicalModuleID.MEMBAK_RTC:
+                    case PhysicalModuleID.MEMBAK_RTC_SD:
+                        userControl = membakPageCreator.GetControl(upTag);
+                        break;
+                    case PhysicalModuleID.SER_2PORT:
+                        // The tag passed here is a DeviceInfoTreeTagUP, so the serial creator only
+                        // accepts it if its Category is CAT_Serial or CAT_UPInstance; otherwise it
+                        // returns null.
+                        userControl = serialPortPageCreator.GetControl(upTag);
+                        break;
+
+                    // This is a special case for HSC.
+                    case PhysicalModuleID.UP_HSC:
+                        if (SuperTDB.Instance.IsHSCConfigPageSupported)
+                        {
+                            userControl = hscPageCreator.GetControl(upTag);
+                        }
+                        break;
+
+                    // Unlisted UP modules go to the channels creator, which returns null for any
+                    // type it has no view for.
+                    default:
+                        return upModuleWithChannelsCreatorWPF.GetControl(upTag);
+                }
+            }
+            return userControl;
+        }
+
+        /// <summary>
+        /// Only the serial creator is reset; the memory backup, HSC and channel pages keep their
+        /// state.
+        /// </summary>
+        public void ResetControl()
+        {
+            serialPortPageCreator.ResetControl();
+        }
+
+        /// <summary>
+        /// Returns null because the view model belongs to whichever inner creator built the page.
+        /// </summary>
+        public CCWViewModelBase GetViewModel(Guid featurePageCategory)
+        {
+            return null;
+        }
+    }
+}
