@@ -1,0 +1,125 @@
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+
+    /// <summary>
+    /// The metadata of the controller families: which features the controller of the open project has.
+    /// A controller belongs to the family that its catalog id starts with.
+    /// </summary>
+    public class SuperTDB
+    {
+        private static readonly List<ControllerFamily> Families = new List<ControllerFamily>
+        {
+            new ControllerFamily("Micro810") { NumEII = 0 },
+            new ControllerFamily("Micro820") { NumEII = 4, IsDNP3Supported = true, IsDatalogSupported = true, IsRecipeSupported = true, IsHSCConfigPageSupported = true },
+            new ControllerFamily("Micro830") { NumEII = 8, IsMotionSupported = true, IsHSCConfigPageSupported = true },
+            new ControllerFamily("Micro850") { NumEII = 8, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true },
+            new ControllerFamily("Micro870") { NumEII = 8, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true, IsLargeModel = true, IsRetentiveDataMemorySupported = true },
+        };
+
+        static SuperTDB()
+        {
+            Instance = new SuperTDB();
+        }
+
+        private SuperTDB()
+        {
+        }
+
+        public static SuperTDB Instance { get; private set; }
+
+        public bool IsMicro810
+        {
+            get { return Family.Name == "Micro810"; }
+        }
+
+        public bool IsMotionSupported
+        {
+            get { return Family.IsMotionSupported; }
+        }
+
+        public bool IsDNP3Supported
+        {
+            get { return Family.IsDNP3Supported; }
+        }
+
+        public bool IsDatalogSupported
+        {
+            get { return Family.IsDatalogSupported; }
+        }
+
+        public bool IsRecipeSupported
+        {
+            get { return Family.IsRecipeSupported; }
+        }
+
+        public bool IsHSCConfigPageSupported
+        {
+            get { return Family.IsHSCConfigPageSupported; }
+        }
+
+        public bool IsRetentiveDataMemorySupported
+        {
+            get { return Family.IsRetentiveDataMemorySupported; }
+        }
+
+        /// <summary>
+        /// The number of embedded event input interrupts.
+        /// </summary>
+        public int NumEII
+        {
+            get { return Family.NumEII; }
+        }
+
+        public bool IsLargeModelController(string catalogID)
+        {
+            return FamilyOf(catalogID).IsLargeModel;
+        }
+
+        private ControllerFamily Family
+        {
+            get
+            {
+                ControllerObject controller = DeviceInfo.Instance.Controller;
+                return FamilyOf(controller == null ? null : controller.CatalogID);
+            }
+        }
+
+        private static ControllerFamily FamilyOf(string catalogID)
+        {
+            return Families.FirstOrDefault(f => catalogID != null && catalogID.StartsWith(f.Name, StringComparison.OrdinalIgnoreCase))
+                ?? ControllerFamily.Unknown;
+        }
+
+        private class ControllerFamily
+        {
+            public static readonly ControllerFamily Unknown = new ControllerFamily(string.Empty);
+
+            public ControllerFamily(string name)
+            {
+                Name = name;
+            }
+
+            public string Name { get; private set; }
+
+            public int NumEII { get; set; }
+
+            public bool IsMotionSupported { get; set; }
+
+            public bool IsDNP3Supported { get; set; }
+
+            public bool IsDatalogSupported { get; set; }
+
+            public bool IsRecipeSupported { get; set; }
+
+            public bool IsHSCConfigPageSupported { get; set; }
+
+            public bool IsRetentiveDataMemorySupported { get; set; }
+
+            public bool IsLargeModel { get; set; }
+        }
+    }
+}

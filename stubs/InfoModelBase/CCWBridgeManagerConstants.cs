@@ -1,0 +1,21 @@
+// Stand-in for the keys of the IDE's message bridge (its messages and the values it serves).
+namespace TorvaZa.GarriTia.InfoModelBase
+{
+    public static class CCWBridgeManagerConstants
+    {
+        public const string CCWProjectClosed = "CCWProjectClosed";
+
+        /// <summary>
+        /// Asks the host to relabel the node of a PTO axis; the value of the same key is the axis's logical id.
+        /// </summary>
+        public const string CCWAxisNodeLabelChanged = "CCWAxisNodeLabelChanged";
+
+        /// <summary>
+        /// Asks the host to relabel the node of a feedback axis; the value of the same key is the axis's logical id.
+        /// </summary>
+        public const string CCWFBAxisNodeLabelChanged = "CCWFBAxisNodeLabelChanged";
+
+        public const string ControllerPassword = "ControllerPassword";
+        public const string Resource = "Resource";
+    }
+}
