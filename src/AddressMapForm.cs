@@ -20,7 +20,6 @@ using TorvaZa.GarriTia.PPICDAdapters;
 using RA.CCW.RunModeDownload;
 using RA.CCW.Micro800Controller;
 
-using ISFCBasics = ISaGRAF.Acf.Basics;
 using ISFControl = ISaGRAF.Acf.Control;
 using ISFControlImperative = ISaGRAF.Acf.Control.Imperative;
 using ISFAcfElement = ISaGRAF.Acf;

@@ -110,7 +110,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             // OK and Apply need the old password to be empty or at least 6 characters, and the two
             // new entries to be equal.
-            if ((text_OldPassword.Text.Length >= 6) || (text_OldPassword.Text.Length == 0))
+            if (text_OldPassword.Text.Length >= 6 && (text_NewPassword.Text.Length >= 6 || text_NewPassword.Text.Length == 0))
             {
                 if (text_NewPassword.Text == text_NewPasswordConfirm.Text)
                 {
@@ -148,7 +148,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             }
 
             // Same rule, keyed on the confirmation's length.
-            if ((text_NewPasswordConfirm.Text.Length >= 6) || (text_NewPasswordConfirm.Text.Length == 0))
+            if (text_OldPassword.Text.Length >= 6 && ((text_NewPasswordConfirm.Text.Length >= 6) || (text_NewPasswordConfirm.Text.Length == 0)))
             {
                 if (text_NewPassword.Text == text_NewPasswordConfirm.Text)
                 {

@@ -1112,7 +1112,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 this.DialogResult = DialogResult.OK;
                 this.Close();
                 // The listener is notified after the dialog has closed.
-                this.evtUpdateDataContext.Invoke();
+                this.evtUpdateDataContext?.Invoke();
             }
         }
 
@@ -1138,7 +1138,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                     this.UpdateInterruptInfo();
                 }
                 // Listeners are notified after each successful apply, while the dialog stays open.
-                this.evtUpdateDataContext.Invoke();
+                this.evtUpdateDataContext?.Invoke();
             }
         }
 

@@ -257,7 +257,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             return vm;
         }
 
-        public void NavigateTo(Guid guid, ushort? slot)
+        public void NavigateTo(Guid guid, ushort? slot = null)
         {
             // The event is invoked without a null check, so it throws if nothing has subscribed.
             EvtInvokeSpecificView(guid, slot);

@@ -3,9 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 
-using Micro800DeviceDetailsDataModel;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
-using TorvaZa.GarriTia.Micro800.Globalization;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 {

@@ -151,6 +151,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             if (textPassword.Text != string.Empty && textPassword.Text.Length >= 6 && textPassword.Text.Length <= 256)
             {
                 textPasswordConfirm.Enabled = true;
+                OnConfirmPasswordTextChanged(sender, e);
             }
             else
             {
@@ -224,7 +225,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             else
             {
                 CheckBoxPWEnable.CheckState = CheckState.Unchecked;
-                CheckBoxPWEnable.Enabled = true;
+                CheckBoxPWEnable.Enabled = passwordProvider != null;
 
                 textPassword.Text = string.Empty;
                 textPassword.Enabled = false;

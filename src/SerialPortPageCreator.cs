@@ -3,7 +3,6 @@ using System;
 using System.Windows.Controls;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
-using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Resources;
 using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using System.Diagnostics.CodeAnalysis;
-using TorvaZa.GarriTia.Logger;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages

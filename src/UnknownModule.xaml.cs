@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using TorvaZa.GarriTia.CCWHelpContext;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
 using TorvaZa.GarriTia.CCWUtilities;
-using TorvaZa.GarriTia.Logger;
 using System.Windows.Controls.Primitives;
 using System.Diagnostics.CodeAnalysis;
 

@@ -32,6 +32,26 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         }
 
         /// <summary>
+        /// Pushes the value of <paramref name="property"/> (a DependencyProperty) of the text control
+        /// <paramref name="sender"/> to its binding source.
+        /// </summary>
+        public static void NotifyControlTextChange<T>(object sender, object property)
+        {
+            var element = sender as System.Windows.FrameworkElement;
+            var dependencyProperty = property as System.Windows.DependencyProperty;
+            if (!(sender is T) || element == null || dependencyProperty == null)
+            {
+                return;
+            }
+
+            System.Windows.Data.BindingExpression binding = element.GetBindingExpression(dependencyProperty);
+            if (binding != null)
+            {
+                binding.UpdateSource();
+            }
+        }
+
+        /// <summary>
         /// Reads the view model's values again from the configuration.
         /// </summary>
         public virtual void UpdateDataObjects()

@@ -18,6 +18,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
             new ControllerFamily("Micro830") { NumEII = 8, IsMotionSupported = true, IsHSCConfigPageSupported = true },
             new ControllerFamily("Micro850") { NumEII = 8, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true },
             new ControllerFamily("Micro870") { NumEII = 8, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true, IsLargeModel = true, IsRetentiveDataMemorySupported = true },
+            new ControllerFamily("Micro800Simulator") { NumEII = 8, IsSimulator = true },
         };
 
         static SuperTDB()
@@ -64,6 +65,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
         public bool IsRetentiveDataMemorySupported
         {
             get { return Family.IsRetentiveDataMemorySupported; }
+        }
+
+        /// <summary>
+        /// True when the project's controller is the software simulator, which has a simplified Ethernet page.
+        /// </summary>
+        public bool IsSimulator
+        {
+            get { return Family.IsSimulator; }
         }
 
         /// <summary>
@@ -120,6 +129,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
             public bool IsRetentiveDataMemorySupported { get; set; }
 
             public bool IsLargeModel { get; set; }
+
+            public bool IsSimulator { get; set; }
         }
     }
 }

@@ -21,9 +21,22 @@ namespace RA.CCW.Logger
             return new CCWLogger(type == null ? string.Empty : type.FullName);
         }
 
+        /// <summary>
+        /// Logs a message as it is (a message with no arguments is not a format string).
+        /// </summary>
+        public void ErrorFormat(string message)
+        {
+            Write("ERROR", message);
+        }
+
         public void ErrorFormat(string format, params object[] args)
         {
             Write("ERROR", string.Format(CultureInfo.InvariantCulture, format, args));
+        }
+
+        public void DebugFormat(string format, params object[] args)
+        {
+            Write("DEBUG", string.Format(CultureInfo.InvariantCulture, format, args));
         }
 
         private void Write(string level, string message)

@@ -12,13 +12,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 {
     public partial class ArchiveManager : Window
     {
-        private readonly ArchiveManagerViewModel arcManagerViewModel = null;
-        public ArchiveManager(ArchiveManagerViewModel viewModel)
-        {
-            InitializeComponent();
-            this.arcManagerViewModel = viewModel;
-            DataContext = this.arcManagerViewModel;
-        }
+        private ArchiveManagerViewModel arcManagerViewModel => DataContext as ArchiveManagerViewModel;
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {

@@ -14,7 +14,6 @@ using System;
 using System.Linq;
 using Microsoft.VisualStudio.Shell;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework;
-using DeviceConfigurationPresenterInterface.EditorFramework;
 using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI

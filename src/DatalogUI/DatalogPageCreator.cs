@@ -1,8 +1,5 @@
-using Micro800DeviceDetailsDataModel;
 using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 using TorvaZa.GarriTia.CCWUtilities;
-using TorvaZa.GarriTia.DesignUX.Constants;
-using TorvaZa.GarriTia.DesignUX.UIComponentHelper;
 
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog;
@@ -178,6 +175,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
             if (e.LeftButton == MouseButtonState.Pressed)
             {
                 DataGridRow ob = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
+                if (ob != null) ob.IsSelected = true;
                 // SelectedVariable is read before the null check on datalogViewModel, so that
                 // check never guards the first access.
                 if ((null != ob) && (null != this.datalogViewModel.SelectedVariable) && (null!= this.datalogViewModel) && (this.datalogViewModel.IsViewEditable))

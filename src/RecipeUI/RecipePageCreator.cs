@@ -8,10 +8,7 @@ using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
 using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Recipe;
 using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 using TorvaZa.GarriTia.CCWUtilities;
-using TorvaZa.GarriTia.UIHelper;
 using System.Windows.Controls.Primitives;
-using TorvaZa.GarriTia.Globalization.Micro800;
-using TorvaZa.GarriTia.RunModeDownload;
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
 {
 	internal class RecipePageCreator : IFeaturePageCreator
@@ -183,6 +180,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
                 // A click on a header or empty area has no DataGridRow ancestor and starts no
                 // drag.
                 DataGridRow dataGridRow = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
+                if (dataGridRow != null) dataGridRow.IsSelected = true;
                 // SelectedVariable is read before the recipeViewModel null check, so that check
                 // cannot prevent a null reference here.
                 if (dataGridRow != null && this.recipeViewModel.SelectedVariable != null && recipeViewModel != null && this.recipeViewModel.IsViewEditable)

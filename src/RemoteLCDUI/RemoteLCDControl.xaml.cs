@@ -1,4 +1,3 @@
-using TorvaZa.GarriTia.Registry;
 using System.Windows;
 using System.Windows.Controls;
 using TorvaZa.GarriTia.CCWHelpContext;

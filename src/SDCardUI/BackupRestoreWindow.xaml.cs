@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using Microsoft.VisualStudio.PlatformUI;
 using RA.CCW.Micro800.Globalization;
 using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
-using TorvaZa.GarriTia.CCWHelpProvider;
-using TorvaZa.GarriTia.UiHelper;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SDCardUI
 {

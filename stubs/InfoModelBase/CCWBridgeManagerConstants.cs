@@ -5,6 +5,9 @@ namespace TorvaZa.GarriTia.InfoModelBase
     {
         public const string CCWProjectClosed = "CCWProjectClosed";
 
+        /// <summary>Asks the IDE to open the editor of the program unit whose name is the value of this key.</summary>
+        public const string NavigateToPou = "NavigateToPou";
+
         /// <summary>
         /// Asks the host to relabel the node of a PTO axis; the value of the same key is the axis's logical id.
         /// </summary>

@@ -83,5 +83,19 @@ namespace RA.CCW.Micro800Controller
                 channelCounters[name] = 0;
             }
         }
+
+        // Data log and recipe files (area E): the controller mode and the files on its memory card.
+
+        /// <summary>
+        /// True while the controller runs its program; false = program mode.
+        /// </summary>
+        public bool IsRunMode { get; set; }
+
+        public bool IsMemoryCardPresent { get; set; }
+
+        /// <summary>
+        /// The files on the memory card: path on the card (e.g. "Datalog/DataSet1/20260101/file.csv") and content.
+        /// </summary>
+        public System.Collections.Generic.IDictionary<string, byte[]> MemoryCardFiles { get; } = new System.Collections.Generic.Dictionary<string, byte[]>();
     }
 }

@@ -1,0 +1,74 @@
+namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
+{
+    using System.Collections.ObjectModel;
+    using RA.CCW.Micro800Controller;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+
+    /// <summary>
+    /// The channel page of the plug-in I/O module in one slot: one row per channel. The rows write their edits
+    /// into the configuration; UpdateDataObjects reads the module again (after undo/redo, or after an edit).
+    /// </summary>
+    public class UPModuleWithChannelsViewModel : CCWViewModelBase
+    {
+        private readonly int slot;
+        private readonly int physicalID;
+        private UPModuleObject module;
+
+        public UPModuleWithChannelsViewModel(int slot, int physicalID)
+        {
+            this.slot = slot;
+            this.physicalID = physicalID;
+            Channels = new ObservableCollection<UPChannelViewModel>();
+            UpdateDataObjects();
+        }
+
+        public int Slot
+        {
+            get { return slot; }
+        }
+
+        public string CatalogNumber
+        {
+            get { return module == null ? string.Empty : module.CatalogNumber; }
+        }
+
+        public bool IsOnline
+        {
+            get { return ConnectedController.Instance.IsOnline; }
+        }
+
+        public ObservableCollection<UPChannelViewModel> Channels { get; private set; }
+
+        /// <summary>
+        /// Reads the module of the slot again; a slot without a configured module gets one of the tag's type.
+        /// </summary>
+        public override void UpdateDataObjects()
+        {
+            UPModuleObject current = UPModuleObject.FindInSlot(slot);
+            if (current == null)
+            {
+                current = new UPModuleObject((ushort)slot, (ushort)physicalID);
+                DeviceInfo.Instance.AddObject(current);
+            }
+
+            if (current != module || Channels.Count != current.Channels.Count)
+            {
+                module = current;
+                Channels.Clear();
+                foreach (UPModuleChannel channel in module.Channels)
+                {
+                    Channels.Add(new UPChannelViewModel(module, channel));
+                }
+            }
+            else
+            {
+                foreach (UPChannelViewModel row in Channels)
+                {
+                    row.Refresh();
+                }
+            }
+
+            OnPropertyChanged(string.Empty);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserInterrupt
+{
+    /// <summary>
+    /// One row of the user interrupt list: a configured interrupt and the program it runs.
+    /// </summary>
+    public class Interrupt
+    {
+        public Interrupt(int interruptInstance, string interruptType, string group, string programName)
+        {
+            InterruptInstance = interruptInstance;
+            InterruptType = interruptType;
+            Group = group;
+            ProgramName = programName;
+        }
+
+        public int InterruptInstance { get; private set; }
+
+        public string InterruptType { get; private set; }
+
+        public string Group { get; private set; }
+
+        public string ProgramName { get; private set; }
+    }
+}

@@ -1,0 +1,94 @@
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
+{
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+
+    /// <summary>
+    /// The data sets of a data log or of the recipes: each set has a name and the variables it holds.
+    /// </summary>
+    public class DataSetConfiguration : CIPObject
+    {
+        /// <summary>
+        /// Class of the data log configuration.
+        /// </summary>
+        public static readonly Guid DatalogClassId = new Guid("9f3a6c41-2d7b-4e0a-8b15-6e2f1c9d4a01");
+
+        /// <summary>
+        /// Class of the recipe configuration.
+        /// </summary>
+        public static readonly Guid RecipeClassId = new Guid("9f3a6c41-2d7b-4e0a-8b15-6e2f1c9d4a02");
+
+        public DataSetConfiguration(Guid classId, string setNamePrefix, int setCount, int maxVariablesPerSet)
+            : base(classId, 1)
+        {
+            MaxVariablesPerSet = maxVariablesPerSet;
+            DataSets = new List<DataSetEntry>();
+            for (int i = 1; i <= setCount; i++)
+            {
+                DataSets.Add(new DataSetEntry(setNamePrefix + i));
+            }
+        }
+
+        public int MaxVariablesPerSet { get; private set; }
+
+        public List<DataSetEntry> DataSets { get; private set; }
+
+        /// <summary>
+        /// Finds the configuration of <paramref name="classId"/> in the project, adding an empty one when there is none.
+        /// </summary>
+        public static DataSetConfiguration FindOrCreate(Guid classId, string setNamePrefix, int setCount, int maxVariablesPerSet)
+        {
+            DataSetConfiguration configuration = DeviceInfo.Instance.FindObject<DataSetConfiguration>(classId);
+            if (configuration == null)
+            {
+                configuration = new DataSetConfiguration(classId, setNamePrefix, setCount, maxVariablesPerSet);
+                DeviceInfo.Instance.AddObject(configuration);
+            }
+
+            return configuration;
+        }
+    }
+
+    /// <summary>
+    /// One data set: its name and the names of its variables.
+    /// </summary>
+    public class DataSetEntry : INotifyPropertyChanged
+    {
+        private readonly List<string> variables = new List<string>();
+
+        public DataSetEntry(string name)
+        {
+            Name = name;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string Name { get; set; }
+
+        public IList<string> Variables
+        {
+            get { return variables.AsReadOnly(); }
+        }
+
+        public int VariableCount
+        {
+            get { return variables.Count; }
+        }
+
+        /// <summary>
+        /// Adds a variable that the set does not hold yet. Returns false when it holds it already.
+        /// </summary>
+        public bool AddVariable(string variable)
+        {
+            if (variables.Contains(variable))
+            {
+                return false;
+            }
+
+            variables.Add(variable);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(VariableCount)));
+            return true;
+        }
+    }
+}

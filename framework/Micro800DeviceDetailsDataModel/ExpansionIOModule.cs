@@ -1,0 +1,18 @@
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
+{
+    /// <summary>
+    /// One module on the expansion bus: its catalog number and its skip counter (how many scans are skipped
+    /// between two scans of the module; 0 = scanned every time).
+    /// </summary>
+    public class ExpansionIOModule
+    {
+        public ExpansionIOModule(string catalogNumber)
+        {
+            CatalogNumber = catalogNumber;
+        }
+
+        public string CatalogNumber { get; private set; }
+
+        public int SkipCounter { get; set; }
+    }
+}

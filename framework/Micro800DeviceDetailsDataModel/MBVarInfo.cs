@@ -1,0 +1,18 @@
+namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
+{
+    /// <summary>
+    /// How much of a Modbus table a mapped variable takes: one unit per coil or per 16-bit register.
+    /// </summary>
+    public class MBVarInfo
+    {
+        public MBVarInfo(int size)
+        {
+            Size = size;
+        }
+
+        /// <summary>
+        /// The number of coils (BOOL) or registers the variable takes.
+        /// </summary>
+        public int Size { get; private set; }
+    }
+}

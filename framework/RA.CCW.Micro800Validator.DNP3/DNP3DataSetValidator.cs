@@ -1,0 +1,11 @@
+namespace RA.CCW.Micro800Validator.DNP3
+{
+    using RA.CCW.Micro800Validator.Interface.DNP3;
+
+    /// <summary>
+    /// The validator of the DNP3 data sets.
+    /// </summary>
+    public class DNP3DataSetValidator : IDNP3DataSetValidator
+    {
+    }
+}

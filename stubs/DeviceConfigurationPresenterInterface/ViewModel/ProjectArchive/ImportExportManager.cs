@@ -1,0 +1,67 @@
+// Stand-in for the IDE project system's export/import of a project archive and its edition licence check.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Micro800Tests")]
+
+namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ProjectArchive
+{
+    using System.IO;
+
+    /// <summary>
+    /// Exports the open project into an archive file and imports one; tells the edition of the product.
+    /// </summary>
+    public static class ImportExportManager
+    {
+        /// <summary>
+        /// True only in the developer edition. This product is not the developer edition; only a test may set it.
+        /// </summary>
+        public static bool IsDeveloperEdition { get; internal set; }
+
+        /// <summary>
+        /// The folder last used for an export or import.
+        /// </summary>
+        public static string ImportExportPath { get; set; } = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+
+        /// <summary>
+        /// The file of the open project (set by the host when it opens a project).
+        /// </summary>
+        public static string ProjectFilePath { get; set; }
+
+        /// <summary>
+        /// Whether the last export included the project archives.
+        /// </summary>
+        public static bool LastExportIncludedRevisions { get; private set; }
+
+        /// <summary>
+        /// Writes the open project into <paramref name="path"/>.
+        /// </summary>
+        public static void ExportProject(string path, bool includeRevisionFiles)
+        {
+            if (string.IsNullOrEmpty(ProjectFilePath) || !File.Exists(ProjectFilePath))
+            {
+                throw new FileNotFoundException("No project is open.", ProjectFilePath);
+            }
+
+            File.Copy(ProjectFilePath, path, true);
+            LastExportIncludedRevisions = includeRevisionFiles;
+        }
+
+        /// <summary>
+        /// Puts the project of the archive <paramref name="path"/> in place of the open one (opens it when none is open).
+        /// </summary>
+        public static void ImportProject(string path)
+        {
+            if (!File.Exists(path))
+            {
+                throw new FileNotFoundException("The archive does not exist.", path);
+            }
+
+            if (string.IsNullOrEmpty(ProjectFilePath))
+            {
+                ProjectFilePath = path;
+            }
+            else
+            {
+                File.Copy(path, ProjectFilePath, true);
+            }
+        }
+    }
+}
