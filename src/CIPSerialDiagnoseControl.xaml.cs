@@ -33,6 +33,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 duplicateRevTlb.SetValue(Grid.RowProperty, 5);
                 badCountersRevLbl.SetValue(Grid.RowProperty, 7);
                 badCountersRevTlb.SetValue(Grid.RowProperty, 7);                
+                // The ENQ row is not counted in user mode; it would sit under the duplicate row.
+                enqRevLbl.Visibility = System.Windows.Visibility.Collapsed;
+                enqRevTlb.Visibility = System.Windows.Visibility.Collapsed;
             }
             else
             {

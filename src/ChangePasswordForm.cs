@@ -108,8 +108,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 }
             }
 
-            // OK and Apply need the old password to be empty or at least 6 characters, and the two
-            // new entries to be equal.
+            // OK and Apply need the old password to be at least 6 characters, the new one empty or at
+            // least 6, and the two new entries to be equal.
             if (text_OldPassword.Text.Length >= 6 && (text_NewPassword.Text.Length >= 6 || text_NewPassword.Text.Length == 0))
             {
                 if (text_NewPassword.Text == text_NewPasswordConfirm.Text)
@@ -166,6 +166,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 btn_OK.Enabled = false;
                 btn_Apply.Enabled = false;
             }
+        }
+
+        private void OnHelp(object sender, EventArgs e)
+        {
+            Utilities.Utility.DisplayF1HelpTopic("ChangePasswordForm");
         }
 
         private void OnOK(object sender, EventArgs e)
@@ -275,6 +280,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             resources.ApplyResources(this.btn_Help, "btn_Help");
             this.btn_Help.Name = "btn_Help";
             this.btn_Help.UseVisualStyleBackColor = true;
+            this.btn_Help.Click += new EventHandler(this.OnHelp);
             // 
             // ChangePasswordForm
             // 

@@ -17,6 +17,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
     {
         private ControllerDiagnosticPageControl diagnoseControl;
 
+        private ControllerDiagnosticViewModel lastDiagnosticVm;
+
         public UserControl CreateControl()
         {
             if (diagnoseControl == null)
@@ -52,6 +54,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // Argument order must match the ControllerDiagnosticViewModel constructor; the display
             // module argument is null except on the Micro810.
             var diagnosticVm = new ControllerDiagnosticViewModel(GetMemoryCardViewModel(), GetStartupViewModel(), GetGeneralViewModel(), GetRTCViewModel(), GetLCDModuleViewModel());
+            // The model replaced here stops following the configuration; the new one follows it from the first show.
+            lastDiagnosticVm?.CleanUp();
+            diagnosticVm.InitializeEvents();
+            diagnosticVm.SetOnlineModuleList();
+            lastDiagnosticVm = diagnosticVm;
             return diagnosticVm;
         }
 

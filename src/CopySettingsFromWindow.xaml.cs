@@ -26,7 +26,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            // OK only closes the window; no dialog result is set here.
+            // OK copies the chosen axis's settings and closes the window; Cancel (IsCancel) closes it unchanged.
+            vm.Copy();
             this.Close();
            
         }

@@ -67,6 +67,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             }
         }
 
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (ethernetControlViewModel != null)
+            {
+                ethernetControlViewModel.UpdatePageShown(false);
+            }
+        }
+
         private void IpAddressTextBox_GotFocus(object sender, RoutedEventArgs e)
         {
             IPAddressBox.SetFocus();

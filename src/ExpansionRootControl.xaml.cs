@@ -45,9 +45,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         void ExpansionsListViewControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Once navigation has run, the skip-counter subscription below is also skipped, so
-            // chart and settings refreshes do not happen for this load.
-            if (!_navigationHandled)
+            // Once navigation has run, its selection stays; the skip-counter subscription is
+            // made either way, so chart and settings refreshes happen for this load.
             {
                 var viewModel = DataContext as ExpansionIORootViewModel;
 
@@ -57,7 +56,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 {
                     var items = ExpansionsListViewControl.FindChildrenOfType<ListViewItem>();
 
-                    if (items.Any())
+                    if (!_navigationHandled && items.Any())
                     {
                         items.First().IsSelected = true;
                     }
@@ -90,14 +89,17 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 ExpansionsListViewControl.Focus();
                 ExpansionsListViewControl.SelectedItems.Clear();
                 // Level1 is treated as a 1-based module position, so "1" selects container index
-                // 0. A non-numeric value makes int.Parse throw, since CanHandleNavigation only
-                // checks that Level1 is not empty. A container that has not been generated yet
-                // comes back null and nothing is selected.
+                // 0. CanHandleNavigation lets only a positive number through. A container that has
+                // not been generated yet comes back null; the module is then selected by index.
                 var listViewItem = listView.ItemContainerGenerator.ContainerFromIndex(int.Parse(navContext.Level1) - 1) as ListViewItem;
 
                 if (listViewItem != null)
                 {
                     listViewItem.IsSelected = true;
+                }
+                else
+                {
+                    ExpansionsListViewControl.SelectedIndex = int.Parse(navContext.Level1) - 1;
                 }
                 // Set even when no item was found, so the later Loaded handler skips its default
                 // selection of the first module and does not override the navigation target.
@@ -109,8 +111,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         {
             var navContext = context as Micro800FeaturePageControlNavigationContext;
 
-            // Level1 must be present because HandleNavigation parses it as the module number.
-            if (navContext != null && !string.IsNullOrEmpty(navContext.Level1) && navContext.PageName.Equals("ExpansionIO"))
+            // Level1 must be a module number (from 1) because HandleNavigation parses it.
+            int moduleNumber;
+            if (navContext != null && int.TryParse(navContext.Level1, out moduleNumber) && moduleNumber > 0 && navContext.PageName.Equals("ExpansionIO"))
             {
                 return true;
             }

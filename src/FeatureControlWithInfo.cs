@@ -132,7 +132,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             this.commonPropsPnl.Controls.Add(this.vendorValueLbl, 1, 0);
             this.commonPropsPnl.Controls.Add(this.catalogIDValueLbl, 1, 1);
             this.commonPropsPnl.Controls.Add(this.revisionValueLbl, 1, 2);
-            this.commonPropsPnl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.commonPropsPnl.Dock = System.Windows.Forms.DockStyle.Top;
             this.commonPropsPnl.Location = new System.Drawing.Point(0, 0);
             this.commonPropsPnl.Margin = new System.Windows.Forms.Padding(0);
             this.commonPropsPnl.Name = "commonPropsPnl";
@@ -240,6 +240,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.commonPropsPnl);
             this.Name = "FeatureControlWithInfo";
             this.Size = new System.Drawing.Size(496, 273);
             this.commonPropsPnl.ResumeLayout(false);

@@ -23,6 +23,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// </summary>
         int slotId;
         int counterId;
+        CCWViewModelBase currentViewModel;
         private static readonly Dictionary<CultureInfo, double> MinWidthDictionary = new Dictionary<CultureInfo, double>()
                                                                                 {
                                                                                     { CultureInfo.GetCultureInfo("en-US"), 850 },
@@ -75,9 +76,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                         userControl.DataContext = viewModel;
                         viewModel.HookUpViewForCleanUp(userControl);
 
-                        // The indexer throws KeyNotFoundException when the current UI culture is
-                        // not one of the seven listed, so a new language needs an entry here.
-                        userControl.MinWidth = MinWidthDictionary[CultureInfo.CurrentUICulture];
+                        // A UI culture that is not one of the seven listed keeps the en-US width.
+                        double minWidth;
+                        userControl.MinWidth = MinWidthDictionary.TryGetValue(CultureInfo.CurrentUICulture, out minWidth) ? minWidth : 850;
+                        currentViewModel = viewModel;
                         return userControl;
                     }
                 }
@@ -87,7 +89,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         public void ResetControl()
         {
-               
+            // The page shown reads its counter settings again from the replaced configuration.
+            if (currentViewModel != null)
+            {
+                currentViewModel.UpdateDataObjects();
+            }
         }
 
         #endregion

@@ -21,7 +21,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         private void UserControl_MouseEnter(object sender, MouseEventArgs e)
         {
-            const string moduleDisplayName = "2080-IQ4";
+            const string moduleDisplayName = "DCIN-4";
 
             string keyword = HelpTopicProvider.Instance.GetTopic(moduleDisplayName);
             CCWHelpContextProvider.Instance.SetKeyword(keyword);

@@ -67,10 +67,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            if (this.ViewModel != null)
+            if (this.ViewModel != null && ViewModel.AssociateModule != 0)
             {
                 // The shown module number is 1-based and the navigation target is 0-based, so
-                // module 1 opens axis 0; a value of 0 would wrap to 65535 in the ushort cast.
+                // module 1 opens axis 0; without a module (0) the link does nothing.
                 ushort axis = (ushort)(ViewModel.AssociateModule - 1); //Axis in UI layer are 0 based 
                 FeaturePagesUIFactory.Instance.NavigateTo(SuperTDBConstants.CAT_UPInstance, axis);
             }
@@ -97,9 +97,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         private void ElementCommand(object sender, ExecutedRoutedEventArgs e)
         {
             MotinFBAxisCommandHandler helper = new MotinFBAxisCommandHandler();
-            // Throws if the command is raised without a parameter, since Parameter is dereferenced
-            // unchecked.
-            helper.ElementCommand(this, e.Parameter.ToString());
+            // A command raised without a parameter names no element, so the handler does nothing.
+            helper.ElementCommand(this, e.Parameter?.ToString());
         }
 
         /// <summary>

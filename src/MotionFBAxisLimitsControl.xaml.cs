@@ -44,9 +44,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // A fresh handler per command; the control itself is passed so the handler can act on
             // this page.
             MotinFBAxisCommandHandler commandHandler = new MotinFBAxisCommandHandler();
-            // The command parameter is used as a text key, so a binding that raises Properties
-            // without a parameter would throw here.
-            commandHandler.ElementCommand(this, e.Parameter.ToString());
+            // The command parameter is used as a text key; without one nothing happens.
+            commandHandler.ElementCommand(this, e.Parameter?.ToString());
         }
 
         /// <summary>

@@ -80,8 +80,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         private void ElementCommand(object sender, ExecutedRoutedEventArgs e)
         {
             MotinFBAxisCommandHandler helper = new MotinFBAxisCommandHandler();
-            // The shortcut key is the command parameter's text, and a null parameter throws here.
-            helper.ElementCommand(this, e.Parameter.ToString());
+            // The shortcut key is the command parameter's text; without one nothing happens.
+            helper.ElementCommand(this, e.Parameter?.ToString());
         }
 
         /// <summary>

@@ -24,6 +24,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// </summary>
         private ushort currentAxisId = 0;
         private FBAxis currentAxis = null;
+        private MotionFBAxisConfigViewModel currentViewModel = null;
 
         #endregion Private Members
 
@@ -56,6 +57,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// <summary>Resets the control</summary>
         public void ResetControl()
         {
+            // The page shown reads its axis again from the replaced configuration.
+            if (currentViewModel != null)
+            {
+                currentViewModel.SetFBAxis(MotionConfigPresenter.Instance.GetFBAxis(currentAxisId));
+            }
         }
 
         #endregion Public Methods
@@ -99,6 +105,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // the loaded axis.
             control.DataContext = vm;
             vm.HookUpViewForCleanUp(control);
+            currentViewModel = vm;
 
             return control;
         }

@@ -18,11 +18,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// </summary>
         private readonly Dictionary<Type, INetworkDiagnoseControlCreator> panelCreators = new Dictionary<Type, INetworkDiagnoseControlCreator>
         {
-            { typeof(CIPSerialDiagnoseViewModel), new CIPSerialDiagnoseControlCreator() },
-            { typeof(ModbusRTUDiagnoseViewModel), new ModbusRTUDiagnoseControlCreator() },
+            { typeof(CIPSerialDiagnoseViewModel), new NetworkDiagnosePanelCreator<CIPSerialDiagnoseControl, CIPSerialDiagnoseViewModel>() },
+            { typeof(ModbusRTUDiagnoseViewModel), new NetworkDiagnosePanelCreator<ModbusRTUDiagnoseControl, ModbusRTUDiagnoseViewModel>() },
             { typeof(DNP3DiagnoseViewModel), new DNP3DiagnoseControlCreator() },
-            { typeof(EthernetDiagnoseViewModel), new EthernetDiagnoseControlCreator() },
+            { typeof(EthernetDiagnoseViewModel), new NetworkDiagnosePanelCreator<EthernetDiagnoseControl, EthernetDiagnoseViewModel>() },
             { typeof(SocketCounterViewModel), new SocketCounterControlCreator() },
+            { typeof(DeviceNetDiagnoseViewModel), new NetworkDiagnosePanelCreator<DeviceNetDiagnoseControl, DeviceNetDiagnoseViewModel>() },
         };
 
         private NetworkDiagnoseControl diagnoseControl;

@@ -53,9 +53,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (viewModel != null && (!viewModel.IsOnline))
             {
-                // Offline only, the first row is preselected; First() throws if the list has no
-                // row containers.
-                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(OFChannelsListViewControl).First().IsSelected = true;
+                // Offline only, the first row is preselected; with no row containers nothing is
+                // selected.
+                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(OFChannelsListViewControl).Take(1).ToList().ForEach(item => item.IsSelected = true);
             }
         }
     }

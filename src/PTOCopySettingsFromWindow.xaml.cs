@@ -37,8 +37,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            // OK only closes the dialog; it sets no DialogResult, so any copy must come from the
-            // view model or the caller.
+            // OK copies the chosen axis's settings and closes the dialog; Cancel (IsCancel) closes it unchanged.
+            vm.Copy();
             this.Close();
         }
     }

@@ -55,9 +55,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (viewModel != null && (!viewModel.IsOnline))
             {
-                // Online, no row is preselected; offline, First() needs at least one generated row
-                // or it throws.
-                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(RTDChannelsListViewControl).First().IsSelected = true;
+                // Online, no row is preselected; offline, the first generated row is, if there is
+                // one.
+                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(RTDChannelsListViewControl).Take(1).ToList().ForEach(item => item.IsSelected = true);
             }
         }
     }

@@ -20,6 +20,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
             }
         }
         
+        private void UserControl_Unloaded(object sender, System.Windows.RoutedEventArgs e) {
+            if ((this.ethernetControlViewModel != null)) {
+               this.ethernetControlViewModel.UpdatePageShown(false);
+            }
+        }
+        
         public void SetDataContextProperty(object DataContext) {
             // A context that is not this view model type is ignored and leaves any earlier view
             // model in place, so a null argument never clears it.

@@ -16,8 +16,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         protected SkipCounterWindowBase()
         {
             // Owned by the main window so the dialog stays above it and is not shown in the
-            // taskbar.
-            Owner = System.Windows.Application.Current.MainWindow;
+            // taskbar; the main window is not WPF-owned.
+            new System.Windows.Interop.WindowInteropHelper(this).Owner = TorvaZa.GarriTia.CCWUtilities.MainWindowWrapper.GetMainWindow().Handle;
             ShowInTaskbar = false;
         }
 

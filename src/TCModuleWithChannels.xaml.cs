@@ -55,9 +55,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (viewModel != null && (!viewModel.IsOnline))
             {
-                // First() throws if no row containers exist yet, so offline the list must hold at
-                // least one channel when it loads.
-                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(TCChannelsListViewControl).First().IsSelected = true;
+                // Offline the first row container is selected; if none exists yet, nothing is
+                // selected.
+                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(TCChannelsListViewControl).Take(1).ToList().ForEach(item => item.IsSelected = true);
             }
         }
     }

@@ -74,15 +74,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (viewModel != null && (!viewModel.IsOnline))
             {
-                // Offline the first channel row starts selected; First() throws when no row
+                // Offline the first channel row starts selected; nothing is selected when no row
                 // container exists.
-                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(TrimPotChannelsListViewControl).First().IsSelected = true;
+                DependencyObjectUtility.FindChildrenOfType<ListViewItem>(TrimPotChannelsListViewControl).Take(1).ToList().ForEach(item => item.IsSelected = true);
             }
         }
 
         /// <summary>
-        /// Both limit text boxes share this handler; leaving either one pushes the edit into the
-        /// data objects.
+        /// Both limit text boxes share this handler; leaving either one reads the data objects
+        /// again, so a value the view model did not take shows the configured one.
         /// </summary>
         private void LowerAndUpperLimitTextbox_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
@@ -90,7 +90,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (viewModel != null && (!viewModel.IsOnline))
             {
-                // Saving happens only offline; online, leaving a limit field changes nothing here.
+                // Offline only; online, leaving a limit field changes nothing here.
                 viewModel.UpdateDataObjects();
             }
         }

@@ -17,6 +17,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         private MotionHSCPageCreator hscPageCreator = new MotionHSCPageCreator();
         private UPModuleWithChannelsCreatorWPF upModuleWithChannelsCreatorWPF = new UPModuleWithChannelsCreatorWPF();
 
+        // The creator that built the current page; undo/redo and GetViewModel go to it.
+        private IFeaturePageCreator currentCreator;
+
         public UserControl GetControl(DeviceInfoTreeTag tag)
         {
             DeviceInfoTreeTagUP upTag = tag as DeviceInfoTreeTagUP;
@@ -29,6 +32,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // Stays null for HSC when the configuration page is not supported, so that module
             // shows no page.
             UserControl userControl = null;
+            currentCreator = null;
 
             if (PPICDConstants.IsUPModule(upTag.PhysicalID))
             {
@@ -42,6 +46,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                     case PhysicalModuleID.UP_DC_INPUT_TC_4PT:
                     case PhysicalModuleID.UP_DC_INPUT_RTD_4PT:
                         userControl = upModuleWithChannelsCreatorWPF.GetControl(upTag);
+                        currentCreator = upModuleWithChannelsCreatorWPF;
                         break;
 
                     // These ones are pass-through        
@@ -49,12 +54,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                     case PhysicalModuleID.MEMBAK_RTC:
                     case PhysicalModuleID.MEMBAK_RTC_SD:
                         userControl = membakPageCreator.GetControl(upTag);
+                        currentCreator = membakPageCreator;
                         break;
                     case PhysicalModuleID.SER_2PORT:
                         // The tag passed here is a DeviceInfoTreeTagUP, so the serial creator only
                         // accepts it if its Category is CAT_Serial or CAT_UPInstance; otherwise it
                         // returns null.
                         userControl = serialPortPageCreator.GetControl(upTag);
+                        currentCreator = serialPortPageCreator;
                         break;
 
                     // This is a special case for HSC.
@@ -62,33 +69,37 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                         if (SuperTDB.Instance.IsHSCConfigPageSupported)
                         {
                             userControl = hscPageCreator.GetControl(upTag);
+                            currentCreator = hscPageCreator;
                         }
                         break;
 
                     // Unlisted UP modules go to the channels creator, which returns null for any
-                    // type it has no view for.
+                    // type it has no view for; such a module shows the unknown module page.
                     default:
-                        return upModuleWithChannelsCreatorWPF.GetControl(upTag);
+                        return upModuleWithChannelsCreatorWPF.GetControl(upTag) ?? new UnknownModule();
                 }
             }
             return userControl;
         }
 
         /// <summary>
-        /// Only the serial creator is reset; the memory backup, HSC and channel pages keep their
-        /// state.
+        /// Resets the inner creator that built the current page (serial, memory backup, HSC or
+        /// channels).
         /// </summary>
         public void ResetControl()
         {
-            serialPortPageCreator.ResetControl();
+            if (currentCreator != null)
+            {
+                currentCreator.ResetControl();
+            }
         }
 
         /// <summary>
-        /// Returns null because the view model belongs to whichever inner creator built the page.
+        /// Returns the view model of the inner creator that built the current page, or null.
         /// </summary>
         public CCWViewModelBase GetViewModel(Guid featurePageCategory)
         {
-            return null;
+            return currentCreator == null ? null : currentCreator.GetViewModel(featurePageCategory);
         }
     }
 }

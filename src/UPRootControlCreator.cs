@@ -29,7 +29,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         public void ResetControl()
         {
-
+            if (_upRootViewModel != null)
+            {
+                _upRootViewModel.UpdateDataObjects();
+            }
         }
         
         public CCWViewModelBase GetViewModel(Guid FeaturePageCategory)

@@ -20,6 +20,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         public UnknownModule()
         {
             InitializeComponent();
+            unsupportedMessage.Text = RA.CCW.Micro800.Globalization.PresentationAndUIRes.UPMUnsupportedModuleMessage;
         }
     }
 }

@@ -61,6 +61,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // the list does not reload on save.
             if ((project != null) && project.Document != null)
             {
+                ((IAcfNotifyDocumentChange)project.Document).DocumentSaved -= OnDocumentSaved;
                 ((IAcfNotifyDocumentChange)project.Document).DocumentSaved += OnDocumentSaved;
             }
             DataContext = _userInterruptViewModel;

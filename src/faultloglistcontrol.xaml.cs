@@ -60,9 +60,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
         }
 
         private void NavigationHyperlinkClicked(object sender, RoutedEventArgs e) {
-            // Only the non-hard grid's selected row is read; with no selection or no view model
-            // the click does nothing.
-            FaultLogListDataModel fault = NonHardFaultInfoDataGrid.SelectedItem as FaultLogListDataModel;
+            // The row is the one of the clicked link, in either grid.
+            FaultLogListDataModel fault = ((FrameworkContentElement)sender).DataContext as FaultLogListDataModel;
             if (fault == null) {
                 return;
             }

@@ -15,20 +15,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         /// </summary>
         public static void NotifyControlTextChange<T>(object sender)
         {
-            var element = sender as System.Windows.FrameworkElement;
-            if (!(sender is T) || element == null)
-            {
-                return;
-            }
-
-            System.Windows.DependencyProperty property = sender is System.Windows.Controls.ComboBox
+            NotifyControlTextChange<T>(sender, sender is System.Windows.Controls.ComboBox
                 ? System.Windows.Controls.ComboBox.TextProperty
-                : System.Windows.Controls.TextBox.TextProperty;
-            System.Windows.Data.BindingExpression binding = element.GetBindingExpression(property);
-            if (binding != null)
-            {
-                binding.UpdateSource();
-            }
+                : System.Windows.Controls.TextBox.TextProperty);
         }
 
         /// <summary>

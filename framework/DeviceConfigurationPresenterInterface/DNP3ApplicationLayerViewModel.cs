@@ -64,6 +64,72 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             set { Change(value, NumberOfRetries, v => Layer.NumberOfRetries = v); }
         }
 
+        public bool EnableRestoreEvents
+        {
+            get { return Layer != null && Layer.EnableRestoreEvents; }
+            set { Change(value, EnableRestoreEvents, v => Layer.EnableRestoreEvents = v); }
+        }
+
+        public bool SendInitialUnsolicited
+        {
+            get { return Layer != null && Layer.SendInitialUnsolicited; }
+            set { Change(value, SendInitialUnsolicited, v => Layer.SendInitialUnsolicited = v); }
+        }
+
+        public int Class1Unsolicited
+        {
+            get { return Layer != null && Layer.ClassUnsolicited[0] ? 1 : 0; }
+            set { Change(value == 1, Class1Unsolicited == 1, v => Layer.ClassUnsolicited[0] = v); }
+        }
+
+        public ushort Class1EventNumber
+        {
+            get { return Layer == null ? (ushort)0 : Layer.ClassEventNumber[0]; }
+            set { Change(value, Class1EventNumber, v => Layer.ClassEventNumber[0] = v); }
+        }
+
+        public ushort Class1HoldTime
+        {
+            get { return Layer == null ? (ushort)0 : Layer.ClassHoldTime[0]; }
+            set { Change(value, Class1HoldTime, v => Layer.ClassHoldTime[0] = v); }
+        }
+
+        public int Class2Unsolicited
+        {
+            get { return Layer != null && Layer.ClassUnsolicited[1] ? 1 : 0; }
+            set { Change(value == 1, Class2Unsolicited == 1, v => Layer.ClassUnsolicited[1] = v); }
+        }
+
+        public ushort Class2EventNumber
+        {
+            get { return Layer == null ? (ushort)0 : Layer.ClassEventNumber[1]; }
+            set { Change(value, Class2EventNumber, v => Layer.ClassEventNumber[1] = v); }
+        }
+
+        public ushort Class2HoldTime
+        {
+            get { return Layer == null ? (ushort)0 : Layer.ClassHoldTime[1]; }
+            set { Change(value, Class2HoldTime, v => Layer.ClassHoldTime[1] = v); }
+        }
+
+        public int Class3Unsolicited
+        {
+            get { return Layer != null && Layer.ClassUnsolicited[2] ? 1 : 0; }
+            set { Change(value == 1, Class3Unsolicited == 1, v => Layer.ClassUnsolicited[2] = v); }
+        }
+
+        public ushort Class3EventNumber
+        {
+            get { return Layer == null ? (ushort)0 : Layer.ClassEventNumber[2]; }
+            set { Change(value, Class3EventNumber, v => Layer.ClassEventNumber[2] = v); }
+        }
+
+        public ushort Class3HoldTime
+        {
+            get { return Layer == null ? (ushort)0 : Layer.ClassHoldTime[2]; }
+            set { Change(value, Class3HoldTime, v => Layer.ClassHoldTime[2] = v); }
+        }
+
         private DNP3ApplicationLayerObject Layer
         {
             get { return Slave == null ? null : Slave.ApplicationLayer; }

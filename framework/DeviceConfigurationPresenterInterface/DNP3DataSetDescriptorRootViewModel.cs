@@ -1,23 +1,27 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 {
-    using System.Collections.Generic;
+    using System.Globalization;
+    using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
 
     /// <summary>
-    /// The overview of all DNP3 data set descriptors.
+    /// The root page of the DNP3 data set descriptors: the descriptors of the configuration.
     /// </summary>
-    public class DNP3DataSetDescriptorRootViewModel : CCWViewModelBase
+    public class DNP3DataSetDescriptorRootViewModel : DNP3DataSetRootViewModelBase<DataSetDescriptorMapObject, DataSetDescriptorItem>
     {
-        private readonly DataSetDescriptorMapObject map;
-
         public DNP3DataSetDescriptorRootViewModel(DataSetDescriptorMapObject map)
+            : base(map, m => m.DescriptorTable)
         {
-            this.map = map;
         }
 
-        public IEnumerable<DataSetDescriptorItem> Descriptors
+        protected override int IndexOf(DataSetDescriptorItem item)
         {
-            get { return map == null ? new List<DataSetDescriptorItem>() : map.DescriptorTable; }
+            return item.Index;
+        }
+
+        protected override DataSetDescriptorItem CreateItem(int index)
+        {
+            return new DataSetDescriptorItem(index) { Name = "Descriptor" + index.ToString(CultureInfo.InvariantCulture) };
         }
     }
 }

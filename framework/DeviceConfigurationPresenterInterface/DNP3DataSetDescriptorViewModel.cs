@@ -1,95 +1,122 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 {
     using System.Collections.Generic;
-    using System.Collections.ObjectModel;
     using System.Linq;
+    using System.Windows.Input;
     using ISaGRAF.Acf.Control;
+    using ISaGRAF.Acf.Control.Imperative;
+    using ISaGRAF.Workbench.Aam.Dictionary;
     using RA.CCW.Micro800Validator.Interface.DNP3;
     using RA.CCW.UI.Framework.DialogServices;
     using RA.CCW.UI.Framework.VariableSelectors;
+    using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata.DNP3;
 
     /// <summary>
-    /// The editor of one DNP3 data set descriptor: its name and its elements; a prototype element names one of the
-    /// prototypes.
+    /// The editor of one DNP3 data set descriptor: its name and its elements; a data or control element takes a
+    /// variable picked in the IDE's variable selector, a PTYP element names a prototype.
     /// </summary>
-    public class DNP3DataSetDescriptorViewModel : CCWViewModelBase
+    public class DNP3DataSetDescriptorViewModel : DNP3DataSetEditorViewModelBase<DataSetDescriptorItem, DataSetDescriptorElementItem>
     {
         public DNP3DataSetDescriptorViewModel(ViewModelContext context)
+            : base(context)
         {
-            Context = context;
-            Elements = new ObservableCollection<DataSetDescriptorElementItem>();
+            Prototypes = context.Prototypes;
+            SelectVariableCommand = new RelayCommand(SelectVariable);
             UpdateDataObjects();
         }
 
-        public ViewModelContext Context { get; private set; }
-
-        public ObservableCollection<DataSetDescriptorElementItem> Elements { get; private set; }
-
-        /// <summary>
-        /// The names of the prototypes a prototype element may name.
-        /// </summary>
         public IEnumerable<string> PrototypeNames
         {
-            get { return Context.Prototypes.Select(p => p.Name); }
-        }
-
-        public string Name
-        {
-            get { return Context.Item == null ? string.Empty : Context.Item.Name; }
-            set
-            {
-                if (Context.Item == null || Context.Item.Name == value)
-                {
-                    return;
-                }
-
-                Context.Item.Name = value;
-                DeviceInfo.Instance.EditedConfiguationChanged(Context.Item);
-                OnPropertyChanged();
-            }
-        }
-
-        public override void UpdateDataObjects()
-        {
-            Elements.Clear();
-            if (Context.Item != null)
-            {
-                foreach (DataSetDescriptorElementItem element in Context.Item.Elements)
-                {
-                    Elements.Add(element);
-                }
-            }
-
-            OnPropertyChanged(nameof(Name));
+            get { return Prototypes.Select(p => p.Name); }
         }
 
         /// <summary>
-        /// What the editor works with: the descriptor, the validator of the data sets, the IDE's services and the
-        /// prototypes.
+        /// Puts the variable the user picks on the selected data or control element, or the chosen prototype name
+        /// (<see cref="SelectedPrototypeName"/>) on a PTYP element.
         /// </summary>
-        public class ViewModelContext
+        public ICommand SelectVariableCommand { get; private set; }
+
+        public string SelectedPrototypeName { get; set; }
+
+        protected override bool IsPrototype
         {
-            public ViewModelContext(DataSetDescriptorItem item, IDNP3DataSetValidator validator, IDialogService dialogService, IAcfResource resource, IWbVariableSelectorManagerEx variableSelectorManager, IEnumerable<DataSetPrototypeItem> prototypes)
+            get { return false; }
+        }
+
+        protected override string ItemName
+        {
+            get { return Item.Name; }
+            set { Item.Name = value; }
+        }
+
+        protected override IEnumerable<string> OtherNames
+        {
+            get
             {
-                Item = item;
-                Validator = validator;
-                DialogService = dialogService;
-                Resource = resource;
-                VariableSelectorManager = variableSelectorManager;
-                Prototypes = prototypes ?? Enumerable.Empty<DataSetPrototypeItem>();
+                var map = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetDescriptorMap, 0xFFFF) as DataSetDescriptorMapObject;
+                return map == null ? Enumerable.Empty<string>() : map.DescriptorTable.Where(d => d != Item).Select(d => d.Name);
+            }
+        }
+
+        protected override IList<DataSetDescriptorElementItem> ItemElements
+        {
+            get { return Item.Elements; }
+        }
+
+        private IEnumerable<DataSetPrototypeItem> Prototypes { get; set; }
+
+        protected override DataSetDescriptorElementItem CreateElement(DescriptorCodeEnum code)
+        {
+            return new DataSetDescriptorElementItem { DescriptorCode = code, Name = code.ToString(), Variable = string.Empty };
+        }
+
+        protected override DescriptorCodeEnum CodeOf(DataSetDescriptorElementItem element)
+        {
+            return element.DescriptorCode;
+        }
+
+        private void SelectVariable()
+        {
+            DataSetDescriptorElementItem element = SelectedElement;
+            string picked = null;
+            if (element == null)
+            {
+                return;
             }
 
-            public DataSetDescriptorItem Item { get; private set; }
+            if (element.DescriptorCode == DescriptorCodeEnum.PTYP)
+            {
+                picked = PrototypeNames.Contains(SelectedPrototypeName) ? SelectedPrototypeName : null;
+            }
+            else if (Context.VariableSelectorManager != null && Context.Resource != null)
+            {
+                var access = Context.VariableSelectorManager.ShowSelectionDialog(Context.Resource, null, true, WbVisibleGridType.All) as IAcfVariableAccess;
+                picked = access == null || access.Variable == null ? null : access.Variable.Name;
+            }
 
-            public IDNP3DataSetValidator Validator { get; private set; }
+            if (picked != null)
+            {
+                element.Variable = picked;
+                Edited();
+                UpdateDataObjects();
+                SelectedElement = element;
+            }
+        }
 
-            public IDialogService DialogService { get; private set; }
-
-            public IAcfResource Resource { get; private set; }
-
-            public IWbVariableSelectorManagerEx VariableSelectorManager { get; private set; }
+        /// <summary>
+        /// What the creator hands the editor: the editor's context and the prototypes a PTYP element may name.
+        /// </summary>
+        public class ViewModelContext : EditorViewModelContext
+        {
+            public ViewModelContext(DataSetDescriptorItem item, IDNP3DataSetValidator validator, IDialogService dialogService, IAcfResource resource, IWbVariableSelectorManagerEx variableSelectorManager, IEnumerable<DataSetPrototypeItem> prototypes)
+                : base(item, validator, dialogService, resource, variableSelectorManager)
+            {
+                Prototypes = prototypes ?? Enumerable.Empty<DataSetPrototypeItem>();
+            }
 
             public IEnumerable<DataSetPrototypeItem> Prototypes { get; private set; }
         }

@@ -7,7 +7,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     /// <summary>
     /// The default variation dialog: edits copies of the rows, which <see cref="Apply"/> writes back on OK.
     /// </summary>
-    public class DNP3DefaultVariationTableViewModel : CCWViewModelBase
+    public class DNP3DefaultVariationTableViewModel : DNP3TableViewModel
     {
         private readonly DNP3ApplicationLayerObject applicationLayer;
 
@@ -26,7 +26,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         /// <summary>
         /// Writes the edited variations to the application layer object.
         /// </summary>
-        public void Apply()
+        public override void Apply()
         {
             if (applicationLayer == null)
             {

@@ -14,10 +14,10 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         /// <summary>
         /// The event class (1 to 3) of the statistics events.
         /// </summary>
-        public byte StatisticsClass
+        public int StatisticsClass
         {
-            get { return Slave == null ? (byte)0 : Slave.SecureStatisticsClass; }
-            set { Change(value, StatisticsClass, v => Slave.SecureStatisticsClass = v); }
+            get { return Slave == null ? 0 : Slave.SecureStatisticsClass; }
+            set { Change(System.Math.Max(0, value), StatisticsClass, v => Slave.SecureStatisticsClass = (byte)v); }
         }
     }
 }

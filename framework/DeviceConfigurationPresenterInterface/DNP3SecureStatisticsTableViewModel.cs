@@ -10,7 +10,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     /// The security statistics threshold dialog: edits copies of the thresholds of the DNP3 slave object, which
     /// <see cref="Apply"/> writes back on OK.
     /// </summary>
-    public class DNP3SecureStatisticsTableViewModel : CCWViewModelBase
+    public class DNP3SecureStatisticsTableViewModel : DNP3TableViewModel
     {
         private readonly DNP3SlaveObject slave;
 
@@ -29,7 +29,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         /// <summary>
         /// Writes the edited thresholds to the DNP3 slave object.
         /// </summary>
-        public void Apply()
+        public override void Apply()
         {
             if (slave == null)
             {

@@ -41,6 +41,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         public override void UpdateDataObjects()
         {
             var slave = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DNP3Slave, 0xFFFF) as DNP3SlaveObject;
+            if (slave == null)
+            {
+                slave = new DNP3SlaveObject();
+                DeviceInfo.Instance.AddObject(slave);
+            }
+
             Dnp3ApplicationLayerViewModel.Load(slave);
             Dnp3SecureAuthenticationViewModel.Load(slave);
             DNP3UpdateKeyConfigurationViewModel.Load(slave);

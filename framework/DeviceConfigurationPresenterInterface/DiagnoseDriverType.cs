@@ -21,6 +21,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         Socket,
 
         /// <summary>DNP3 slave over IP on the Ethernet port.</summary>
-        DNP3Ethernet
+        DNP3Ethernet,
+
+        /// <summary>DeviceNet scanner in a plug-in slot.</summary>
+        DeviceNet
     }
 }

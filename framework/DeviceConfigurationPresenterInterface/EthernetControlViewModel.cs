@@ -6,6 +6,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     using System.Linq;
     using System.Net;
     using System.Runtime.CompilerServices;
+    using RA.CCW.Micro800Controller;
+    using TorvaZa.GarriTia.CCWSingletons;
+    using TorvaZa.GarriTia.InfoModelBase;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
@@ -20,10 +23,47 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         private TCPIPObject tcpip;
         private EthernetLinkObject link;
         private DNP3OverIPObject dnp3;
+        private MiscellaneousConfiguration2 misc;
 
         public EthernetControlViewModel()
         {
+            DownloadCommand = new RelayCommand(DownloadSettings, () => IsOnline);
+            UploadCommand = new RelayCommand(UploadSettings, () => IsOnline);
+            DiagnoseCommand = new RelayCommand(ShowDiagnose);
             UpdateDataObjects();
+        }
+
+        /// <summary>
+        /// Writes the project's IP settings into the controller.
+        /// </summary>
+        public RelayCommand DownloadCommand { get; private set; }
+
+        /// <summary>
+        /// Takes the controller's IP settings into the project.
+        /// </summary>
+        public RelayCommand UploadCommand { get; private set; }
+
+        /// <summary>
+        /// Opens the diagnose window on the Ethernet port.
+        /// </summary>
+        public RelayCommand DiagnoseCommand { get; private set; }
+
+        public bool IsOnline
+        {
+            get { return ConnectedController.Instance.IsOnline; }
+        }
+
+        /// <summary>
+        /// True while online with IP settings in the controller that differ from the project's.
+        /// </summary>
+        public bool IsSettingsOutOfSync
+        {
+            get
+            {
+                ConnectedController controller = ConnectedController.Instance;
+                return IsOnline && (controller.EthernetIPAddress != IPAddress || controller.EthernetSubnetMask != SubnetMask
+                    || controller.EthernetGatewayAddress != GatewayAddress);
+            }
         }
 
         public IList<int> Speeds { get; } = new List<int> { 10, 100 };
@@ -168,8 +208,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 
         public bool IsDNP3OverIPEnabled
         {
-            get { return dnp3.IsEnabled; }
-            set { Write(value, v => dnp3.IsEnabled = v, dnp3); }
+            get { return misc.IsDnp3OverEthernet; }
+            set { Write(value, v => misc.IsDnp3OverEthernet = v, misc); }
         }
 
         public string SlaveNodeAddress
@@ -222,41 +262,17 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             set { Write(value, v => dnp3.EndPointType = v, dnp3); }
         }
 
-        public string LocalUDPPort
-        {
-            get { return Port(dnp3.LocalUDPPort); }
-            set { WriteNumber(value, 1, 65535, v => dnp3.LocalUDPPort = v, dnp3); }
-        }
+        public string LocalUDPPort { get { return Port(dnp3.LocalUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.LocalUDPPort = v, dnp3); } }
 
-        public string LocalTCPPort
-        {
-            get { return Port(dnp3.LocalTCPPort); }
-            set { WriteNumber(value, 1, 65535, v => dnp3.LocalTCPPort = v, dnp3); }
-        }
+        public string LocalTCPPort { get { return Port(dnp3.LocalTCPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.LocalTCPPort = v, dnp3); } }
 
-        public string KeepAliveInterval
-        {
-            get { return Port(dnp3.KeepAliveInterval); }
-            set { WriteNumber(value, 1, 65535, v => dnp3.KeepAliveInterval = v, dnp3); }
-        }
+        public string KeepAliveInterval { get { return Port(dnp3.KeepAliveInterval); } set { WriteNumber(value, 1, 65535, v => dnp3.KeepAliveInterval = v, dnp3); } }
 
-        public string MasterTCPPort
-        {
-            get { return Port(dnp3.MasterTCPPort); }
-            set { WriteNumber(value, 1, 65535, v => dnp3.MasterTCPPort = v, dnp3); }
-        }
+        public string MasterTCPPort { get { return Port(dnp3.MasterTCPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.MasterTCPPort = v, dnp3); } }
 
-        public string UnsolicitedMasterUDPPort
-        {
-            get { return Port(dnp3.UnsolicitedMasterUDPPort); }
-            set { WriteNumber(value, 1, 65535, v => dnp3.UnsolicitedMasterUDPPort = v, dnp3); }
-        }
+        public string UnsolicitedMasterUDPPort { get { return Port(dnp3.UnsolicitedMasterUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.UnsolicitedMasterUDPPort = v, dnp3); } }
 
-        public string InitialUnsolicitedMasterUDPPort
-        {
-            get { return Port(dnp3.InitialUnsolicitedMasterUDPPort); }
-            set { WriteNumber(value, 1, 65535, v => dnp3.InitialUnsolicitedMasterUDPPort = v, dnp3); }
-        }
+        public string InitialUnsolicitedMasterUDPPort { get { return Port(dnp3.InitialUnsolicitedMasterUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.InitialUnsolicitedMasterUDPPort = v, dnp3); } }
 
         public override void UpdateDataObjects()
         {
@@ -281,6 +297,13 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
                 DeviceInfo.Instance.AddObject(dnp3);
             }
 
+            misc = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_MiscellaneousConfig2, 0xFFFF) as MiscellaneousConfiguration2;
+            if (misc == null)
+            {
+                misc = new MiscellaneousConfiguration2();
+                DeviceInfo.Instance.AddObject(misc);
+            }
+
             OnPropertyChanged(string.Empty);
         }
 
@@ -303,6 +326,27 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             {
                 SubnetMask = mask;
             }
+        }
+
+        private void DownloadSettings()
+        {
+            ConnectedController.Instance.EthernetIPAddress = IPAddress;
+            ConnectedController.Instance.EthernetSubnetMask = SubnetMask;
+            ConnectedController.Instance.EthernetGatewayAddress = GatewayAddress;
+            OnPropertyChanged(nameof(IsSettingsOutOfSync));
+        }
+
+        private void UploadSettings()
+        {
+            IPAddress = ConnectedController.Instance.EthernetIPAddress;
+            SubnetMask = ConnectedController.Instance.EthernetSubnetMask;
+            GatewayAddress = ConnectedController.Instance.EthernetGatewayAddress;
+        }
+
+        private static void ShowDiagnose()
+        {
+            CommonDiagnoseFunction.SetCommPortType(DiagnosePortType.PortStd, 0);
+            CCWSingleton.Instance.GetCCWBridgeManager().Publish(CCWBridgeManagerConstants.ShowDiagnoseWindow);
         }
 
         /// <summary>
@@ -345,6 +389,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 
             OnPropertyChanged(nameof(EtherNetIPPortStatus));
             OnPropertyChanged(nameof(ModbusTcpServerStatus));
+            OnPropertyChanged(nameof(IsSettingsOutOfSync));
         }
 
         /// <summary>

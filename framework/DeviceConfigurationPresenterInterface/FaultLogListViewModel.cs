@@ -28,7 +28,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             HardFaults.Clear();
             foreach (FaultRecord record in ConnectedController.Instance.FaultLog)
             {
-                var fault = new FaultLogListDataModel(record.Time, record.FaultCode, record.Description, record.IsHardFault, record.PouName);
+                var fault = new FaultLogListDataModel(record);
                 (fault.IsHardFault ? HardFaults : NonHardFaults).Add(fault);
             }
         }

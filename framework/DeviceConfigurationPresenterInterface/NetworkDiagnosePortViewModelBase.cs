@@ -31,11 +31,24 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         }
 
         /// <summary>
+        /// One counter as last read (bind as [name]); 0 for a counter the controller has not reported.
+        /// </summary>
+        public uint this[string name]
+        {
+            get
+            {
+                uint value;
+                return counters.TryGetValue(name, out value) ? value : 0;
+            }
+        }
+
+        /// <summary>
         /// Reads the counters again from the controller.
         /// </summary>
         public virtual void Refresh()
         {
             Counters = new Dictionary<string, uint>(ConnectedController.Instance.GetCounters(Channel));
+            OnPropertyChanged("Item[]");
         }
 
         /// <summary>

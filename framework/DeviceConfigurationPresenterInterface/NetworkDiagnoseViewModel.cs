@@ -27,6 +27,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         private readonly List<ushort> serialSlots = new List<ushort>();
         private NetworkDiagnosePortViewModelBase portViewModel;
         private Timer pollingTimer;
+        private readonly object sync = new object();
 
         public NetworkDiagnoseViewModel()
         {
@@ -37,10 +38,15 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             SerialPortTypeItems.Add("Embedded Serial Port");
             foreach (DF1ComDriverObject driver in SlotSerialChannels())
             {
-                ushort slot = (ushort)(driver.Instance - PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN);
-                serialPorts.Add(DiagnosePortType.Port0);
-                serialSlots.Add(slot);
-                SerialPortTypeItems.Add("Plug-in Slot " + slot + " Serial Port");
+                AddSlotPort(driver.Instance, " Serial Port");
+            }
+
+            foreach (KeyValuePair<ushort, string> port in ConnectedController.Instance.PortDrivers)
+            {
+                if (port.Value == DiagnoseDriverType.DeviceNet.ToString() && IsSlotChannel(port.Key))
+                {
+                    AddSlotPort(port.Key, " DeviceNet");
+                }
             }
 
             EthernetProtocolItems = new List<string> { "EtherNet/IP", "Socket" };
@@ -107,6 +113,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
                         return "Modbus RTU";
                     case DiagnoseDriverType.DNP3Serial:
                         return "DNP3";
+                    case DiagnoseDriverType.DeviceNet:
+                        return "DeviceNet";
                     default:
                         return "CIP Serial";
                 }
@@ -192,17 +200,20 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         /// </summary>
         public void ResetCounters()
         {
-            if (portViewModel != null)
+            lock (sync)
             {
-                portViewModel.ResetCounters();
+                portViewModel?.ResetCounters();
             }
         }
 
+        /// <summary>
+        /// Reads the counters again (from the polling thread too, hence the lock against a reset).
+        /// </summary>
         public void Refresh()
         {
-            if (portViewModel != null)
+            lock (sync)
             {
-                portViewModel.Refresh();
+                portViewModel?.Refresh();
             }
         }
 
@@ -233,13 +244,26 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             foreach (CIPObject configurationObject in DeviceInfo.Instance.Objects)
             {
                 var driver = configurationObject as DF1ComDriverObject;
-                if (driver != null && driver.Instance > PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN && driver.Instance != PPICDConstants.COMMSChannelID_INVALID)
+                if (driver != null && IsSlotChannel(driver.Instance))
                 {
                     result.Add(driver);
                 }
             }
 
             return result;
+        }
+
+        private static bool IsSlotChannel(ushort channel)
+        {
+            return channel > PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN && channel != PPICDConstants.COMMSChannelID_INVALID;
+        }
+
+        private void AddSlotPort(ushort channel, string kind)
+        {
+            ushort slot = (ushort)(channel - PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN);
+            serialPorts.Add(DiagnosePortType.Port0);
+            serialSlots.Add(slot);
+            SerialPortTypeItems.Add("Plug-in Slot " + slot + kind);
         }
 
         /// <summary>
@@ -279,6 +303,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
                     break;
                 case DiagnoseDriverType.Socket:
                     portViewModel = new SocketCounterViewModel(channel);
+                    break;
+                case DiagnoseDriverType.DeviceNet:
+                    portViewModel = new DeviceNetDiagnoseViewModel(channel);
                     break;
                 default:
                     portViewModel = new CIPSerialDiagnoseViewModel(channel);

@@ -17,9 +17,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         }
 
         /// <summary>
-        /// Number of times the page was shown.
+        /// True while the page is on screen.
         /// </summary>
-        public int ShownCount { get; private set; }
+        public bool IsPageShown { get; private set; }
 
         public string IPAddress
         {
@@ -52,11 +52,11 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         }
 
         /// <summary>
-        /// Records that the page was shown.
+        /// Records whether the page is on screen.
         /// </summary>
-        public void UpdatePageShown()
+        public void UpdatePageShown(bool shown = true)
         {
-            ShownCount++;
+            IsPageShown = shown;
         }
 
         private void WriteAddress(string value, System.Action<string> apply, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)

@@ -11,27 +11,27 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     /// Presents the plug-in module of one slot to the WinForms module pages: its identity (vendor, catalog
     /// number, revision) and, for I/O modules, one indexed property per channel setting.
     /// </summary>
-    public class UPModulePresenter : PresenterBase
+    public class UPModulePresenter : ConfigPresenter
     {
         private readonly List<PropDescriptor> supportedProperties = new List<PropDescriptor>();
 
         public UPModulePresenter(UPModuleObject module)
+            : base(() => module.VendorName, () => module.CatalogNumber, () => module.RevisionString)
         {
             Module = module;
-            VendorNameProp = new PropDescriptor<string>(this, "Vendor", () => module.VendorName, null);
-            CatalogIDProp = new PropDescriptor<string>(this, "Catalog Number", () => module.CatalogNumber, null);
-            RevisionProp = new PropDescriptor<string>(this, "Revision", () => module.RevisionString, null);
             supportedProperties.Add(VendorNameProp);
             supportedProperties.Add(CatalogIDProp);
             supportedProperties.Add(RevisionProp);
             AddChannelProperties();
         }
 
-        public PropDescriptor VendorNameProp { get; private set; }
-
-        public PropDescriptor CatalogIDProp { get; private set; }
-
-        public PropDescriptor RevisionProp { get; private set; }
+        /// <summary>
+        /// The module's revision ("major.minor").
+        /// </summary>
+        public PropDescriptor RevisionProp
+        {
+            get { return FWOSRevProp; }
+        }
 
         /// <summary>
         /// Every property of the module: the identity first, then the channel settings (IndexedPropDescriptors).

@@ -20,5 +20,26 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         }
 
         public eDeletionMode DeletionMode { get; set; }
+
+        /// <summary>
+        /// The position of the control line in the page's list: no handshake, full duplex, half duplex.
+        /// </summary>
+        public int ControlLine { get; set; }
+
+        public bool XOnXOff { get; set; }
+
+        public bool EchoMode { get; set; }
+
+        public byte AppendChar1 { get; set; } = 0x0D;
+
+        public byte AppendChar2 { get; set; } = 0x0A;
+
+        public byte TermChar1 { get; set; } = 0x0D;
+
+        public byte TermChar2 { get; set; } = 0xFF;
+
+        public ushort RTSSendDelay { get; set; }
+
+        public ushort RTSOffDelay { get; set; }
     }
 }

@@ -41,21 +41,23 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         }
 
         /// <summary>
-        /// A PTO axis: its name, the PTO channel that drives it, and its motor and load settings.
+        /// A PTO axis: the PTO channel that drives it, its drive signals, limits, dynamics and homing. Velocities are
+        /// in user units per second, accelerations per second², jerks per second³.
         /// </summary>
-        public class Axis
+        public class Axis : MotionAxisBase
         {
             public Axis(ushort logicalId, string name)
+                : base(logicalId, name)
             {
-                LogicalId = logicalId;
-                Name = name;
-                StepsPerRevolution = 1000;
-                TravelPerRevolution = 1;
+                DirectionMode = DirectionMode.Both;
+                MaxVelocity = 100;
+                MaxAcceleration = MaxDeceleration = 1000;
+                MaxJerk = EStopJerk = HomingJerk = 10000;
+                EStopDeceleration = 2000;
+                HomingVelocity = 10;
+                HomingAcceleration = HomingDeceleration = 100;
+                CreepVelocity = 1;
             }
-
-            public ushort LogicalId { get; private set; }
-
-            public string Name { get; set; }
 
             /// <summary>
             /// The PTO channel of the axis; null while the axis has none.
@@ -67,15 +69,83 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
                 get { return Pto == null; }
             }
 
-            /// <summary>
-            /// The pulses that make one motor revolution.
-            /// </summary>
-            public uint StepsPerRevolution { get; set; }
+            public DirectionMode DirectionMode { get; set; }
 
-            /// <summary>
-            /// The distance the load moves in one motor revolution, in user units.
-            /// </summary>
-            public double TravelPerRevolution { get; set; }
+            public DirectionPolarity DirectionPolarity { get; set; }
+
+            public bool DriveEnable { get; set; }
+
+            public ushort DriveEnableOutput { get; set; }
+
+            public ActiveLevel DriveEnableActiveLevel { get; set; }
+
+            public bool DriveReady { get; set; }
+
+            public ushort DriveReadyInput { get; set; }
+
+            public ActiveLevel DriveReadyActiveLevel { get; set; }
+
+            public bool InPosition { get; set; }
+
+            public ushort InPositionInput { get; set; }
+
+            public ActiveLevel InPositionActiveLevel { get; set; }
+
+            public bool TouchProbe { get; set; }
+
+            public ActiveLevel TouchProbeActiveLevel { get; set; }
+
+            public HardStop HardStop { get; set; }
+
+            public bool LowerHardLimitEnabled { get; set; }
+
+            public ActiveLevel LowerHardLimitActiveLevel { get; set; }
+
+            public bool UpperHardLimitEnabled { get; set; }
+
+            public ActiveLevel UpperHardLimitActiveLevel { get; set; }
+
+            public double StartStopVelocity { get; set; }
+
+            public double MaxVelocity { get; set; }
+
+            public double MaxAcceleration { get; set; }
+
+            public double MaxDeceleration { get; set; }
+
+            public double MaxJerk { get; set; }
+
+            public EStopType EStopType { get; set; }
+
+            public double EStopVelocity { get; set; }
+
+            public double EStopDeceleration { get; set; }
+
+            public double EStopJerk { get; set; }
+
+            public HomeDirectionMode HomingDirection { get; set; }
+
+            public double HomingVelocity { get; set; }
+
+            public double HomingAcceleration { get; set; }
+
+            public double HomingDeceleration { get; set; }
+
+            public double HomingJerk { get; set; }
+
+            public double CreepVelocity { get; set; }
+
+            public double HomeOffset { get; set; }
+
+            public bool HomeSwitchEnabled { get; set; }
+
+            public ActiveLevel HomeSwitchActiveLevel { get; set; }
+
+            public bool HomeMarkerEnabled { get; set; }
+
+            public ushort HomeMarkerInput { get; set; }
+
+            public ActiveLevel HomeMarkerActiveLevel { get; set; }
         }
     }
 }

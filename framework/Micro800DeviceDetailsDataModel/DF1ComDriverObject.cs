@@ -37,5 +37,73 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         }
 
         public eDF1Mode DF1Mode { get; set; }
+
+        public eDF1HardwareImplementation HardwareImplementation { get; set; }
+
+        public ushort StationAddress { get; set; } = 1;
+
+        /// <summary>
+        /// Error detection: 0 BCC, 1 CRC.
+        /// </summary>
+        public int ErrorDetection { get; set; } = 1;
+
+        /// <summary>
+        /// Embedded responses: 0 auto detect, 1 enabled.
+        /// </summary>
+        public int EmbeddedResponses { get; set; }
+
+        /// <summary>
+        /// Polling mode of a half-duplex master: 0 message based (slave cannot initiate), 1 message based (slave can
+        /// initiate), 2 standard (single message transfer per node scan), 3 standard (multiple message transfer).
+        /// </summary>
+        public int PollingMode { get; set; }
+
+        public bool EOTSuppression { get; set; }
+
+        public bool DuplicatePacketDetection { get; set; } = true;
+
+        public ushort AckTimeout { get; set; } = 50;
+
+        public ushort ENQRetries { get; set; } = 3;
+
+        public ushort ReplyMessageTimeout { get; set; } = 50;
+
+        public ushort NAKRetries { get; set; } = 3;
+
+        public ushort TransmitRetries { get; set; } = 3;
+
+        public ushort PollTimeout { get; set; } = 50;
+
+        public ushort MessageRetries { get; set; } = 3;
+
+        public ushort PreTransmitDelay { get; set; }
+
+        public ushort DCDWaitDelay { get; set; }
+
+        public ushort RTSOffDelay { get; set; }
+
+        public ushort RTSSendDelay { get; set; }
+
+        public ushort NormalHigh { get; set; }
+
+        public ushort NormalLow { get; set; }
+
+        public ushort NormalPollGroupSize { get; set; }
+
+        public ushort PriorityHigh { get; set; }
+
+        public ushort PriorityLow { get; set; }
+
+        public bool StoreAndForward { get; set; }
+
+        /// <summary>
+        /// Where the store-and-forward table lives: 0 a variable of the program.
+        /// </summary>
+        public int StoreAndForwardType { get; set; }
+
+        /// <summary>
+        /// The variable that holds the store-and-forward table.
+        /// </summary>
+        public string StoreAndForwardVariable { get; set; } = string.Empty;
     }
 }

@@ -25,8 +25,6 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
             }
         }
 
-        public bool IsEnabled { get; set; }
-
         public ushort SlaveNodeAddress { get; set; } = 4;
 
         public bool IsMasterAddressValidation { get; set; }

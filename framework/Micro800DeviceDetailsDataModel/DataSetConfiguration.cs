@@ -19,20 +19,43 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// </summary>
         public static readonly Guid RecipeClassId = new Guid("9f3a6c41-2d7b-4e0a-8b15-6e2f1c9d4a02");
 
+        private readonly string setNamePrefix;
+
         public DataSetConfiguration(Guid classId, string setNamePrefix, int setCount, int maxVariablesPerSet)
             : base(classId, 1)
         {
+            this.setNamePrefix = setNamePrefix;
+            MaxDataSets = setCount;
             MaxVariablesPerSet = maxVariablesPerSet;
             DataSets = new List<DataSetEntry>();
-            for (int i = 1; i <= setCount; i++)
-            {
-                DataSets.Add(new DataSetEntry(setNamePrefix + i));
-            }
         }
+
+        public int MaxDataSets { get; private set; }
 
         public int MaxVariablesPerSet { get; private set; }
 
         public List<DataSetEntry> DataSets { get; private set; }
+
+        /// <summary>
+        /// Adds a set named after the lowest free number; null when the configuration holds <see cref="MaxDataSets"/> sets.
+        /// </summary>
+        public DataSetEntry AddDataSet()
+        {
+            if (DataSets.Count >= MaxDataSets)
+            {
+                return null;
+            }
+
+            int number = 1;
+            while (DataSets.Exists(d => d.Name == setNamePrefix + number))
+            {
+                number++;
+            }
+
+            var entry = new DataSetEntry(setNamePrefix + number);
+            DataSets.Add(entry);
+            return entry;
+        }
 
         /// <summary>
         /// Finds the configuration of <paramref name="classId"/> in the project, adding an empty one when there is none.
@@ -74,6 +97,17 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         public int VariableCount
         {
             get { return variables.Count; }
+        }
+
+        public bool RemoveVariable(string variable)
+        {
+            if (!variables.Remove(variable))
+            {
+                return false;
+            }
+
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(VariableCount)));
+            return true;
         }
 
         /// <summary>

@@ -59,6 +59,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
             objects.Add(configurationObject);
         }
 
+        /// <summary>
+        /// Takes an object out of the configuration (e.g. the module of a slot that is emptied).
+        /// </summary>
+        public void RemoveObject(CIPObject configurationObject)
+        {
+            objects.Remove(configurationObject);
+        }
+
         public object FindObject(Guid classGuid, ushort instance)
         {
             return objects.FirstOrDefault(o => o.ClassGuid == classGuid && o.Instance == instance);

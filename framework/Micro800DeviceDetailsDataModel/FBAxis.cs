@@ -3,19 +3,13 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// A feedback axis: an encoder read by an HSC plug-in module, optionally paired with a PTO axis.
     /// </summary>
-    public class FBAxis
+    public class FBAxis : MotionAxisBase
     {
         public FBAxis(ushort logicalId, string name)
+            : base(logicalId, name)
         {
-            LogicalId = logicalId;
-            Name = name;
-            StepsPerRevolution = 1000;
-            TravelPerRevolution = 1;
+            EncoderType = "Quadrature";
         }
-
-        public ushort LogicalId { get; private set; }
-
-        public string Name { get; set; }
 
         /// <summary>
         /// The 1-based slot of the HSC plug-in module that reads the encoder; 0 when no module is associated.
@@ -28,13 +22,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         public ushort PairedAxisLogicalID { get; set; }
 
         /// <summary>
-        /// The encoder pulses of one motor revolution.
+        /// How the encoder signals are counted (one of MotionFBAxisGeneralConfigViewModel.EncoderTypes).
         /// </summary>
-        public uint StepsPerRevolution { get; set; }
-
-        /// <summary>
-        /// The distance the load moves in one motor revolution, in user units.
-        /// </summary>
-        public double TravelPerRevolution { get; set; }
+        public string EncoderType { get; set; }
     }
 }

@@ -1,24 +1,16 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
-    using System;
+    using RA.CCW.Micro800Controller;
 
     /// <summary>
     /// One entry of the controller's fault log: a row of the fault log grids.
     /// </summary>
-    public class FaultLogListDataModel
+    public class FaultLogListDataModel : FaultRecord
     {
-        public FaultLogListDataModel(DateTime time, int faultCode, string description, bool isHardFault, string pouName)
+        public FaultLogListDataModel(FaultRecord record)
+            : base(record.Time, record.FaultCode, record.Description, record.IsHardFault, record.PouName)
         {
-            Time = time;
-            FaultCode = faultCode;
-            Description = description;
-            IsHardFault = isHardFault;
-            PouName = pouName;
         }
-
-        public DateTime Time { get; private set; }
-
-        public int FaultCode { get; private set; }
 
         /// <summary>
         /// The fault code as the controller shows it (hexadecimal).
@@ -27,14 +19,5 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         {
             get { return "0x" + FaultCode.ToString("X8"); }
         }
-
-        public string Description { get; private set; }
-
-        public bool IsHardFault { get; private set; }
-
-        /// <summary>
-        /// The program unit that was running when the fault occurred; empty when none.
-        /// </summary>
-        public string PouName { get; private set; }
     }
 }

@@ -16,5 +16,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// True when DNP3 runs over the Ethernet port.
         /// </summary>
         public bool IsDnp3OverEthernet { get; set; }
+
+        /// <summary>
+        /// The bytes reserved for the temporary variables of the program.
+        /// </summary>
+        public uint TempVarReservedBytes { get; set; } = 1024;
+
+        /// <summary>
+        /// The memory kept free for run mode changes.
+        /// </summary>
+        public RA.CCW.RunModeDownload.RMCReserveSpaceSize RmcReserveSpaceSize { get; set; }
     }
 }

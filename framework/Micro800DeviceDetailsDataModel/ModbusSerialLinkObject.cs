@@ -40,5 +40,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         public eModbusRole Role { get; set; }
 
         public byte UnitAddress { get; set; }
+
+        public ushort ResponseTimer { get; set; } = 200;
+
+        public ushort BroadcastPause { get; set; } = 200;
+
+        public ushort InterCharTimeout { get; set; }
+
+        public ushort RTSPreDelay { get; set; }
+
+        public ushort RTSPostDelay { get; set; }
     }
 }

@@ -88,5 +88,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         public eDataBits DataBits { get; set; }
 
         public eStopBits StopBits { get; set; }
+
+        /// <summary>
+        /// Parity: 0 none, 1 odd, 2 even.
+        /// </summary>
+        public int Parity { get; set; }
     }
 }

@@ -70,6 +70,16 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         }
 
         /// <summary>
+        /// How an HSC module is used: by a feedback axis (HighSpeedCounter) or by the HSC instructions.
+        /// </summary>
+        public eMotionHscMode HscMode { get; set; } = eMotionHscMode.Instruction;
+
+        /// <summary>
+        /// The settings of the HSC instruction counters 0 and 1 of an HSC module.
+        /// </summary>
+        public HscCounterSettings[] HscCounters { get; } = { new HscCounterSettings(), new HscCounterSettings() };
+
+        /// <summary>
         /// The module configured in a slot of the open project, or null.
         /// </summary>
         public static UPModuleObject FindInSlot(int slot)

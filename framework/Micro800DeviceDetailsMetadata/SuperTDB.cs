@@ -13,12 +13,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
     {
         private static readonly List<ControllerFamily> Families = new List<ControllerFamily>
         {
-            new ControllerFamily("Micro810") { NumEII = 0 },
-            new ControllerFamily("Micro820") { NumEII = 4, IsDNP3Supported = true, IsDatalogSupported = true, IsRecipeSupported = true, IsHSCConfigPageSupported = true },
-            new ControllerFamily("Micro830") { NumEII = 8, IsMotionSupported = true, IsHSCConfigPageSupported = true },
-            new ControllerFamily("Micro850") { NumEII = 8, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true },
-            new ControllerFamily("Micro870") { NumEII = 8, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true, IsLargeModel = true, IsRetentiveDataMemorySupported = true },
-            new ControllerFamily("Micro800Simulator") { NumEII = 8, IsSimulator = true },
+            new ControllerFamily("Micro810") { NumEII = 0, MemoryBytes = 16384 },
+            new ControllerFamily("Micro820") { NumEII = 4, MemoryBytes = 81920, EmbeddedFileBytes = 8192, IsDNP3Supported = true, IsDatalogSupported = true, IsRecipeSupported = true, IsHSCConfigPageSupported = true },
+            new ControllerFamily("Micro830") { NumEII = 8, MemoryBytes = 65536, EmbeddedFileBytes = 8192, IsMotionSupported = true, IsHSCConfigPageSupported = true },
+            new ControllerFamily("Micro850") { NumEII = 8, MemoryBytes = 98304, EmbeddedFileBytes = 8192, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true },
+            new ControllerFamily("Micro870") { NumEII = 8, MemoryBytes = 327680, EmbeddedFileBytes = 8192, RetentiveBytes = 20480, RetentiveBlocks = 32, IsMotionSupported = true, IsDNP3Supported = true, IsHSCConfigPageSupported = true, IsLargeModel = true, IsRetentiveDataMemorySupported = true },
+            new ControllerFamily("Micro800Simulator") { NumEII = 8, MemoryBytes = 327680, IsSimulator = true },
         };
 
         static SuperTDB()
@@ -83,6 +83,35 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
             get { return Family.NumEII; }
         }
 
+        /// <summary>
+        /// The bytes of program and data memory, which share one space.
+        /// </summary>
+        public uint MemoryBytes
+        {
+            get { return Family.MemoryBytes; }
+        }
+
+        /// <summary>
+        /// The bytes kept for the files embedded in the project.
+        /// </summary>
+        public uint EmbeddedFileBytes
+        {
+            get { return Family.EmbeddedFileBytes; }
+        }
+
+        /// <summary>
+        /// The bytes and blocks of retentive data memory (0 without it).
+        /// </summary>
+        public uint RetentiveBytes
+        {
+            get { return Family.RetentiveBytes; }
+        }
+
+        public uint RetentiveBlocks
+        {
+            get { return Family.RetentiveBlocks; }
+        }
+
         public bool IsLargeModelController(string catalogID)
         {
             return FamilyOf(catalogID).IsLargeModel;
@@ -127,6 +156,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
             public bool IsHSCConfigPageSupported { get; set; }
 
             public bool IsRetentiveDataMemorySupported { get; set; }
+
+            public uint MemoryBytes { get; set; }
+
+            public uint EmbeddedFileBytes { get; set; }
+
+            public uint RetentiveBytes { get; set; }
+
+            public uint RetentiveBlocks { get; set; }
 
             public bool IsLargeModel { get; set; }
 

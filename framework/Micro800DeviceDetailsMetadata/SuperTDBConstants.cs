@@ -59,10 +59,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
         public static readonly Guid GUID_TCPIP = new Guid("1edd37b0-ab78-4843-ad74-dd5354d4c9ae");
         public static readonly Guid GUID_StartupConfig = new Guid("bab7c422-c6e6-47db-b41d-db58059394d8");
         public static readonly Guid GUID_MemoryModuleConfig = new Guid("f3cf57e8-e559-4882-b176-5670d998605a");
+        public static readonly Guid GUID_USBPortConfig = new Guid("6677819f-2c00-4640-96ef-e08292dd0ef4");
+        public static readonly Guid GUID_RTCConfig = new Guid("777eba91-417c-4e2b-ae94-9e23630a9db2");
         public static readonly Guid GUID_ModbusSerialLink = new Guid("5b0f8f3e-2c55-4c1e-9a55-0d6f2f1c7a10");
         public static readonly Guid GUID_ASCIIComDriver = new Guid("8e4d1c2a-77b3-4f0e-8f61-3c2b9a4e5d21");
         public static readonly Guid GUID_DNP3Slave = new Guid("c7a2e9b4-1f36-4d8a-b0c5-6e9f2d3a4b32");
         public static readonly Guid GUID_DNP3ObjectMap = new Guid("2d6b8f1e-9c47-4a3b-8e2f-7a1c5d9b6e43");
+        /// <summary>The DNP3 serial link settings of one serial channel, instance = the channel.</summary>
+        public static readonly Guid GUID_DNP3SerialLink = new Guid("5e3c9a71-4b2d-4f86-a1e0-8d7c6b5a4f39");
         /// <summary>The configuration object of one plug-in module, instance = its slot.</summary>
         public static readonly Guid GUID_UPModule = new Guid("f2a5bc88-d134-463a-b920-5e6a10204c38");
         /// <summary>The configuration object of the LCD module of a Micro810.</summary>

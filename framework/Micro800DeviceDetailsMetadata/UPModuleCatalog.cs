@@ -17,16 +17,16 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
         private static readonly List<UPModuleType> Types = new List<UPModuleType>
         {
             new UPModuleType(PhysicalModuleID.UP_ANALOG, "2080-TRIMPOT6", 6),
-            new UPModuleType(PhysicalModuleID.UP_DC_INPUT, "2080-IQ4", 4),
-            new UPModuleType(PhysicalModuleID.UP_DC_INPUT_SINK, "2080-IQ4SINK", 4),
+            new UPModuleType(PhysicalModuleID.UP_DC_INPUT, "DCIN-4", 4),
+            new UPModuleType(PhysicalModuleID.UP_DC_INPUT_SINK, "DCIN-4-SINK", 4),
             new UPModuleType(PhysicalModuleID.UP_DC_OUTPUT_SRC_4PT, "2080-OF2", 2),
             new UPModuleType(PhysicalModuleID.UP_DC_INPUT_TC_4PT, "2080-TC2", 2),
             new UPModuleType(PhysicalModuleID.UP_DC_INPUT_RTD_4PT, "2080-RTD2", 2),
-            new UPModuleType(PhysicalModuleID.MEMBAK_SD, "2080-MEMBAK-SD", 0),
-            new UPModuleType(PhysicalModuleID.MEMBAK_RTC, "2080-MEMBAK-RTC", 0),
-            new UPModuleType(PhysicalModuleID.MEMBAK_RTC_SD, "2080-MEMBAK-RTC-SD", 0),
+            new UPModuleType(PhysicalModuleID.MEMBAK_SD, "MEMBAK-SD", 0),
+            new UPModuleType(PhysicalModuleID.MEMBAK_RTC, "MEMBAK-RTC", 0),
+            new UPModuleType(PhysicalModuleID.MEMBAK_RTC_SD, "MEMBAK-RTC-SD", 0),
             new UPModuleType(PhysicalModuleID.SER_2PORT, "2080-SERIALISOL", 0),
-            new UPModuleType(PhysicalModuleID.UP_HSC, "2080-MOT-HSC", 0),
+            new UPModuleType(PhysicalModuleID.UP_HSC, "HSC-2", 0),
         };
 
         /// <summary>The input types of a DC input channel.</summary>
@@ -58,6 +58,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsMetadata
 
         /// <summary>The highest limit of a trim pot channel.</summary>
         public const int TrimPotLimitMaximum = 32767;
+
+        /// <summary>
+        /// Every module type the pages know, in table order.
+        /// </summary>
+        public static IEnumerable<UPModuleType> All
+        {
+            get { return Types; }
+        }
 
         /// <summary>
         /// The row of a physical id, or null for a module the pages do not know.

@@ -1,7 +1,8 @@
 namespace RA.CCW.Micro800.Motion
 {
     /// <summary>
-    /// The motion metadata of the project's controller: how many PTO channels it has and how many axes it can run.
+    /// The motion metadata of the project's controller: its PTO channels, how many axes it can run, the fastest pulse
+    /// train, and the embedded I/O that each PTO channel is wired to.
     /// </summary>
     public class MotionTDB
     {
@@ -9,6 +10,7 @@ namespace RA.CCW.Micro800.Motion
         {
             PtoChannelCount = ptoChannelCount;
             MaxAxisCount = maxAxisCount;
+            MaxPulseFrequency = 100000;
         }
 
         /// <summary>
@@ -17,5 +19,35 @@ namespace RA.CCW.Micro800.Motion
         public int PtoChannelCount { get; private set; }
 
         public int MaxAxisCount { get; private set; }
+
+        /// <summary>
+        /// The highest pulse rate of a PTO channel, in pulses per second.
+        /// </summary>
+        public double MaxPulseFrequency { get; set; }
+
+        /// <summary>
+        /// The embedded output that carries the pulses of PTO channel pto.
+        /// </summary>
+        public ushort PulseOutput(ushort pto)
+        {
+            return pto;
+        }
+
+        /// <summary>
+        /// The embedded output that carries the direction of PTO channel pto.
+        /// </summary>
+        public ushort DirectionOutput(ushort pto)
+        {
+            return (ushort)(pto + PtoChannelCount);
+        }
+
+        /// <summary>
+        /// The fixed embedded input of a PTO channel: each channel owns four inputs from 4 * pto on, in the order home
+        /// switch (0), lower hard limit (1), upper hard limit (2), touch probe (3).
+        /// </summary>
+        public ushort FixedInput(ushort pto, int signal)
+        {
+            return (ushort)(4 * pto + signal);
+        }
     }
 }

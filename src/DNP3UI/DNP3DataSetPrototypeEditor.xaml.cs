@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
 {
@@ -10,6 +11,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
         public DNP3DataSetPrototypeEditor()
         {
             InitializeComponent();
+        }
+
+        private void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            var viewModel = DataContext as DNP3DataSetPrototypeEditorViewModel;
+            if (viewModel != null && e.EditAction == DataGridEditAction.Commit)
+            {
+                viewModel.ElementEdited();
+            }
         }
     }
 }

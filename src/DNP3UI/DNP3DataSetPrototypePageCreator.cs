@@ -81,6 +81,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
 
         public void ResetControl()
         {
+            rootViewModel?.UpdateDataObjects();
+            viewModel?.UpdateDataObjects();
         }
 
         public CCWViewModelBase GetViewModel(Guid featurePageCategory)

@@ -54,6 +54,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
 
         public void ResetControl()
         {
+            addressMappingViewModel?.UpdateDataObjects();
         }
 
         public CCWViewModelBase GetViewModel(Guid featurePageCategory)

@@ -57,7 +57,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DataProtectionUI
             catch (Exception ex)
             {
                 // Failures are only logged; the caller is not told that the window did not open.
-                Logger.ErrorFormat(ex.Message);
+                Logger.ErrorFormat("{0}", ex.Message);
             }
         }
 
@@ -88,7 +88,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DataProtectionUI
             }
             catch (Exception ex)
             {
-                Logger.ErrorFormat(ex.Message);
+                Logger.ErrorFormat("{0}", ex.Message);
             }
         }
     }

@@ -51,9 +51,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.EmbeddedIOUI
             {
                 control = new EmbeddedIOControl820();
             }
-            // For any other controller model, control stays null and BindViewModel reaches no
-            // branch, so ioViewModel is left as it was before this call.
-            this.BindViewModel(control);
+            // For any other controller model, control stays null: no view model is bound and the
+            // family gets no page.
+            if (control != null)
+            {
+                this.BindViewModel(control);
+            }
 
             return control;
         }

@@ -52,7 +52,6 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.GeneralUI
         /// </summary>
         private void TextBoxPastingEventHandler(object sender, DataObjectPastingEventArgs e)
         {
-            // Non-text clipboard data gives null here, and Validate then throws on str.Trim().
             string clipboardText = e.DataObject.GetData(typeof(string)) as string;
             if (!Validate(clipboardText))
             {
@@ -70,7 +69,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.GeneralUI
         {
             string invalidChars = "\\/:*?\"<>|";
             char[] invalidCharArray = invalidChars.ToCharArray();
-            if (String.IsNullOrEmpty(str.Trim()))
+            if (str == null || String.IsNullOrEmpty(str.Trim()))
             {
                 return false;
             }

@@ -60,9 +60,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.LCDModuleUI
         /// <returns>instance of CCWViewModelBase class.</returns>
         public CCWViewModelBase GetViewModel(System.Guid FeaturePageCategory)
         {
-            // Each call replaces lcdViewModel with a new instance. After this, ResetControl
-            // refreshes the new instance and no longer the one bound to a control made earlier.
-            lcdViewModel = new LCDModuleViewModel();
+            // A view model already made (by GetControl) is kept, so ResetControl still refreshes
+            // the one bound to the page.
+            lcdViewModel = lcdViewModel ?? new LCDModuleViewModel();
             lcdViewModel.SetMemoryCardViewModel(FeaturePagesUIFactory.Instance.GetViewModel(SuperTDBConstants.CAT_SDCard) as SDCardViewModel);
             lcdViewModel.UpdateDataObjects();
             return lcdViewModel;

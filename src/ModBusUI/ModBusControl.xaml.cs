@@ -41,7 +41,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ModBusUI
 
             // Only navigation to the "ModbusMapping" page is accepted; any other context type or
             // page name is refused.
-            if (controlContext != null && controlContext.PageName.Equals("ModbusMapping"))
+            if (controlContext != null && "ModbusMapping".Equals(controlContext.PageName))
                 {
                     return true;
                 }

@@ -27,6 +27,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ModBusUI
 
         public void ResetControl()
         {
+            _modBusMappingViewModel?.UpdateDataObjects();
         }
 
         /// <summary>

@@ -33,6 +33,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI
             }
         }
 
+        /// <summary>
+        /// Forwards each edit of the position unit as it is typed.
+        /// </summary>
+        private void cboUserDefinedPosition_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            DeviceConfigurationPresenterInterface.CCWViewModelBase.NotifyControlTextChange<RA.CCW.CustomControls.EditableComboBox>(sender);
+        }
+
         private void OnMouseEnterHandler(object sender, MouseEventArgs e)
         {
             string helpTopic = HelpTopicProvider.Instance.GetTopic("MotionAxisMotorLoadControl");

@@ -83,8 +83,23 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI
                 return;
             }
             CIPMotion cipMotion = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
-            (GetViewModel(SuperTDBConstants.CAT_Motion) as MotionEngineViewModel).cipMotion = cipMotion;
-            MotionValidators.SetMotionTDB(cipMotion.MotionTDB);
+            // The cached view models (the ones the pages show) are refreshed with the replaced configuration.
+            foreach (CCWViewModelBase viewModel in this.motionViewModels.Values)
+            {
+                if (viewModel is MotionEngineViewModel)
+                {
+                    (viewModel as MotionEngineViewModel).cipMotion = cipMotion;
+                    (viewModel as MotionEngineViewModel).cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
+                }
+                else if (viewModel is MotionConfigViewModel)
+                {
+                    (viewModel as MotionConfigViewModel).SetAxis(MotionConfigPresenter.Instance.GetAxis(currentAxisId));
+                }
+            }
+            if (cipMotion != null)
+            {
+                MotionValidators.SetMotionTDB(cipMotion.MotionTDB);
+            }
         }
 
 

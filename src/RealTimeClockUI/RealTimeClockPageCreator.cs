@@ -45,9 +45,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RealTimeClockUI
 
         public CCWViewModelBase GetViewModel(Guid FeaturePageCategory)
         {
-            // This replaces the field, so a later click or reset uses this instance rather than
-            // the one bound to the view.
-            rtcViewModel = new RealTimeClockViewModel();
+            // Returns the page's view model, so a later click or reset acts on the bound view.
+            if (rtcViewModel == null)
+            {
+                rtcViewModel = new RealTimeClockViewModel();
+                rtcViewModel.UpdateDataObjects();
+            }
             return rtcViewModel;
         }
 

@@ -54,6 +54,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RealTimeClockUI
 
         #region Events
 
+        private void OkButton_Click(object sender, RoutedEventArgs e)
+        {
+            // A refused date or time keeps the dialog open.
+            if (rtcViewModel.SetControllerClock())
+            {
+                DialogResult = true;
+            }
+        }
+
         private void datePicker_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             // Open the drop down of the date picker to let the user change 

@@ -28,12 +28,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RemoteLCDUI
         #endregion
 
         /// <summary>
-        /// Text beyond MaxLength is cut off before the preview is rebuilt, so the preview never
-        /// shows characters past that limit.
+        /// Text beyond MaxLength (bound to the font's maximum length) is cut off before the preview is
+        /// rebuilt, so the preview never shows characters past that limit (0 = not bound yet).
         /// </summary>
         private void FontList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (BootMessageTextBox.Text.Length > BootMessageTextBox.MaxLength)
+            if (BootMessageTextBox.MaxLength > 0 && BootMessageTextBox.Text.Length > BootMessageTextBox.MaxLength)
             {
                 BootMessageTextBox.Text = BootMessageTextBox.Text.Substring(0, BootMessageTextBox.MaxLength);
             }

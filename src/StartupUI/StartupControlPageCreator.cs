@@ -12,8 +12,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.StartupUI
     {
         #region Private Fields
         /// <summary>
-        /// Replaced by both GetControl and GetViewModel, so ResetControl acts on whichever of the
-        /// two ran last.
+        /// Replaced by GetControl and made by GetViewModel when no page was built yet.
         /// </summary>
         private StartupViewModel startupViewModel;
         #endregion Private Fields
@@ -56,9 +55,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.StartupUI
 
         public CCWViewModelBase GetViewModel(Guid FeaturePageCategory)
         {
-            // Returns a fresh view model on every call without loading its data objects, and it is
-            // not the one bound to the page. Reset calls afterwards go to this new instance.
-            startupViewModel = new StartupViewModel();
+            // Returns the page's view model, so reset calls keep reaching the bound page.
+            if (startupViewModel == null)
+            {
+                startupViewModel = new StartupViewModel();
+                startupViewModel.UpdateDataObjects();
+            }
             return startupViewModel;
         }
         #endregion IFeaturePageCreator Interface Implementation

@@ -18,7 +18,18 @@ namespace TorvaZa.GarriTia.InfoModelBase
         /// </summary>
         public const string CCWFBAxisNodeLabelChanged = "CCWFBAxisNodeLabelChanged";
 
+        /// <summary>Published after the IDE built the project; the value of BuildMemoryUsage is then the new figures.</summary>
+        public const string CCWProjectBuilt = "CCWProjectBuilt";
+
+        /// <summary>The memory figures (a BuildMemoryUsage) of the last build of the project.</summary>
+        public const string BuildMemoryUsage = "BuildMemoryUsage";
+
         public const string ControllerPassword = "ControllerPassword";
         public const string Resource = "Resource";
+
+        /// <summary>
+        /// Asks the host to show the diagnose tool window for the port CommonDiagnoseFunction names.
+        /// </summary>
+        public const string ShowDiagnoseWindow = "ShowDiagnoseWindow";
     }
 }

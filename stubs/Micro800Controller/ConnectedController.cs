@@ -24,11 +24,16 @@ namespace RA.CCW.Micro800Controller
         private System.TimeSpan clockOffset;
 
         /// <summary>
-        /// The controller's real-time clock; it runs on from the value that was last set.
+        /// The controller's real-time clock, in whole seconds as the device reports it; it runs on from the value that
+        /// was last set.
         /// </summary>
         public System.DateTime ClockDateTime
         {
-            get { return System.DateTime.Now + clockOffset; }
+            get
+            {
+                System.DateTime now = System.DateTime.Now + clockOffset;
+                return now.AddTicks(-(now.Ticks % System.TimeSpan.TicksPerSecond));
+            }
             set { clockOffset = value - System.DateTime.Now; }
         }
 
@@ -84,6 +89,50 @@ namespace RA.CCW.Micro800Controller
             }
         }
 
+        // Identity, clock battery, USB port and memory card backup (area A).
+        public string CatalogID { get; set; }
+
+        public string Series { get; set; }
+
+        public string SerialNumber { get; set; }
+
+        public string FirmwareRevision { get; set; }
+
+        public string BootRevision { get; set; }
+
+        /// <summary>
+        /// True when the project source is embedded in the controller with the compiled project.
+        /// </summary>
+        public bool IsProjectEmbedded { get; set; }
+
+        public bool IsBatteryLow { get; set; }
+
+        public bool IsUsbConnected { get; set; }
+
+        public bool IsUsbSuspended { get; set; }
+
+        public string UsbBusSpeed { get; set; }
+
+        public string UsbMode { get; set; }
+
+        public string UsbState { get; set; }
+
+        public bool IsEthernetLinkActive { get; set; }
+
+        public bool IsEthernetFullDuplex { get; set; }
+
+        public string EthernetMACAddress { get; set; }
+
+        /// <summary>
+        /// The project the controller runs; null when it holds none.
+        /// </summary>
+        public ProjectImage Project { get; set; }
+
+        /// <summary>
+        /// The project backed up on the memory card; null when the card holds none.
+        /// </summary>
+        public ProjectImage MemoryCardProject { get; set; }
+
         // Data log and recipe files (area E): the controller mode and the files on its memory card.
 
         /// <summary>
@@ -94,8 +143,27 @@ namespace RA.CCW.Micro800Controller
         public bool IsMemoryCardPresent { get; set; }
 
         /// <summary>
+        /// Whether the LCD module of a Micro810 is attached to the controller.
+        /// </summary>
+        public bool IsLCDModulePresent { get; set; }
+
+        /// <summary>
         /// The files on the memory card: path on the card (e.g. "Datalog/DataSet1/20260101/file.csv") and content.
         /// </summary>
         public System.Collections.Generic.IDictionary<string, byte[]> MemoryCardFiles { get; } = new System.Collections.Generic.Dictionary<string, byte[]>();
+
+        // Ethernet page (area E): the IP settings the controller runs with.
+        public string EthernetIPAddress { get; set; }
+
+        public string EthernetSubnetMask { get; set; }
+
+        public string EthernetGatewayAddress { get; set; }
+
+        // Motion (area B): the live status of each axis, by axis name.
+
+        /// <summary>
+        /// The status the controller reports for each of its axes, by axis name.
+        /// </summary>
+        public System.Collections.Generic.IDictionary<string, AxisStatus> AxisStatuses { get; } = new System.Collections.Generic.Dictionary<string, AxisStatus>();
     }
 }

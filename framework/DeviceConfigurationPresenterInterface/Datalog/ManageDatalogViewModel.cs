@@ -12,7 +12,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog
     /// View model of the manage data log files dialog: the data log files of the selected dates on the controller's
     /// memory card, uploaded to a folder of the computer or deleted from the card.
     /// </summary>
-    public class ManageDatalogViewModel : CCWViewModelBase
+    public class ManageDatalogViewModel : MemoryCardFilesViewModelBase
     {
         /// <summary>
         /// Folder of the data log files on the memory card: Datalog/&lt;data set&gt;/&lt;yyyyMMdd&gt;/&lt;file&gt;.
@@ -22,47 +22,19 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog
         private readonly List<DateTime> selectedDates = new List<DateTime>();
         private bool showProgress;
         private int fileCount;
-        private string destinationPath;
-        private string statusMessage;
         private bool isFailedFilesOpen;
 
         public ManageDatalogViewModel()
         {
-            destinationPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-            FailedFiles = new ObservableCollection<string>();
             UploadCommand = new RelayCommand(() => Report(UploadFiles(), "uploaded"), () => IsOnline && IsMemoryCardPresent && FileCount > 0);
             DeleteCommand = new RelayCommand(() => Report(DeleteFiles(), "deleted"), () => IsOnline && IsMemoryCardPresent && IsProgramMode && FileCount > 0);
             DetailsCommand = new RelayCommand(() => IsFailedFilesOpen = !IsFailedFilesOpen, () => FailedFiles.Count > 0);
         }
 
-        public RelayCommand UploadCommand { get; private set; }
-
-        public RelayCommand DeleteCommand { get; private set; }
-
         /// <summary>
         /// Shows or hides the list of the files that failed.
         /// </summary>
         public RelayCommand DetailsCommand { get; private set; }
-
-        /// <summary>
-        /// The choices for files that exist in the destination: index 0 replaces them, 1 keeps them.
-        /// </summary>
-        public IList<string> FileOperations { get; } = new List<string> { "Replace existing files", "Keep existing files" };
-
-        public int FileOperationIndex
-        {
-            get { return OverwriteExistingFiles ? 0 : 1; }
-            set { OverwriteExistingFiles = value == 0; }
-        }
-
-        /// <summary>
-        /// The result of the last upload or delete.
-        /// </summary>
-        public string StatusMessage
-        {
-            get { return statusMessage; }
-            private set { SetProperty(ref statusMessage, value); }
-        }
 
         public bool IsFailedFilesOpen
         {
@@ -80,30 +52,10 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog
             get { return IsOnline && !IsProgramMode; }
         }
 
-        public bool IsOffline
-        {
-            get { return !IsOnline; }
-        }
-
         public bool ShowProgress
         {
             get { return showProgress; }
             set { SetProperty(ref showProgress, value); }
-        }
-
-        public bool IsMemoryCardPresent
-        {
-            get { return ConnectedController.Instance.IsMemoryCardPresent; }
-        }
-
-        public bool IsOnline
-        {
-            get { return ConnectedController.Instance.IsOnline; }
-        }
-
-        public bool IsProgramMode
-        {
-            get { return !ConnectedController.Instance.IsRunMode; }
         }
 
         /// <summary>
@@ -114,22 +66,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog
             get { return fileCount; }
             private set { SetProperty(ref fileCount, value); }
         }
-
-        public string DestinationPath
-        {
-            get { return destinationPath; }
-            set { SetProperty(ref destinationPath, value); }
-        }
-
-        /// <summary>
-        /// When true an upload replaces files that exist in the destination; else they are kept.
-        /// </summary>
-        public bool OverwriteExistingFiles { get; set; }
-
-        /// <summary>
-        /// Files that the last upload or delete could not handle.
-        /// </summary>
-        public ObservableCollection<string> FailedFiles { get; private set; }
 
         /// <summary>
         /// Takes the dates chosen in the calendar and counts their files.
@@ -151,33 +87,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog
         /// </summary>
         public int UploadFiles()
         {
-            FailedFiles.Clear();
-            int copied = 0;
-            foreach (string file in GetSelectedFiles())
-            {
-                try
-                {
-                    string target = Path.Combine(destinationPath, file.Replace('/', Path.DirectorySeparatorChar));
-                    if (File.Exists(target) && !OverwriteExistingFiles)
-                    {
-                        continue;
-                    }
-
-                    Directory.CreateDirectory(Path.GetDirectoryName(target));
-                    File.WriteAllBytes(target, ConnectedController.Instance.MemoryCardFiles[file]);
-                    copied++;
-                }
-                catch (IOException)
-                {
-                    FailedFiles.Add(file);
-                }
-                catch (UnauthorizedAccessException)
-                {
-                    FailedFiles.Add(file);
-                }
-            }
-
-            return copied;
+            return CopyToDestination(GetSelectedFiles());
         }
 
         /// <summary>
@@ -203,9 +113,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Datalog
             return files.Count;
         }
 
-        private void Report(int count, string action)
+        protected override void Report(int count, string action)
         {
-            StatusMessage = string.Format(CultureInfo.CurrentCulture, "{0} file(s) {1}, {2} failed.", count, action, FailedFiles.Count);
+            base.Report(count, action);
             ShowProgress = true;
             DetailsCommand.RaiseCanExecuteChanged();
         }

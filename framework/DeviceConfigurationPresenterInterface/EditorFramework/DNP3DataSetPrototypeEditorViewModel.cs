@@ -1,10 +1,14 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
 {
+    using System.Collections.Generic;
+    using System.Linq;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata.DNP3;
 
     /// <summary>
-    /// The editor of one DNP3 data set prototype: its name and its elements.
+    /// The editor of one DNP3 data set prototype: its name and its elements (code, name, data type).
     /// </summary>
     public class DNP3DataSetPrototypeEditorViewModel : DNP3DataSetEditorViewModelBase<IDataSetPrototypeItem, IDataSetPrototypeElementItem>
     {
@@ -14,34 +18,39 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
             UpdateDataObjects();
         }
 
-        public string Name
+        protected override bool IsPrototype
         {
-            get { return Item == null ? string.Empty : Item.Name; }
-            set
-            {
-                if (Item == null || Item.Name == value)
-                {
-                    return;
-                }
+            get { return true; }
+        }
 
-                Item.Name = value;
-                DeviceInfo.Instance.EditedConfiguationChanged(Item);
-                OnPropertyChanged();
+        protected override string ItemName
+        {
+            get { return Item.Name; }
+            set { Item.Name = value; }
+        }
+
+        protected override IEnumerable<string> OtherNames
+        {
+            get
+            {
+                var map = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetPrototypeMap, 0xFFFF) as DataSetPrototypeMapObject;
+                return map == null ? Enumerable.Empty<string>() : map.PrototypeTable.Where(p => p != Item).Select(p => p.Name);
             }
         }
 
-        public override void UpdateDataObjects()
+        protected override IList<IDataSetPrototypeElementItem> ItemElements
         {
-            Elements.Clear();
-            if (Item != null)
-            {
-                foreach (IDataSetPrototypeElementItem element in Item.Elements)
-                {
-                    Elements.Add(element);
-                }
-            }
+            get { return Item.Elements; }
+        }
 
-            OnPropertyChanged(nameof(Name));
+        protected override IDataSetPrototypeElementItem CreateElement(DescriptorCodeEnum code)
+        {
+            return new DataSetPrototypeElementItem { DescriptorCode = code, Name = code.ToString(), DataType = string.Empty };
+        }
+
+        protected override DescriptorCodeEnum CodeOf(IDataSetPrototypeElementItem element)
+        {
+            return element.DescriptorCode;
         }
     }
 }

@@ -5,14 +5,13 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
     /// <summary>
     /// One row of the analog channels: a channel and its gain and offset.
     /// </summary>
-    public class EmbeddedAnalogChannelViewModel : CCWViewModelBase
+    public class EmbeddedAnalogChannelViewModel : EmbeddedIORowViewModel
     {
-        private readonly EmbeddedIOViewModel owner;
         private readonly EmbeddedIOObject.AnalogChannel channel;
 
         public EmbeddedAnalogChannelViewModel(EmbeddedIOViewModel owner, EmbeddedIOObject.AnalogChannel channel)
+            : base(owner)
         {
-            this.owner = owner;
             this.channel = channel;
         }
 
@@ -23,38 +22,14 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 
         public double Gain
         {
-            get
-            {
-                return channel.Gain;
-            }
-
-            set
-            {
-                if (owner.IsEditable && value != channel.Gain)
-                {
-                    channel.Gain = value;
-                    owner.Changed();
-                    OnPropertyChanged();
-                }
-            }
+            get { return channel.Gain; }
+            set { Edit(value, channel.Gain, v => channel.Gain = v); }
         }
 
         public double Offset
         {
-            get
-            {
-                return channel.Offset;
-            }
-
-            set
-            {
-                if (owner.IsEditable && value != channel.Offset)
-                {
-                    channel.Offset = value;
-                    owner.Changed();
-                    OnPropertyChanged();
-                }
-            }
+            get { return channel.Offset; }
+            set { Edit(value, channel.Offset, v => channel.Offset = v); }
         }
     }
 }

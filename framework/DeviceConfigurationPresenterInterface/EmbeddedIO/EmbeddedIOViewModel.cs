@@ -1,6 +1,8 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 {
+    using System;
     using System.Collections.Generic;
+    using System.Collections.ObjectModel;
     using RA.CCW.Micro800Controller;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
@@ -64,6 +66,18 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
         /// Builds the rows of the page from Config.
         /// </summary>
         protected abstract void LoadRows();
+
+        /// <summary>
+        /// Replaces the rows of a list with one row per item of the settings.
+        /// </summary>
+        protected static void Fill<TRow, TItem>(ObservableCollection<TRow> rows, IEnumerable<TItem> items, Func<TItem, TRow> makeRow)
+        {
+            rows.Clear();
+            foreach (TItem item in items)
+            {
+                rows.Add(makeRow(item));
+            }
+        }
 
         /// <summary>
         /// Marks the embedded I/O settings as edited.

@@ -32,17 +32,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 
         protected override void LoadRows()
         {
-            DigitalInputs.Clear();
-            foreach (string name in Enumerable.Range(0, Config.DigitalInputCount).Select(i => "Input " + i))
-            {
-                DigitalInputs.Add(name);
-            }
-
-            AnalogInputs.Clear();
-            foreach (EmbeddedIOObject.AnalogChannel channel in Config.AnalogInputs)
-            {
-                AnalogInputs.Add(new EmbeddedAnalogChannelViewModel(this, channel));
-            }
+            Fill(DigitalInputs, Enumerable.Range(0, Config.DigitalInputCount), i => "Input " + i);
+            Fill(AnalogInputs, Config.AnalogInputs, c => new EmbeddedAnalogChannelViewModel(this, c));
         }
     }
 }

@@ -31,23 +31,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 
         protected override void LoadRows()
         {
-            InputFilters.Clear();
-            foreach (EmbeddedIOObject.InputFilter filter in Config.InputFilters)
-            {
-                InputFilters.Add(new EmbeddedInputFilterViewModel(this, filter));
-            }
-
-            AnalogInputs.Clear();
-            foreach (EmbeddedIOObject.AnalogChannel channel in Config.AnalogInputs)
-            {
-                AnalogInputs.Add(new EmbeddedAnalogChannelViewModel(this, channel));
-            }
-
-            AnalogOutputs.Clear();
-            foreach (EmbeddedIOObject.AnalogChannel channel in Config.AnalogOutputs)
-            {
-                AnalogOutputs.Add(new EmbeddedAnalogChannelViewModel(this, channel));
-            }
+            Fill(InputFilters, Config.InputFilters, f => new EmbeddedInputFilterViewModel(this, f));
+            Fill(AnalogInputs, Config.AnalogInputs, c => new EmbeddedAnalogChannelViewModel(this, c));
+            Fill(AnalogOutputs, Config.AnalogOutputs, c => new EmbeddedAnalogChannelViewModel(this, c));
         }
     }
 }

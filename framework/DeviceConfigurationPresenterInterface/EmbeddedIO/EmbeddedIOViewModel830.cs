@@ -29,17 +29,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 
         protected override void LoadRows()
         {
-            InputFilters.Clear();
-            foreach (EmbeddedIOObject.InputFilter filter in Config.InputFilters)
-            {
-                InputFilters.Add(new EmbeddedInputFilterViewModel(this, filter));
-            }
-
-            InputLatches.Clear();
-            foreach (EmbeddedIOObject.InputLatch latch in Config.InputLatches)
-            {
-                InputLatches.Add(new EmbeddedInputLatchViewModel(this, latch));
-            }
+            Fill(InputFilters, Config.InputFilters, f => new EmbeddedInputFilterViewModel(this, f));
+            Fill(InputLatches, Config.InputLatches, l => new EmbeddedInputLatchViewModel(this, l));
         }
     }
 }

@@ -1,18 +1,18 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 {
+    using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
 
     /// <summary>
-    /// One row of the input filters: a pair of inputs and its filter time.
+    /// One row of the input filters: a pair of inputs and its filter time (one of FilterTimeItems).
     /// </summary>
-    public class EmbeddedInputFilterViewModel : CCWViewModelBase
+    public class EmbeddedInputFilterViewModel : EmbeddedIORowViewModel
     {
-        private readonly EmbeddedIOViewModel owner;
         private readonly EmbeddedIOObject.InputFilter filter;
 
         public EmbeddedInputFilterViewModel(EmbeddedIOViewModel owner, EmbeddedIOObject.InputFilter filter)
+            : base(owner)
         {
-            this.owner = owner;
             this.filter = filter;
         }
 
@@ -21,27 +21,15 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
             get { return filter.Inputs; }
         }
 
-        public System.Collections.Generic.IList<string> FilterTimeItems
+        public IList<string> FilterTimeItems
         {
             get { return EmbeddedIOViewModel.FilterTimeItems; }
         }
 
         public string FilterTime
         {
-            get
-            {
-                return filter.FilterTime;
-            }
-
-            set
-            {
-                if (owner.IsEditable && value != filter.FilterTime && FilterTimeItems.Contains(value))
-                {
-                    filter.FilterTime = value;
-                    owner.Changed();
-                    OnPropertyChanged();
-                }
-            }
+            get { return filter.FilterTime; }
+            set { Edit(FilterTimeItems.Contains(value) ? value : filter.FilterTime, filter.FilterTime, v => filter.FilterTime = v); }
         }
     }
 }

@@ -1,18 +1,20 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 {
+    using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
 
     /// <summary>
     /// One row of the input latches: an input, whether it is latched, and the edge its event input reacts to.
     /// </summary>
-    public class EmbeddedInputLatchViewModel : CCWViewModelBase
+    public class EmbeddedInputLatchViewModel : EmbeddedIORowViewModel
     {
-        private readonly EmbeddedIOViewModel owner;
+        private static readonly IList<string> Edges = new List<string> { "Rising", "Falling" };
+
         private readonly EmbeddedIOObject.InputLatch latch;
 
         public EmbeddedInputLatchViewModel(EmbeddedIOViewModel owner, EmbeddedIOObject.InputLatch latch)
+            : base(owner)
         {
-            this.owner = owner;
             this.latch = latch;
         }
 
@@ -23,41 +25,22 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EmbeddedIO
 
         public bool Enabled
         {
-            get
-            {
-                return latch.Enabled;
-            }
+            get { return latch.Enabled; }
+            set { Edit(value, latch.Enabled, v => latch.Enabled = v); }
+        }
 
-            set
-            {
-                if (owner.IsEditable && value != latch.Enabled)
-                {
-                    latch.Enabled = value;
-                    owner.Changed();
-                    OnPropertyChanged();
-                }
-            }
+        public IList<string> EdgeItems
+        {
+            get { return Edges; }
         }
 
         /// <summary>
-        /// True: the rising edge; false: the falling edge.
+        /// "Rising" or "Falling" (EmbeddedIOObject.InputLatch.RisingEdge).
         /// </summary>
-        public bool RisingEdge
+        public string Edge
         {
-            get
-            {
-                return latch.RisingEdge;
-            }
-
-            set
-            {
-                if (owner.IsEditable && value != latch.RisingEdge)
-                {
-                    latch.RisingEdge = value;
-                    owner.Changed();
-                    OnPropertyChanged();
-                }
-            }
+            get { return Edges[latch.RisingEdge ? 0 : 1]; }
+            set { Edit(Edges.Contains(value) ? value : Edge, Edge, v => latch.RisingEdge = v == Edges[0]); }
         }
     }
 }

@@ -1,6 +1,8 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.General
 {
+    using RA.CCW.Micro800Controller;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The General page of the controller: its name and description, which the user edits, and its identity.
@@ -52,6 +54,45 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.General
         public string FirmwareRevision
         {
             get { return Controller == null || Controller.FWOSRevision == null ? string.Empty : Controller.FWOSRevision.ToString(); }
+        }
+
+        public string VendorName
+        {
+            get { return UPModuleCatalog.DefaultVendorName; }
+        }
+
+        /// <summary>
+        /// The lifecycle state of the catalog: every catalog of the families in SuperTDB is active.
+        /// </summary>
+        public string Lifecycle
+        {
+            get { return Controller == null ? string.Empty : "Active"; }
+        }
+
+        /// <summary>
+        /// The boot revision of the connected controller; empty offline.
+        /// </summary>
+        public string BootRevision
+        {
+            get { return ConnectedController.Instance.IsOnline ? ConnectedController.Instance.BootRevision : string.Empty; }
+        }
+
+        /// <summary>
+        /// The firmware revision of the connected controller, and whether the project source is embedded in it;
+        /// empty offline.
+        /// </summary>
+        public string ControllerFirmwareText
+        {
+            get
+            {
+                ConnectedController controller = ConnectedController.Instance;
+                if (!controller.IsOnline)
+                {
+                    return string.Empty;
+                }
+
+                return controller.FirmwareRevision + (controller.IsProjectEmbedded ? " (project source embedded)" : string.Empty);
+            }
         }
 
         private ControllerObject Controller

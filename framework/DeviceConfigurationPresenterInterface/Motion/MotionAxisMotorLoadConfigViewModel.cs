@@ -1,69 +1,23 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
 {
-    using System;
-    using System.ComponentModel;
-    using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.MotionHSC;
+    using RA.CCW.Micro800.Motion;
 
     /// <summary>
-    /// The Motor and Load page of a PTO axis: pulses and travel per motor revolution, which the paired feedback axis
-    /// shares.
+    /// The Motor and Load page of a PTO axis: the position unit, pulses and travel per motor revolution (shared with
+    /// the paired feedback axis), and the direction settings.
     /// </summary>
-    public class MotionAxisMotorLoadConfigViewModel : MotionConfigViewModel, IDataErrorInfo
+    public class MotionAxisMotorLoadConfigViewModel : MotionConfigViewModel
     {
-        private uint? rejectedSteps;
-        private double? rejectedTravel;
-
-        /// <summary>
-        /// Raised after a setting that the paired feedback axis shares changed.
-        /// </summary>
-        public event EventHandler<PairingInfoChangedEventArgs> PairingInfoChanged;
-
-        /// <summary>
-        /// The pulses of one motor revolution; it must be above 0. A rejected value stays on the page with its error.
-        /// </summary>
-        public uint StepsPerRevolution
+        public DirectionMode DirectionMode
         {
-            get { return rejectedSteps ?? (Axis == null ? 0 : Axis.StepsPerRevolution); }
-            set
-            {
-                if (Axis == null)
-                {
-                    return;
-                }
-
-                rejectedSteps = MotorLoadRules.ValidateSteps(value) == null ? (uint?)null : value;
-                if (rejectedSteps == null && value != Axis.StepsPerRevolution)
-                {
-                    Axis.StepsPerRevolution = value;
-                    OnSharedSettingChanged();
-                }
-
-                OnPropertyChanged();
-            }
+            get { return Axis == null ? DirectionMode.Both : Axis.DirectionMode; }
+            set { Write(value, DirectionMode, value == DirectionMode.None ? "Choose the directions the axis may move in." : null, v => Axis.DirectionMode = v); }
         }
 
-        /// <summary>
-        /// The travel of the load in one motor revolution, in user units; it must be above 0.
-        /// </summary>
-        public double TravelPerRevolution
+        public DirectionPolarity DirectionPolarity
         {
-            get { return rejectedTravel ?? (Axis == null ? 0 : Axis.TravelPerRevolution); }
-            set
-            {
-                if (Axis == null)
-                {
-                    return;
-                }
-
-                rejectedTravel = MotorLoadRules.ValidateTravel(value) == null ? (double?)null : value;
-                if (rejectedTravel == null && value != Axis.TravelPerRevolution)
-                {
-                    Axis.TravelPerRevolution = value;
-                    OnSharedSettingChanged();
-                }
-
-                OnPropertyChanged();
-            }
+            get { return Axis == null ? DirectionPolarity.Positive : Axis.DirectionPolarity; }
+            set { Write(value, DirectionPolarity, null, v => Axis.DirectionPolarity = v); }
         }
 
         /// <summary>
@@ -72,41 +26,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
         public ushort LogicalFBAxisId
         {
             get { return Axis == null ? (ushort)0 : MotionConfigPresenter.GetPairedFBAxisId(Axis.LogicalId); }
-        }
-
-        public string Error
-        {
-            get { return this[nameof(StepsPerRevolution)] ?? this[nameof(TravelPerRevolution)]; }
-        }
-
-        public string this[string columnName]
-        {
-            get
-            {
-                if (columnName == nameof(StepsPerRevolution) && rejectedSteps != null)
-                {
-                    return MotorLoadRules.ValidateSteps(rejectedSteps.Value);
-                }
-
-                if (columnName == nameof(TravelPerRevolution) && rejectedTravel != null)
-                {
-                    return MotorLoadRules.ValidateTravel(rejectedTravel.Value);
-                }
-
-                return null;
-            }
-        }
-
-        protected override void OnAxisSet()
-        {
-            rejectedSteps = null;
-            rejectedTravel = null;
-        }
-
-        private void OnSharedSettingChanged()
-        {
-            NotifyAxisEdited();
-            PairingInfoChanged?.Invoke(this, new PairingInfoChangedEventArgs(Axis.LogicalId));
         }
     }
 }

@@ -84,7 +84,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
         }
 
         /// <summary>
-        /// Copies the motor and load settings of the PTO axis to the feedback axis paired with it, which shares them.
+        /// Copies the shared settings of the PTO axis to the feedback axis paired with it.
         /// </summary>
         public void UpdateFBAxisPairingInfo(ushort logicalId)
         {
@@ -97,11 +97,24 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
 
             foreach (FBAxis fbAxis in cipFBMotion.Axes.Where(a => a.PairedAxisLogicalID == logicalId))
             {
-                fbAxis.StepsPerRevolution = axis.StepsPerRevolution;
-                fbAxis.TravelPerRevolution = axis.TravelPerRevolution;
+                CopySharedSettings(axis, fbAxis);
                 DeviceInfo.Instance.EditedConfiguationChanged(cipFBMotion);
                 UpdateFBAxisNodeLabel(fbAxis.LogicalId);
             }
+        }
+
+        /// <summary>
+        /// Copies the settings a PTO axis shares with its paired feedback axis: motor and load, and soft limits.
+        /// </summary>
+        public static void CopySharedSettings(MotionAxisBase from, MotionAxisBase to)
+        {
+            to.StepsPerRevolution = from.StepsPerRevolution;
+            to.TravelPerRevolution = from.TravelPerRevolution;
+            to.PositionUnit = from.PositionUnit;
+            to.LowerSoftLimitEnabled = from.LowerSoftLimitEnabled;
+            to.LowerSoftLimit = from.LowerSoftLimit;
+            to.UpperSoftLimitEnabled = from.UpperSoftLimitEnabled;
+            to.UpperSoftLimit = from.UpperSoftLimit;
         }
 
         /// <summary>

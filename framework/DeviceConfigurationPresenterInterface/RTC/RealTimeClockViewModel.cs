@@ -2,12 +2,13 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.RTC
 {
     using System;
     using RA.CCW.Micro800Controller;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
 
     /// <summary>
     /// The real-time clock page and its Set Date/Time dialog: the clock of the connected controller, the date the
-    /// user picks for it, and the computer's clock shown beside it.
+    /// user picks for it, the computer's clock shown beside it, and the clock settings of the project.
     /// </summary>
-    public class RealTimeClockViewModel : CCWViewModelBase
+    public class RealTimeClockViewModel : ConfigObjectViewModelBase<RTCConfigObject>
     {
         private bool useComputersCurrentTime;
         private DateTime? selectedDate;
@@ -77,19 +78,111 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.RTC
         }
 
         /// <summary>
-        /// Reads the controller clock again and shows the computer's clock.
+        /// The state of the clock battery of the connected controller; "Not Available" offline.
+        /// </summary>
+        public string BatteryStatus
+        {
+            get
+            {
+                if (!ConnectedController.Instance.IsOnline)
+                {
+                    return "Not Available";
+                }
+
+                return ConnectedController.Instance.IsBatteryLow ? "Low" : "OK";
+            }
+        }
+
+        /// <summary>
+        /// Whether the project lets the clock be set while the controller is in run mode.
+        /// </summary>
+        public bool AllowClockChangeInRunMode
+        {
+            get { return Config != null && Config.AllowClockChangeInRunMode; }
+            set
+            {
+                if (value != AllowClockChangeInRunMode)
+                {
+                    Change(c => c.AllowClockChangeInRunMode = value);
+                }
+            }
+        }
+
+        public bool FreeRunningClock
+        {
+            get { return Config != null && Config.FreeRunningClock; }
+            set
+            {
+                if (value != FreeRunningClock)
+                {
+                    Change(c => c.FreeRunningClock = value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The time of day picked for the controller clock.
+        /// </summary>
+        public int Hours { get; set; }
+
+        public int Minutes { get; set; }
+
+        public int Seconds { get; set; }
+
+        /// <summary>
+        /// Reads the controller clock again, shows the computer's clock, and puts the controller time in the spinners.
         /// </summary>
         public void SetDefaultTime()
         {
             ControllerDateTime = ConnectedController.Instance.ClockDateTime;
             CurrentDate = DateTime.Now.ToString("D");
             CurrentTime = DateTime.Now.ToString("HH:mm:ss");
+            Hours = ControllerDateTime.Hour;
+            Minutes = ControllerDateTime.Minute;
+            Seconds = ControllerDateTime.Second;
+            OnPropertyChanged(nameof(Hours));
+            OnPropertyChanged(nameof(Minutes));
+            OnPropertyChanged(nameof(Seconds));
+        }
+
+        /// <summary>
+        /// Sets the controller clock to the computer's time, or to the picked date and time. A date outside
+        /// MinDate..MaxDate, no picked date, a time out of range, or a controller in run mode that the project does
+        /// not allow to be set is refused and leaves the clock as it is.
+        /// </summary>
+        /// <returns>true when the clock was set</returns>
+        public bool SetControllerClock()
+        {
+            if (ConnectedController.Instance.IsRunMode && !AllowClockChangeInRunMode)
+            {
+                return false;
+            }
+
+            DateTime value = DateTime.Now;
+            if (!UseComputersCurrentTime)
+            {
+                if (SelectedDate == null || Hours < 0 || Hours > 23 || Minutes < 0 || Minutes > 59 || Seconds < 0 || Seconds > 59)
+                {
+                    return false;
+                }
+
+                value = SelectedDate.Value.Date + new TimeSpan(Hours, Minutes, Seconds);
+            }
+
+            if (value < MinDate || value >= MaxDate.AddDays(1))
+            {
+                return false;
+            }
+
+            ConnectedController.Instance.ClockDateTime = value;
+            UpdateDataObjects();
+            return true;
         }
 
         public override void UpdateDataObjects()
         {
             ControllerDateTime = ConnectedController.Instance.ClockDateTime;
-            OnPropertyChanged(string.Empty);
+            base.UpdateDataObjects();
         }
     }
 }

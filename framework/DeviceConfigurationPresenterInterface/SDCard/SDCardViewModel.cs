@@ -1,19 +1,23 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SDCard
 {
     using System.Collections.Generic;
+    using RA.CCW.Micro800Controller;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
 
     /// <summary>
-    /// The memory module (SD card) page: when the controller loads its project from the module and what a backup
-    /// includes.
+    /// The memory module (SD card) page: when the controller loads its project from the module, what a backup
+    /// includes, and the backup of the controller's project to the card and its restore from it.
     /// </summary>
-    public class SDCardViewModel : CCWViewModelBase
+    public class SDCardViewModel : ConfigObjectViewModelBase<MemoryModuleConfigObject>
     {
-        private MemoryModuleConfigObject config;
+        private string statusMessage;
 
         public SDCardViewModel()
         {
             LoadModeItems = new List<string> { "Never", "On Error", "Always" };
+            BackupCommand = new RelayCommand(() => Backup());
+            RestoreCommand = new RelayCommand(() => Restore());
+            RefreshCommand = new RelayCommand(UpdateDataObjects);
         }
 
         public List<string> LoadModeItems { get; private set; }
@@ -23,13 +27,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SDCard
         /// </summary>
         public int LoadModeIndex
         {
-            get { return config == null ? 0 : (int)config.LoadMode; }
+            get { return Config == null ? 0 : (int)Config.LoadMode; }
             set
             {
                 if (value >= 0 && value < LoadModeItems.Count && value != LoadModeIndex)
                 {
-                    GetOrAddConfig().LoadMode = (MemoryModuleConfigObject.eLoadMode)value;
-                    Changed();
+                    Change(c => c.LoadMode = (MemoryModuleConfigObject.eLoadMode)value);
                 }
             }
         }
@@ -39,73 +42,134 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SDCard
         /// </summary>
         public bool IsLoadAlways
         {
-            get { return config != null && config.LoadMode == MemoryModuleConfigObject.eLoadMode.Always; }
+            get { return Config != null && Config.LoadMode == MemoryModuleConfigObject.eLoadMode.Always; }
         }
 
         public bool LoadEthernetSettings
         {
-            get { return config != null && config.LoadEthernetSettings; }
+            get { return Config != null && Config.LoadEthernetSettings; }
             set
             {
                 if (value != LoadEthernetSettings)
                 {
-                    GetOrAddConfig().LoadEthernetSettings = value;
-                    Changed();
+                    Change(c => c.LoadEthernetSettings = value);
                 }
             }
         }
 
         public bool IncludeLogicalValues
         {
-            get { return config != null && config.IncludeLogicalValues; }
+            get { return Config != null && Config.IncludeLogicalValues; }
             set
             {
                 if (value != IncludeLogicalValues)
                 {
-                    GetOrAddConfig().IncludeLogicalValues = value;
-                    Changed();
+                    Change(c => c.IncludeLogicalValues = value);
                 }
             }
         }
 
         public bool Encryption
         {
-            get { return config != null && config.Encryption; }
+            get { return Config != null && Config.Encryption; }
             set
             {
                 if (value != Encryption)
                 {
-                    GetOrAddConfig().Encryption = value;
-                    Changed();
+                    Change(c => c.Encryption = value);
                 }
             }
         }
 
-        public override void UpdateDataObjects()
+        /// <summary>
+        /// Whether the connected controller has a memory card, as text.
+        /// </summary>
+        public string CardStatus
         {
-            config = DeviceInfo.Instance.FindObject<MemoryModuleConfigObject>(o => true);
-            OnPropertyChanged(string.Empty);
-        }
-
-        private void Changed()
-        {
-            DeviceInfo.Instance.EditedConfiguationChanged(config);
-            OnPropertyChanged(string.Empty);
-        }
-
-        private MemoryModuleConfigObject GetOrAddConfig()
-        {
-            if (config == null)
+            get
             {
-                config = DeviceInfo.Instance.FindObject<MemoryModuleConfigObject>(o => true);
-                if (config == null)
+                if (!ConnectedController.Instance.IsOnline)
                 {
-                    config = new MemoryModuleConfigObject();
-                    DeviceInfo.Instance.AddObject(config);
+                    return "Controller offline";
                 }
+
+                return ConnectedController.Instance.IsMemoryCardPresent ? "Memory card present" : "No memory card";
+            }
+        }
+
+        /// <summary>
+        /// The result of the last backup or restore.
+        /// </summary>
+        public string StatusMessage
+        {
+            get { return statusMessage; }
+            private set { SetProperty(ref statusMessage, value); }
+        }
+
+        public RelayCommand BackupCommand { get; private set; }
+
+        public RelayCommand RestoreCommand { get; private set; }
+
+        /// <summary>
+        /// Reads the settings and the card status again.
+        /// </summary>
+        public RelayCommand RefreshCommand { get; private set; }
+
+        /// <summary>
+        /// Copies the controller's project to the memory card, with the memory module settings of this page.
+        /// </summary>
+        /// <returns>true when the card now holds the backup</returns>
+        public bool Backup()
+        {
+            ConnectedController controller = ConnectedController.Instance;
+            if (!CanUseCard() || !Check(controller.Project != null, "The controller holds no project to back up."))
+            {
+                return false;
             }
 
-            return config;
+            ProjectImage image = controller.Project.Copy();
+            image.LoadMode = LoadModeIndex;
+            image.LoadEthernetSettings = LoadEthernetSettings;
+            image.IncludeLogicalValues = IncludeLogicalValues;
+            image.IsEncrypted = Encryption;
+            controller.MemoryCardProject = image;
+            StatusMessage = "The project was backed up to the memory card.";
+            return true;
+        }
+
+        /// <summary>
+        /// Loads the project backed up on the memory card into the controller; a project for another catalog is refused.
+        /// </summary>
+        /// <returns>true when the controller now runs the card's project</returns>
+        public bool Restore()
+        {
+            ConnectedController controller = ConnectedController.Instance;
+            ProjectImage image = controller.MemoryCardProject;
+            if (!CanUseCard() || !Check(image != null, "The memory card holds no project.")
+                || !Check(image.CatalogID == controller.CatalogID, "The project on the memory card is for another controller (" + image.CatalogID + ")."))
+            {
+                return false;
+            }
+
+            controller.Project = image.Copy();
+            StatusMessage = "The project was restored from the memory card.";
+            return true;
+        }
+
+        private bool CanUseCard()
+        {
+            return Check(ConnectedController.Instance.IsOnline, "The controller is offline.")
+                && Check(ConnectedController.Instance.IsMemoryCardPresent, "The controller has no memory card.");
+        }
+
+        private bool Check(bool condition, string failure)
+        {
+            if (!condition)
+            {
+                StatusMessage = failure;
+            }
+
+            return condition;
         }
     }
 }

@@ -5,59 +5,30 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Startup
     /// <summary>
     /// The Startup page: the mode behaviour and the fault override of the controller at power up.
     /// </summary>
-    public class StartupViewModel : CCWViewModelBase
+    public class StartupViewModel : ConfigObjectViewModelBase<StartupConfigObject>
     {
-        private StartupConfigObject startupConfig;
-
         public bool PowerUpInRunMode
         {
-            get { return startupConfig != null && startupConfig.PowerUpInRunMode; }
+            get { return Config != null && Config.PowerUpInRunMode; }
             set
             {
-                StartupConfigObject config = GetOrAddConfig();
-                if (config.PowerUpInRunMode != value)
+                if (value != PowerUpInRunMode)
                 {
-                    config.PowerUpInRunMode = value;
-                    DeviceInfo.Instance.EditedConfiguationChanged(config);
-                    OnPropertyChanged();
+                    Change(c => c.PowerUpInRunMode = value);
                 }
             }
         }
 
         public bool FaultOverride
         {
-            get { return startupConfig != null && startupConfig.FaultOverride; }
+            get { return Config != null && Config.FaultOverride; }
             set
             {
-                StartupConfigObject config = GetOrAddConfig();
-                if (config.FaultOverride != value)
+                if (value != FaultOverride)
                 {
-                    config.FaultOverride = value;
-                    DeviceInfo.Instance.EditedConfiguationChanged(config);
-                    OnPropertyChanged();
+                    Change(c => c.FaultOverride = value);
                 }
             }
-        }
-
-        public override void UpdateDataObjects()
-        {
-            startupConfig = DeviceInfo.Instance.FindObject<StartupConfigObject>(o => true);
-            OnPropertyChanged(string.Empty);
-        }
-
-        private StartupConfigObject GetOrAddConfig()
-        {
-            if (startupConfig == null)
-            {
-                startupConfig = DeviceInfo.Instance.FindObject<StartupConfigObject>(o => true);
-                if (startupConfig == null)
-                {
-                    startupConfig = new StartupConfigObject();
-                    DeviceInfo.Instance.AddObject(startupConfig);
-                }
-            }
-
-            return startupConfig;
         }
     }
 }

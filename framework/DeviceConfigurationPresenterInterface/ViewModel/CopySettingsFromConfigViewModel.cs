@@ -1,32 +1,35 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
 {
-    using System.Collections.Generic;
     using System.Linq;
+    using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The "copy settings from" dialog of a feedback axis: the other feedback axes it can take its settings from.
     /// </summary>
-    public class CopySettingsFromConfigViewModel : CCWViewModelBase
+    public class CopySettingsFromConfigViewModel : CopySettingsFromViewModelBase
     {
         public CopySettingsFromConfigViewModel(ushort logicalID)
+            : this(logicalID, DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion))
         {
-            LogicalID = logicalID;
-            CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
-            SourceAxes = cipFBMotion == null
-                ? new List<string>()
-                : cipFBMotion.Axes.Where(a => a.LogicalId != logicalID).Select(a => a.Name).ToList();
+        }
+
+        private CopySettingsFromConfigViewModel(ushort logicalID, CIPFBMotion cipFBMotion)
+            : base(logicalID, cipFBMotion == null ? Enumerable.Empty<MotionAxisBase>() : cipFBMotion.Axes, cipFBMotion)
+        {
         }
 
         /// <summary>
-        /// The logical id of the axis that receives the settings.
+        /// A paired axis keeps the shared settings of its PTO axis, which owns them.
         /// </summary>
-        public ushort LogicalID { get; private set; }
-
-        /// <summary>
-        /// The names of the axes the settings can be copied from.
-        /// </summary>
-        public IList<string> SourceAxes { get; private set; }
+        protected override void AfterCopy()
+        {
+            CIPMotion.Axis paired = MotionConfigPresenter.Instance.GetAxis(((FBAxis)Target).PairedAxisLogicalID);
+            if (paired != null)
+            {
+                MotionConfigPresenter.CopySharedSettings(paired, Target);
+            }
+        }
     }
 }

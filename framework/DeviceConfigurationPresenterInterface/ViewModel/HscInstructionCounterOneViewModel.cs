@@ -1,18 +1,18 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
 {
     /// <summary>
-    /// The page of HSC instruction counter 1 of the HSC plug-in module in a slot.
+    /// The page of HSC instruction counter 1 of the HSC plug-in module in a slot: a single-input counter.
     /// </summary>
-    public class HscInstructionCounterOneViewModel : CCWViewModelBase
+    public class HscInstructionCounterOneViewModel : HscInstructionCounterViewModelBase
     {
         public HscInstructionCounterOneViewModel(int slot)
+            : base(slot, 1)
         {
-            Slot = slot;
         }
 
-        /// <summary>
-        /// The 1-based slot of the module.
-        /// </summary>
-        public int Slot { get; private set; }
+        public override string[] Modes
+        {
+            get { return new[] { "Up counter", "Down counter" }; }
+        }
     }
 }

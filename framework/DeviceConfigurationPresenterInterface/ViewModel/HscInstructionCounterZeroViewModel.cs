@@ -3,16 +3,16 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
     /// <summary>
     /// The page of HSC instruction counter 0 of the HSC plug-in module in a slot.
     /// </summary>
-    public class HscInstructionCounterZeroViewModel : CCWViewModelBase
+    public class HscInstructionCounterZeroViewModel : HscInstructionCounterViewModelBase
     {
         public HscInstructionCounterZeroViewModel(int slot)
+            : base(slot, 0)
         {
-            Slot = slot;
         }
 
-        /// <summary>
-        /// The 1-based slot of the module.
-        /// </summary>
-        public int Slot { get; private set; }
+        public override string[] Modes
+        {
+            get { return new[] { "Quadrature X4", "Quadrature X2", "Quadrature X1", "Pulse/Direction", "Up/Down" }; }
+        }
     }
 }

@@ -1,52 +1,41 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
 {
-    using System.ComponentModel;
+    using System.Collections.Generic;
+    using System.Linq;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
-    /// The General page of a feedback axis: its name and the HSC plug-in module that reads its encoder.
+    /// The General page of a feedback axis: its name, the PTO axis it is paired with, its encoder type and the HSC
+    /// plug-in module that reads its encoder.
     /// </summary>
-    public class MotionFBAxisGeneralConfigViewModel : MotionFBAxisConfigViewModel, IDataErrorInfo
+    public class MotionFBAxisGeneralConfigViewModel : MotionFBAxisConfigViewModel
     {
-        private string rejectedAxisName;
-
         /// <summary>
         /// Raised after the axis was renamed.
         /// </summary>
         public event AxisNameChangedEventHandler FBAxisNameChanged;
 
         /// <summary>
+        /// The encoder types an HSC module can count.
+        /// </summary>
+        public string[] EncoderTypes
+        {
+            get { return new[] { "Quadrature", "Pulse/Direction", "Up/Down" }; }
+        }
+
+        /// <summary>
         /// The axis name. A name that breaks the rules is kept on the page with its error and is not written.
         /// </summary>
         public string AxisName
         {
-            get
-            {
-                if (rejectedAxisName != null)
-                {
-                    return rejectedAxisName;
-                }
-
-                return FBAxis == null ? string.Empty : FBAxis.Name;
-            }
-
+            get { return Shown(FBAxis == null ? string.Empty : FBAxis.Name); }
             set
             {
-                if (FBAxis == null)
+                if (Write(value, AxisName, AxisNameRules.Validate(value, FBAxis), v => FBAxis.Name = v))
                 {
-                    return;
-                }
-
-                rejectedAxisName = AxisNameRules.Validate(value, FBAxis) == null ? null : value;
-                if (rejectedAxisName == null && value != FBAxis.Name)
-                {
-                    FBAxis.Name = value;
-                    NotifyFBAxisEdited();
-                    OnPropertyChanged();
                     FBAxisNameChanged?.Invoke(this, new AxisNameChangedEventArgs(FBAxis.LogicalId, value));
-                    return;
                 }
-
-                OnPropertyChanged();
             }
         }
 
@@ -58,21 +47,31 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
             get { return FBAxis == null ? (ushort)0 : FBAxis.AssociateModule; }
         }
 
-        public string Error
+        public string EncoderType
         {
-            get { return this[nameof(AxisName)]; }
+            get { return FBAxis == null ? string.Empty : FBAxis.EncoderType; }
+            set { Write(value, EncoderType, EncoderTypes.Contains(value) ? null : "Choose one of the encoder types.", v => FBAxis.EncoderType = v); }
         }
 
-        public string this[string columnName]
+        /// <summary>
+        /// The PTO axes this axis can be paired with (those no other feedback axis is paired with), by logical id,
+        /// after "None" (0).
+        /// </summary>
+        public IList<KeyValuePair<ushort, string>> PairingOptions
         {
             get
             {
-                if (columnName == nameof(AxisName) && rejectedAxisName != null)
+                var options = new List<KeyValuePair<ushort, string>> { new KeyValuePair<ushort, string>(0, "None") };
+                CIPMotion cipMotion = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
+                CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
+                if (cipMotion != null)
                 {
-                    return AxisNameRules.Validate(rejectedAxisName, FBAxis);
+                    options.AddRange(cipMotion.ConfiguredAxis
+                        .Where(a => cipFBMotion == null || !cipFBMotion.Axes.Any(f => f != FBAxis && f.PairedAxisLogicalID == a.LogicalId))
+                        .Select(a => new KeyValuePair<ushort, string>(a.LogicalId, a.Name)));
                 }
 
-                return null;
+                return options;
             }
         }
 
@@ -81,8 +80,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
         /// </summary>
         public void ResetVariables()
         {
-            rejectedAxisName = null;
-            OnPropertyChanged(nameof(AxisName));
+            ClearRejected();
+            OnPropertyChanged(string.Empty);
         }
     }
 }

@@ -1,16 +1,9 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
 {
     /// <summary>
-    /// The Limits page of a feedback axis.
+    /// The Limits page of a feedback axis: its soft limits, shared with the paired PTO axis.
     /// </summary>
     public class MotionFBAxisLimitsConfigViewModel : MotionFBAxisConfigViewModel
     {
-        /// <summary>
-        /// The logical id of the PTO axis this axis is paired with; 0 when it is not paired.
-        /// </summary>
-        public ushort PairedAxisLogicalID
-        {
-            get { return FBAxis == null ? (ushort)0 : FBAxis.PairedAxisLogicalID; }
-        }
     }
 }

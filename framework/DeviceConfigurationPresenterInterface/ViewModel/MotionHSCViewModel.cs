@@ -5,7 +5,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
-    /// The motion side of an HSC plug-in module: the feedback axis whose encoder it reads, if any.
+    /// The motion side of an HSC plug-in module: its working mode and the feedback axis whose encoder it reads, if any.
     /// </summary>
     public class MotionHSCViewModel : CCWViewModelBase
     {
@@ -21,7 +21,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
         public int Slot { get; private set; }
 
         /// <summary>
-        /// HighSpeedCounter while a feedback axis uses the module; otherwise the module serves the HSC instructions.
+        /// HighSpeedCounter while the module serves a feedback axis; Instruction while the HSC instructions use it.
         /// </summary>
         public eMotionHscMode WorkingMode { get; private set; }
 
@@ -31,14 +31,21 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
         public ushort LogicalFBAxisID { get; private set; }
 
         /// <summary>
-        /// Reads the association of the module again from the configuration.
+        /// The name of the associated feedback axis, shown on the link; empty when there is none.
+        /// </summary>
+        public string FBAxisName { get; private set; }
+
+        /// <summary>
+        /// Reads the mode and the association of the module again from the configuration.
         /// </summary>
         public void Update()
         {
+            UPModuleObject module = UPModuleObject.FindInSlot(Slot - 1);
             CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
             FBAxis axis = cipFBMotion == null ? null : cipFBMotion.Axes.FirstOrDefault(a => a.AssociateModule == Slot);
             LogicalFBAxisID = axis == null ? (ushort)0 : axis.LogicalId;
-            WorkingMode = axis == null ? eMotionHscMode.Instruction : eMotionHscMode.HighSpeedCounter;
+            FBAxisName = axis == null ? string.Empty : axis.Name;
+            WorkingMode = module == null ? eMotionHscMode.Instruction : module.HscMode;
             OnPropertyChanged(string.Empty);
         }
     }

@@ -52,6 +52,26 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
 
         public byte NumberOfRetries { get; set; }
 
+        /// <summary>
+        /// Report the events of restored points.
+        /// </summary>
+        public bool EnableRestoreEvents { get; set; }
+
+        /// <summary>
+        /// Send the initial unsolicited (null) response on startup.
+        /// </summary>
+        public bool SendInitialUnsolicited { get; set; }
+
+        /// <summary>
+        /// Per event class 1..3 (index 0..2): unsolicited responses on, the number of events that triggers one and
+        /// the hold time in seconds after the first event.
+        /// </summary>
+        public bool[] ClassUnsolicited { get; } = new bool[3];
+
+        public ushort[] ClassEventNumber { get; } = { 5, 5, 5 };
+
+        public ushort[] ClassHoldTime { get; } = { 5, 5, 5 };
+
         public List<DNP3DefaultVariation> DefaultVariations { get; private set; }
     }
 }

@@ -13,5 +13,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
         public string HmiTag { get; set; }
 
         public string TagName { get; set; }
+
+        /// <summary>
+        /// The IEC data type of the variable (e.g. BOOL, DINT).
+        /// </summary>
+        public string DataType { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
 
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
 {
@@ -10,6 +11,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
         public DNP3DataSetDescriptorControl()
         {
             InitializeComponent();
+        }
+
+        private void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            var viewModel = DataContext as DNP3DataSetDescriptorViewModel;
+            if (viewModel != null && e.EditAction == DataGridEditAction.Commit)
+            {
+                viewModel.ElementEdited();
+            }
         }
     }
 }

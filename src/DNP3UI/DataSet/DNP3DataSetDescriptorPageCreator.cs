@@ -93,6 +93,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
         /// </summary>
         public void ResetControl()
         {
+            rootViewModel?.UpdateDataObjects();
+            viewModel?.UpdateDataObjects();
         }
 
         /// <summary>

@@ -12,9 +12,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI.Helpers
     #endregion
 
     /// <summary>
-    /// Converter to change HardStop enum to bool type.
+    /// Converter to change HardStop enum to the index of its item in this list.
     /// </summary>
-    [ValueConversion(typeof(HardStop), typeof(bool))]
+    [ValueConversion(typeof(HardStop), typeof(int))]
     public sealed class HardStopToBoolConverter : ObservableCollection<string>, IValueConverter
     {
         /// <summary>
@@ -48,11 +48,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI.Helpers
             }
             // A value that is not a boxed HardStop makes this cast throw InvalidCastException.
             HardStop stop = (HardStop)value;
-            bool result = false;
-            // Only HardStop.Profile maps to true; every other HardStop value gives false.
+            int result = 1;
+            // Only HardStop.Profile maps to index 0 (the profile stop); every other HardStop value gives index 1.
             if (stop == HardStop.Profile)
             {
-                result = true;
+                result = 0;
             }
 
             return result;
@@ -74,10 +74,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI.Helpers
             {
                 throw new ArgumentNullException();
             }
-            // The target sends an int index, not a bool, so a boxed bool here fails the cast. Only
-            // index 1 gives Profile and any other index gives None, so index 0 never round-trips
-            // to Profile.
-            return ((int)value == 1) ? HardStop.Profile : HardStop.None;
+            // The target sends the int index: index 0 gives Profile and any other index gives None.
+            return ((int)value == 0) ? HardStop.Profile : HardStop.None;
         }
     }
 }

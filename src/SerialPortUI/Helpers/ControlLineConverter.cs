@@ -17,6 +17,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
 
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
+            // Before the page has its view model the values are not set yet: no selection.
+            if (Array.Exists(values, v => !(v is int) && !(v is Enum)))
+                return System.Windows.DependencyProperty.UnsetValue;
             DF1ModeInt = (int)values[0];
             int controlLineInt = (int)values[1];
             DF1HardwareImplementation = (int)values[2];
@@ -67,7 +70,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
 
             // The mode is returned unchanged from the cached value, so the mode binding writes
             // back what it last supplied.
-            return new object[] {DF1ModeInt, controlLine};
+            return new object[] {DF1ModeInt, controlLine, DF1HardwareImplementation};
         }
 
         private int FullDuplexConvert(int controlLineInt)

@@ -23,17 +23,16 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
             // Skipped in the designer, so DF1 is never listed at design time.
             if (!DesignerProperties.GetIsInDesignMode(new DependencyObject()))
             {
-                // Only firmware newer than major revision 1 lists DF1 here. This branch leaves out
-                // DF1 but keeps Modbus RTU, while Convert's revision-1 table puts DF1 at position
-                // 1 and Shutdown at position 2.
+                // Firmware newer than major revision 1 lists Modbus RTU before DF1, as Convert's
+                // tables do; revision 1 has no Modbus RTU (ASCII, DF1, Shutdown).
                 if (DeviceInfo.Instance.Controller.FWOSRevision.MajorRev > 1)
                 {
-                    this.Add(PresentationAndUIRes.SerialPortEComDriverDF1RangeValue);
+                    this.Add(PresentationAndUIRes.SerialPortEComDriverModbusRtuRangeValue);
                 }
+                this.Add(PresentationAndUIRes.SerialPortEComDriverDF1RangeValue);
             }
 
-            this.Add(PresentationAndUIRes.SerialPortEComDriverModbusRtuRangeValue);
-            if (SuperTDB.Instance.IsDNP3Supported)
+            if (SuperTDB.Instance.IsDNP3Supported && DeviceInfo.Instance.Controller.FWOSRevision.MajorRev > 1)
             {
                 this.Add(PresentationAndUIRes.SerialPortEComDriverDNP3RangeValue);
             }

@@ -24,7 +24,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
             {
                 return null;
             }
-            return (byte)value;
+            return (int)(byte)value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

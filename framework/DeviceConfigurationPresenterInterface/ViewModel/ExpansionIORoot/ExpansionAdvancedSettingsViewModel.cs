@@ -31,7 +31,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
         public void Update()
         {
             ExpansionIOConfig config = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
-            CustomScanValue = config == null || config.CustomScanInterval == 0 ? "Every program scan" : config.CustomScanInterval + " ms";
+            CustomScanValue = ExpansionIORootViewModel.ScanIntervalText(config);
             ModuleSettings = config == null
                 ? new List<string>()
                 : config.Modules.Select((m, i) => (i + 1) + ". " + m.CatalogNumber + ": " + m.SkipCounter).ToList();

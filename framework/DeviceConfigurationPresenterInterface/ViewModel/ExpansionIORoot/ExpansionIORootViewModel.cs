@@ -1,6 +1,7 @@
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ExpansionIORoot
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using RA.CCW.Micro800Controller;
     using TorvaZa.GarriTia.DeviceConfigurationServiceInterface;
@@ -14,6 +15,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
     /// </summary>
     public class ExpansionIORootViewModel : CCWViewModelBase
     {
+        private static readonly string[] PriorityItems = { "Normal priority", "Slow priority" };
+
         private ExpansionIOConfig config;
 
         public ExpansionIORootViewModel()
@@ -31,7 +34,17 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
             get { return ConnectedController.Instance.IsOnline; }
         }
 
+        public bool IsEditable
+        {
+            get { return !IsOnline; }
+        }
+
         public ObservableCollection<ExpansionModuleViewModel> Modules { get; private set; }
+
+        public string CustomScanIntervalText
+        {
+            get { return ScanIntervalText(config); }
+        }
 
         /// <summary>
         /// The custom scan interval in milliseconds; 0 = every program scan.
@@ -42,10 +55,18 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
             set { Write(value >= 0 && config != null && value != config.CustomScanInterval, () => config.CustomScanInterval = value); }
         }
 
-        public bool SlowPriority
+        public IList<string> ScanPriorityItems
         {
-            get { return config != null && config.SlowPriority; }
-            set { Write(config != null && value != config.SlowPriority, () => config.SlowPriority = value); }
+            get { return PriorityItems; }
+        }
+
+        /// <summary>
+        /// "Normal priority" or "Slow priority" (ExpansionIOConfig.SlowPriority).
+        /// </summary>
+        public string ScanPriority
+        {
+            get { return PriorityItems[config != null && config.SlowPriority ? 1 : 0]; }
+            set { Write(config != null && Array.IndexOf(PriorityItems, value) >= 0 && value != ScanPriority, () => config.SlowPriority = value == PriorityItems[1]); }
         }
 
         public bool SyncInitial
@@ -55,7 +76,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
         }
 
         /// <summary>
-        /// Reads the expansion configuration again (adding an empty one if the project has none).
+        /// Reads the expansion configuration again (adding an empty one if the project has none); the chart and
+        /// the advanced settings window follow.
         /// </summary>
         public override void UpdateDataObjects()
         {
@@ -84,6 +106,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
             }
 
             OnPropertyChanged(string.Empty);
+            SkipCounterDataChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public override void CleanUp()
@@ -92,6 +115,14 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
             {
                 config.ConfigurationChanged -= Config_ConfigurationChanged;
             }
+        }
+
+        /// <summary>
+        /// The custom scan interval as shown ("Every program scan" when there is none).
+        /// </summary>
+        internal static string ScanIntervalText(ExpansionIOConfig expansionConfig)
+        {
+            return expansionConfig == null || expansionConfig.CustomScanInterval == 0 ? "Every program scan" : expansionConfig.CustomScanInterval + " ms";
         }
 
         private void Write(bool differs, Action write)

@@ -6,7 +6,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
-    /// The scan cycle chart: for each module, in which of the next scans it is scanned. A module with skip
+    /// The scan cycle chart: how many modules are scanned in each of the next scans. A module with skip
     /// counter n is scanned in scans 0, n+1, 2(n+1), ...
     /// </summary>
     public class ExpansionScanCycleChartViewModel : CCWViewModelBase
@@ -24,9 +24,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
         public string InitialSync { get; private set; }
 
         /// <summary>
-        /// Per module (in bus order), per scan: whether the module is scanned.
+        /// Per scan: how many modules are scanned in it.
         /// </summary>
-        public IList<IList<bool>> ScanTable { get; private set; }
+        public IList<double> ModulesScanned { get; private set; }
 
         /// <summary>
         /// Recomputes the chart from the expansion configuration.
@@ -34,11 +34,11 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
         public void Update()
         {
             ExpansionIOConfig config = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
-            Interval = config == null || config.CustomScanInterval == 0 ? "Every program scan" : config.CustomScanInterval + " ms";
+            Interval = ExpansionIORootViewModel.ScanIntervalText(config);
             InitialSync = config != null && config.SyncInitial ? "Synchronised" : "Not synchronised";
-            ScanTable = config == null
-                ? new List<IList<bool>>()
-                : config.Modules.Select(m => (IList<bool>)Enumerable.Range(0, ScanCount).Select(scan => scan % (m.SkipCounter + 1) == 0).ToList()).ToList();
+            ModulesScanned = Enumerable.Range(0, ScanCount)
+                .Select(scan => config == null ? 0.0 : config.Modules.Count(m => scan % (m.SkipCounter + 1) == 0))
+                .ToList();
             OnPropertyChanged(string.Empty);
         }
     }

@@ -56,6 +56,11 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
         /// </summary>
         public bool IsAddressOverlapping { get; internal set; }
 
+        /// <summary>
+        /// True while the row is selected on the page (Delete removes every selected row).
+        /// </summary>
+        public bool IsSelected { get; set; }
+
         internal void Refresh()
         {
             OnPropertyChanged(string.Empty);

@@ -238,11 +238,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
             set { SetValue(ref selectedProgram, value, nameof(SelectedProgram)); }
         }
 
-        public bool AutoStart
-        {
-            get { return autoStart; }
-            set { SetValue(ref autoStart, value, nameof(AutoStart)); }
-        }
+        public bool AutoStart { get { return autoStart; } set { SetValue(ref autoStart, value, nameof(AutoStart)); } }
 
         public List<string> EmbeddedInputs { get; private set; }
 
@@ -258,35 +254,15 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
         /// <summary>
         /// Set point of an STI interrupt, in ms.
         /// </summary>
-        public string SetPoint
-        {
-            get { return setPoint; }
-            set { SetValue(ref setPoint, value, nameof(SetPoint)); }
-        }
+        public string SetPoint { get { return setPoint; } set { SetValue(ref setPoint, value, nameof(SetPoint)); } }
 
-        public bool MaskMV
-        {
-            get { return maskMV; }
-            set { SetValue(ref maskMV, value, nameof(MaskMV)); }
-        }
+        public bool MaskMV { get { return maskMV; } set { SetValue(ref maskMV, value, nameof(MaskMV)); } }
 
-        public bool MaskMH
-        {
-            get { return maskMH; }
-            set { SetValue(ref maskMH, value, nameof(MaskMH)); }
-        }
+        public bool MaskMH { get { return maskMH; } set { SetValue(ref maskMH, value, nameof(MaskMH)); } }
 
-        public bool MaskMN
-        {
-            get { return maskMN; }
-            set { SetValue(ref maskMN, value, nameof(MaskMN)); }
-        }
+        public bool MaskMN { get { return maskMN; } set { SetValue(ref maskMN, value, nameof(MaskMN)); } }
 
-        public bool MaskML
-        {
-            get { return maskML; }
-            set { SetValue(ref maskML, value, nameof(MaskML)); }
-        }
+        public bool MaskML { get { return maskML; } set { SetValue(ref maskML, value, nameof(MaskML)); } }
 
         /// <summary>
         /// In configure mode Apply is offered only when something was changed.
