@@ -1,11 +1,16 @@
 namespace HostExample
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
     using System.Windows.Forms.Integration;
+    using RA.CCW.Micro800.Globalization;
+    using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.CCWUtilities;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
+    using TorvaZa.GarriTia.InfoModelBase;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
@@ -32,6 +37,10 @@ namespace HostExample
             FillDeviceTree();
             deviceTree.AfterSelect += (sender, e) => ShowPage((DeviceInfoTreeTag)e.Node.Tag);
             FeaturePagesUIFactory.EvtInvokeSpecificView += SelectNode;
+            ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
+            bridge.Subscribe(CCWBridgeManagerConstants.ShowDiagnoseWindow, ShowDiagnoseWindow);
+            bridge.Subscribe(CCWBridgeManagerConstants.CCWAxisNodeLabelChanged, () => RelabelAxisNode(CCWBridgeManagerConstants.CCWAxisNodeLabelChanged, SuperTDBConstants.CAT_Axis));
+            bridge.Subscribe(CCWBridgeManagerConstants.CCWFBAxisNodeLabelChanged, () => RelabelAxisNode(CCWBridgeManagerConstants.CCWFBAxisNodeLabelChanged, SuperTDBConstants.CAT_FBAxis));
         }
 
         private void FillDeviceTree()
@@ -48,6 +57,12 @@ namespace HostExample
             Add(controller, SuperTDBConstants.CAT_RTC, "Real Time Clock");
             Add(controller, SuperTDBConstants.CAT_EmbeddedIO, "Embedded I/O");
             Add(controller, SuperTDBConstants.CAT_SDCard, "Memory Module");
+            Add(controller, SuperTDBConstants.CAT_RemoteLCD, "Remote LCD");
+            if (SuperTDB.Instance.IsMicro810)
+            {
+                Add(controller, SuperTDBConstants.CAT_LCDModule, "LCD Module");
+            }
+
             if (SuperTDB.Instance.IsDatalogSupported)
             {
                 Add(controller, SuperTDBConstants.CAT_Datalog, "Data Log");
@@ -60,23 +75,88 @@ namespace HostExample
 
             if (SuperTDB.Instance.IsMotionSupported)
             {
-                Add(controller, SuperTDBConstants.CAT_Motion, "Motion");
+                AddMotion(Add(controller, SuperTDBConstants.CAT_Motion, "Motion"));
             }
 
             if (SuperTDB.Instance.IsDNP3Supported)
             {
                 Add(controller, SuperTDBConstants.CAT_DNP3_Slave, "DNP3 Slave");
                 Add(controller, SuperTDBConstants.CAT_DNP3ObjectMapping, "DNP3 Object Mapping");
+                AddNode(controller, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetPrototype, "DNP3 Data Set Prototypes", true, 0));
+                AddNode(controller, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetDescriptor, "DNP3 Data Set Descriptors", true, 0));
             }
 
-            Add(controller, SuperTDBConstants.CAT_UP, "Plug-In Modules");
+            TreeNode plugIns = Add(controller, SuperTDBConstants.CAT_UP, "Plug-In Modules");
+            foreach (UPModuleObject module in DeviceInfo.Instance.Objects.OfType<UPModuleObject>())
+            {
+                string label = string.Format("Slot {0}", module.Slot);
+                TreeNode slot = AddNode(plugIns, new DeviceInfoTreeTagUP(SuperTDBConstants.CAT_UPInstance, label, module.Slot, module.PhysicalID));
+                AddNode(slot, new DeviceInfoTreeTagUP(SuperTDBConstants.CAT_UPGeneral, "General", module.Slot, module.PhysicalID));
+                if (module.PhysicalID == (ushort)PhysicalModuleID.UP_HSC)
+                {
+                    AddNode(slot, new DeviceInfoSelectedStates.DeviceInfoTreeTagCounters(SuperTDBConstants.CAT_HscInstructionCounters, PresentationAndUIRes.CounterZeroNodeText, module.Slot, PresentationAndUIRes.CounterZeroNodeText));
+                    AddNode(slot, new DeviceInfoSelectedStates.DeviceInfoTreeTagCounters(SuperTDBConstants.CAT_HscInstructionCounters, PresentationAndUIRes.CounterOneNodeText, module.Slot, PresentationAndUIRes.CounterOneNodeText));
+                }
+            }
+
             Add(controller, SuperTDBConstants.CAT_ExpansionIO, "Expansion Modules");
             controller.Expand();
         }
 
-        private static void Add(TreeNode parent, Guid category, string label)
+        private void AddMotion(TreeNode motion)
         {
-            parent.Nodes.Add(new TreeNode(label) { Tag = new DeviceInfoTreeTag(category, label) });
+            CIPMotion cipMotion = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
+            foreach (CIPMotion.Axis axis in cipMotion == null ? new List<CIPMotion.Axis>() : cipMotion.ConfiguredAxis)
+            {
+                var axisTag = new DeviceInfoTreeTagAxis(SuperTDBConstants.CAT_Axis, axis.Name, axis.LogicalId, true);
+                TreeNode axisNode = AddNode(motion, axisTag);
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_MotionAxisGeneral, "General", axisTag));
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_MotionAxisMotorLoad, "Motor and Load", axisTag));
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_MotionAxisLimits, "Limits", axisTag));
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_MotionAxisDynamics, "Dynamics", axisTag));
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_MotionAxisHoming, "Homing", axisTag));
+            }
+
+            CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
+            foreach (FBAxis axis in cipFBMotion == null ? new List<FBAxis>() : cipFBMotion.Axes)
+            {
+                var axisTag = new DeviceInfoTreeTagAxis(SuperTDBConstants.CAT_FBAxis, axis.Name, axis.LogicalId, true);
+                TreeNode axisNode = AddNode(motion, axisTag);
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_FBMotionAxisGeneral, "General", axisTag));
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_FBMotionAxisMotorLoad, "Motor and Load", axisTag));
+                AddNode(axisNode, new DeviceInfoTreeTagAxisConfig(SuperTDBConstants.CAT_FBMotionAxisLimits, "Limits", axisTag));
+            }
+        }
+
+        /// <summary>
+        /// Relabels the node of the axis whose logical id the bridge holds under the message's key.
+        /// </summary>
+        private void RelabelAxisNode(string message, Guid category)
+        {
+            object logicalId = CCWSingleton.Instance.GetCCWBridgeManager().GetValue(message);
+            TreeNode node = AllNodes(deviceTree.Nodes).FirstOrDefault(n =>
+                n.Tag is DeviceInfoTreeTagAxis && ((DeviceInfoTreeTagAxis)n.Tag).Category == category && Equals(((DeviceInfoTreeTagAxis)n.Tag).AxisLogicalId, logicalId));
+            CIPMotion cipMotion = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
+            CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
+            string name = category == SuperTDBConstants.CAT_Axis
+                ? cipMotion.ConfiguredAxis.Where(a => Equals(a.LogicalId, logicalId)).Select(a => a.Name).FirstOrDefault()
+                : cipFBMotion.Axes.Where(a => Equals(a.LogicalId, logicalId)).Select(a => a.Name).FirstOrDefault();
+            if (node != null && name != null)
+            {
+                node.Text = name;
+            }
+        }
+
+        private static TreeNode Add(TreeNode parent, Guid category, string label)
+        {
+            return AddNode(parent, new DeviceInfoTreeTag(category, label));
+        }
+
+        private static TreeNode AddNode(TreeNode parent, DeviceInfoTreeTag tag)
+        {
+            TreeNode node = parent.Nodes.Add(tag.Label);
+            node.Tag = tag;
+            return node;
         }
 
         private void ShowPage(DeviceInfoTreeTag tag)
@@ -109,7 +189,7 @@ namespace HostExample
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+        private static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
             {

@@ -2,7 +2,16 @@ namespace HostExample
 {
     using System;
     using System.Windows.Forms;
+    using ISaGRAF.Workbench.Aam.Dictionary;
+    using RA.CCW.CCWShellUtilities;
+    using RA.CCW.Micro800.Motion;
+    using RA.CCW.Micro800Controller;
+    using RA.CCW.UI.Framework.DialogServices;
+    using RA.CCW.UI.Framework.VariableSelectors;
+    using TorvaZa.GarriTia.CCWSingletons;
+    using TorvaZa.GarriTia.InfoModelBase;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The host's part of the program: it opens one controller project and shows its device tree and pages.
@@ -13,10 +22,41 @@ namespace HostExample
         private static void Main()
         {
             Application.EnableVisualStyles();
+            RegisterServices();
+            Micro800Utility.SetEmbeddedIOPorts(new ushort[] { 0, 1, 2, 3, 4, 5, 6, 7 }, new ushort[] { 0, 1, 2, 3, 4, 5 });
+            Micro800Utility.Programs[1] = "Prog1";
+            Micro800Utility.GlobalVariables.Add("Counter");
+
+            var cipMotion = new CIPMotion(new MotionTDB(3, 3));
+            cipMotion.ConfiguredAxis.Add(new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(1) });
+            var cipFBMotion = new CIPFBMotion();
+            cipFBMotion.Axes.Add(new FBAxis(2, "FBAxis1"));
             DeviceInfo.Instance.SetConfiguration(
                 new ControllerObject("Micro850-24QWB", new Revision(21, 11)) { Name = "Controller", Description = string.Empty },
-                new CIPObject[0]);
+                new CIPObject[]
+                {
+                    cipMotion,
+                    cipFBMotion,
+                    new UPModuleObject(1, (ushort)PhysicalModuleID.UP_DC_INPUT_TC_4PT),
+                    new UPModuleObject(2, (ushort)PhysicalModuleID.UP_HSC),
+                    new UPModuleObject(3, (ushort)PhysicalModuleID.SER_2PORT),
+                });
             Application.Run(new HostForm());
+        }
+
+        /// <summary>
+        /// The IDE services that the pages ask the message bridge for.
+        /// </summary>
+        private static void RegisterServices()
+        {
+            ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
+            bridge.SetValue(CCWBridgeManagerConstants.ControllerPassword, new ControllerPasswordProvider());
+            var dialogService = new DialogService();
+            bridge.SetValue(typeof(SDialogService).FullName, dialogService);
+            bridge.SetValue(typeof(IDialogService).FullName, dialogService);
+            var variableSelector = new VariableSelector();
+            bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, variableSelector);
+            bridge.SetValue(typeof(IWbVariableSelectorManagerEx).FullName, variableSelector);
         }
     }
 }
