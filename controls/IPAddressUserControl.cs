@@ -15,7 +15,17 @@ namespace RA.CCW.CustomControls
 
         public IPAddressUserControl()
         {
-            entry.TextChanged += (s, e) => IPAddress = IsEmpty ? "0.0.0.0" : entry.Text.Trim();
+            // Only an empty box or a whole dotted address reaches the binding: a view model that refuses the partial
+            // text of a keystroke would otherwise write its old value back into the box while the user types.
+            entry.TextChanged += (s, e) =>
+            {
+                System.Net.IPAddress parsed;
+                string text = entry.Text.Trim();
+                if (IsEmpty || (text.Split('.').Length == 4 && System.Net.IPAddress.TryParse(text, out parsed)))
+                {
+                    IPAddress = IsEmpty ? "0.0.0.0" : text;
+                }
+            };
             Content = entry;
         }
 

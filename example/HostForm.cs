@@ -11,6 +11,7 @@ namespace HostExample
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
     using TorvaZa.GarriTia.InfoModelBase;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
     using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
@@ -82,14 +83,23 @@ namespace HostExample
             {
                 Add(controller, SuperTDBConstants.CAT_DNP3_Slave, "DNP3 Slave");
                 Add(controller, SuperTDBConstants.CAT_DNP3ObjectMapping, "DNP3 Object Mapping");
-                AddNode(controller, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetPrototype, "DNP3 Data Set Prototypes", true, 0));
-                AddNode(controller, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetDescriptor, "DNP3 Data Set Descriptors", true, 0));
+                TreeNode prototypes = AddNode(controller, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetPrototype, "DNP3 Data Set Prototypes", true, 0));
+                foreach (DataSetPrototypeItem item in DeviceInfo.Instance.Objects.OfType<DataSetPrototypeMapObject>().SelectMany(m => m.PrototypeTable))
+                {
+                    AddNode(prototypes, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetPrototype, item.Name, false, item.Index));
+                }
+
+                TreeNode descriptors = AddNode(controller, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetDescriptor, "DNP3 Data Set Descriptors", true, 0));
+                foreach (DataSetDescriptorItem item in DeviceInfo.Instance.Objects.OfType<DataSetDescriptorMapObject>().SelectMany(m => m.DescriptorTable))
+                {
+                    AddNode(descriptors, new DeviceInfoTreeTagDataSet(SuperTDBConstants.CAT_DNP3DataSetDescriptor, item.Name, false, item.Index));
+                }
             }
 
             TreeNode plugIns = Add(controller, SuperTDBConstants.CAT_UP, "Plug-In Modules");
             foreach (UPModuleObject module in DeviceInfo.Instance.Objects.OfType<UPModuleObject>())
             {
-                string label = string.Format("Slot {0}", module.Slot);
+                string label = string.Format("Slot {0}", module.Slot + 1);
                 TreeNode slot = AddNode(plugIns, new DeviceInfoTreeTagUP(SuperTDBConstants.CAT_UPInstance, label, module.Slot, module.PhysicalID));
                 AddNode(slot, new DeviceInfoTreeTagUP(SuperTDBConstants.CAT_UPGeneral, "General", module.Slot, module.PhysicalID));
                 if (module.PhysicalID == (ushort)PhysicalModuleID.UP_HSC)
@@ -181,7 +191,9 @@ namespace HostExample
             {
                 var tag = n.Tag as DeviceInfoTreeTag;
                 var upTag = n.Tag as DeviceInfoTreeTagUP;
-                return tag != null && tag.Category == category && (!slot.HasValue || upTag == null || upTag.Slot == slot.Value);
+                // An axis link carries the logical id of the axis in slot.
+                var axisTag = n.Tag as DeviceInfoTreeTagAxis ?? (n.Tag is DeviceInfoTreeTagAxisConfig ? ((DeviceInfoTreeTagAxisConfig)n.Tag).Parent : null);
+                return tag != null && tag.Category == category && (!slot.HasValue || (upTag == null || upTag.Slot == slot.Value) && (axisTag == null || axisTag.AxisLogicalId == slot.Value));
             });
             if (node != null)
             {

@@ -11,6 +11,7 @@ namespace HostExample
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.InfoModelBase;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
@@ -29,6 +30,10 @@ namespace HostExample
 
             var cipMotion = new CIPMotion(new MotionTDB(3, 3));
             cipMotion.ConfiguredAxis.Add(new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(1) });
+            var prototypes = new DataSetPrototypeMapObject();
+            prototypes.PrototypeTable.Add(new DataSetPrototypeItem(1) { Name = "Prototype1" });
+            var descriptors = new DataSetDescriptorMapObject();
+            descriptors.DescriptorTable.Add(new DataSetDescriptorItem(1) { Name = "Descriptor1" });
             var cipFBMotion = new CIPFBMotion();
             cipFBMotion.Axes.Add(new FBAxis(2, "FBAxis1"));
             DeviceInfo.Instance.SetConfiguration(
@@ -37,9 +42,11 @@ namespace HostExample
                 {
                     cipMotion,
                     cipFBMotion,
-                    new UPModuleObject(1, (ushort)PhysicalModuleID.UP_DC_INPUT_TC_4PT),
-                    new UPModuleObject(2, (ushort)PhysicalModuleID.UP_HSC),
-                    new UPModuleObject(3, (ushort)PhysicalModuleID.SER_2PORT),
+                    prototypes,
+                    descriptors,
+                    new UPModuleObject(0, (ushort)PhysicalModuleID.UP_DC_INPUT_TC_4PT),
+                    new UPModuleObject(1, (ushort)PhysicalModuleID.UP_HSC),
+                    new UPModuleObject(2, (ushort)PhysicalModuleID.SER_2PORT),
                 });
             Application.Run(new HostForm());
         }

@@ -28,6 +28,7 @@ namespace Micro800Tests
         {
             Project.Load("Micro850-24QWB", slave);
             DeviceInfo.Instance.EditedConfigurationChanged += OnEdited;
+            CCWSingleton.Instance.GetCCWBridgeManager().SetValue(typeof(SDialogService).FullName, dialogs);
         }
 
         public void Dispose()
@@ -213,7 +214,6 @@ namespace Micro800Tests
             descriptors.DescriptorTable.Add(new DataSetDescriptorItem(1) { Name = "Feeder" });
             descriptors.DescriptorTable[0].Elements.Add(new DataSetDescriptorElementItem { DescriptorCode = DescriptorCodeEnum.PTYP, Variable = "Meter" });
             Project.Load("Micro850-24QWB", prototypes, descriptors);
-            CCWSingleton.Instance.GetCCWBridgeManager().SetValue(typeof(SDialogService).FullName, dialogs);
             var page = new DNP3DataSetPrototypeRootViewModel(prototypes);
             page.SelectedItem = page.Items[0];
             page.DeleteCommand.Execute(null);
@@ -308,19 +308,18 @@ namespace Micro800Tests
 
         private DNP3DataSetPrototypeEditorViewModel PrototypeEditor(DataSetPrototypeItem prototype)
         {
-            // As DNP3DataSetPrototypePageCreator builds it.
+            // As DNP3DataSetPrototypePageCreator builds it outside the IDE: no global dialog service, the host's is on the bridge.
             return new DNP3DataSetPrototypeEditorViewModel(new DNP3DataSetEditorViewModelBase<IDataSetPrototypeItem, IDataSetPrototypeElementItem>.EditorViewModelContext(
-                prototype, new DNP3DataSetValidator(), dialogs, new Resource(), selector));
+                prototype, new DNP3DataSetValidator(), null, new Resource(), selector));
         }
 
         private DNP3ObjectMappingViewModel MappingPage(DNP3ObjectMapObject map)
         {
             Project.Load("Micro850-24QWB", map);
-            // As DNP3ObjectMappingPageCreator builds it.
+            // As DNP3ObjectMappingPageCreator builds it outside the IDE: no global dialog service, the host's is on the bridge.
             return new DNP3ObjectMappingViewModel(new DNP3ObjectMappingViewModel.ViewModelContext
             {
                 Resource = new Resource(),
-                DialogService = dialogs,
                 VariableSelectorManager = selector,
                 MappingXmlAccessor = new DNP3MappingXmlAccessor(),
                 Validator = new DNP3MappingValidator(),

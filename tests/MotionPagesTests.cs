@@ -222,8 +222,10 @@ namespace Micro800Tests
             monitor.OnVisibilityChanged(true);
             Assert.True(monitor.IsMonitoring);
             Assert.Equal(12.5, monitor.Status.ActualPosition);
+            fbAxis.PositionUnit = "degree";
             monitor.SelectedAxisName = "FBAxis1";
             Assert.Null(monitor.Status);
+            Assert.Equal("degree", monitor.PositionUnit);
             monitor.OnVisibilityChanged(false);
             ConnectedController.Instance.IsOnline = false;
             monitor.SelectedAxisName = "Axis1";

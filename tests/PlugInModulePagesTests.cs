@@ -111,6 +111,17 @@ namespace Micro800Tests
         }
 
         [Fact]
+        public void UndoRedoThatEmptiesTheSlotDoesNotPutTheModuleBack()
+        {
+            UPModuleWithChannelsViewModel page = ChannelPage(1, PhysicalModuleID.UP_DC_OUTPUT_SRC_4PT);
+            Project.Load("Micro850-24QWB");
+
+            page.UpdateDataObjects();
+
+            Assert.Null(UPModuleObject.FindInSlot(1));
+        }
+
+        [Fact]
         public void MemoryBackupPageSetsTheControllerClockThroughItsClockPart()
         {
             Project.Load("Micro850-24QWB", new UPModuleObject(0, (ushort)PhysicalModuleID.MEMBAK_RTC));

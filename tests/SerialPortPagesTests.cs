@@ -108,10 +108,18 @@ namespace Micro800Tests
         {
             SerialPortViewModel page = Page(2);
             var changed = new List<string>();
-            page.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            page.PropertyChanged += (s, e) =>
+            {
+                changed.Add(e.PropertyName);
+                if (e.PropertyName.Length == 0)
+                {
+                    page.DF1Media = 1; // as the page's DF1 mode handler writes its list's default back
+                }
+            };
             Project.Load("Micro850-24QWB", new SerialPortObject(2) { BaudRate = 1200 });
             page.UpdateDataObjects();
             Assert.Equal(1200u, page.BaudRate);
+            Assert.Equal(0, page.DF1Media);
             Assert.Contains(string.Empty, changed);
         }
 

@@ -162,6 +162,23 @@ namespace Micro800Tests
             Assert.Null(AddEii("EII1", "Prog2", 4).ErrorMessage);
         }
 
+        [Fact]
+        public void TheEdgeOfAnEventInterruptIsWrittenToTheLatchOfItsInput()
+        {
+            var embeddedIO = new EmbeddedIOObject(14, 8, 0, 0);
+            Project.Load("Micro850-24QWB", embeddedIO);
+            ConfigureInterruptViewModel dialog = Open("EII", "EII0", "Prog1");
+            dialog.SelectedEmbeddedInput = 3;
+            Assert.True(dialog.IsEdgeTriggerSupported);
+
+            dialog.RisingEdge = false;
+            dialog.OkCommand.Execute(null);
+
+            Assert.False(embeddedIO.InputLatches[3].RisingEdge);
+            Assert.True(embeddedIO.InputLatches[2].RisingEdge);
+            Assert.True(DeviceInfo.Instance.IsModified);
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]

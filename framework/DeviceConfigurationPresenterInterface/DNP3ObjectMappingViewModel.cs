@@ -10,6 +10,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     using RA.CCW.Micro800Validator.Interface.DNP3;
     using RA.CCW.UI.Framework.DialogServices;
     using RA.CCW.UI.Framework.VariableSelectors;
+    using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
@@ -29,6 +30,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         public DNP3ObjectMappingViewModel(ViewModelContext context)
         {
             Context = context;
+            // Outside the IDE the host offers the dialog service through the message bridge.
+            context.DialogService = context.DialogService ?? CCWSingleton.Instance.GetCCWBridgeManager().ServiceProvider.GetService(typeof(SDialogService)) as IDialogService;
             Items = new ObservableCollection<DNP3MappingItem>();
             SelectedItems = new ObservableCollection<DNP3MappingItem>();
             Tabs = DNP3ObjectMapObject.ObjectTypes.Select(t => new DNP3MappingTab(t)).ToList();

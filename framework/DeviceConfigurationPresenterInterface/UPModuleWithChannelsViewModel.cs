@@ -40,7 +40,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         public ObservableCollection<UPChannelViewModel> Channels { get; private set; }
 
         /// <summary>
-        /// Reads the module of the slot again; a slot without a configured module gets one of the tag's type.
+        /// Reads the module of the slot again; a slot without a configured module gets one of the tag's type when
+        /// the page is built. A refresh (undo/redo) that finds the slot empty adds nothing to the configuration.
         /// </summary>
         public override void UpdateDataObjects()
         {
@@ -48,7 +49,10 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             if (current == null)
             {
                 current = new UPModuleObject((ushort)slot, (ushort)physicalID);
-                DeviceInfo.Instance.AddObject(current);
+                if (module == null)
+                {
+                    DeviceInfo.Instance.AddObject(current);
+                }
             }
 
             if (current != module || Channels.Count != current.Channels.Count)

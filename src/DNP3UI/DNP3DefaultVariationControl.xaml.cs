@@ -27,7 +27,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
         private void DefaultVariationTableButton_Click(object sender, RoutedEventArgs e)
 		{
             DNP3DefaultVariationTableViewModel viewModel = new DNP3DefaultVariationTableViewModel(this.ViewModel.ApplicationLayerObject);
-            DNP3DefaultVariationTableWindow window = new DNP3DefaultVariationTableWindow() { DataContext = viewModel, Owner = Application.Current.MainWindow };
+            DNP3DefaultVariationTableWindow window = new DNP3DefaultVariationTableWindow() { DataContext = viewModel, Owner = Application.Current?.MainWindow };
 			// ShowDialog returns a nullable bool, so only an explicit accept marks the
 			// configuration edited; cancel or close leaves it unmarked.
 			if (window.ShowDialog() == true)

@@ -24,7 +24,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
             var window = new DNP3SecureStatisticsTableWindow
             {
                 DataContext = viewModel, 
-                Owner = Application.Current.MainWindow
+                Owner = Application.Current?.MainWindow
             };
             // ShowDialog blocks until the window closes and returns a nullable bool.
             var result = window.ShowDialog();

@@ -49,6 +49,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RealTimeClockUI
                     rtcViewModel.CurrentDate = DateTime.Now.ToString("D");
                     rtcViewModel.CurrentTime = DateTime.Now.ToString("HH:mm:ss");
                 }, this.Dispatcher);
+                // Stops the clock labels with the dialog, so no timer outlives it.
+                Closed += delegate { timer.Stop(); };
             }
         }
 

@@ -40,9 +40,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
             InitializeComponent();
             this._viewModel = VM;
             this.DataContext = this._viewModel;
-            // Slots start disabled and are enabled only when the no-card panel turns invisible.
+            // Slots are enabled unless the no-card panel shows; the panel enables them when it turns invisible.
             // IsVisibleChanged fires only on a change, not for the initial state.
             this.EnableDisableRecipeButton(false);
+            this.EnableDisableRecipeButton(!VM.IsMemoryCardMessageShown);
             this.EnableDisableCloseButton(true);
             // UploadButton visibility doubles as the upload/delete mode flag read when resizing.
             // Hidden, not Collapsed, keeps its space in the button row.

@@ -14,6 +14,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.UserInterruptUI
         public DeleteInterruptWindow()
         {
             InitializeComponent();
+            WarningImage.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(System.Drawing.SystemIcons.Warning.Handle, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
         }
 
         private void ButtonYes_Click(object sender, RoutedEventArgs e)

@@ -9,6 +9,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
     using RA.CCW.Micro800Validator.Interface.DNP3;
     using RA.CCW.UI.Framework.DialogServices;
     using RA.CCW.UI.Framework.VariableSelectors;
+    using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata.DNP3;
 
@@ -185,7 +186,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
             {
                 Item = item;
                 Validator = validator;
-                DialogService = dialogService;
+                // Outside the IDE the host offers the dialog service through the message bridge.
+                DialogService = dialogService ?? CCWSingleton.Instance.GetCCWBridgeManager().ServiceProvider.GetService(typeof(SDialogService)) as IDialogService;
                 Resource = resource;
                 VariableSelectorManager = variableSelectorManager;
             }

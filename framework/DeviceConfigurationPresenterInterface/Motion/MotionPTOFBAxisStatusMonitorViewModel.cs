@@ -33,14 +33,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
         /// </summary>
         public IList<string> AxisNames
         {
-            get
-            {
-                CIPMotion cipMotion = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
-                CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
-                IEnumerable<MotionAxisBase> axes = (cipMotion == null ? new MotionAxisBase[0] : cipMotion.ConfiguredAxis.Cast<MotionAxisBase>())
-                    .Concat(cipFBMotion == null ? new MotionAxisBase[0] : cipFBMotion.Axes.Cast<MotionAxisBase>());
-                return axes.Select(a => a.Name).ToList();
-            }
+            get { return Axes.Select(a => a.Name).ToList(); }
         }
 
         /// <summary>
@@ -52,6 +45,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
             set
             {
                 SetProperty(ref selectedAxisName, value);
+                OnPropertyChanged(nameof(PositionUnit));
                 Refresh();
             }
         }
@@ -98,6 +92,25 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
         public override void CleanUp()
         {
             OnVisibilityChanged(false);
+        }
+
+        /// <summary>
+        /// The watched axis, whose position unit the monitor shows.
+        /// </summary>
+        protected override MotionAxisBase AxisData
+        {
+            get { return Axes.FirstOrDefault(a => a.Name == selectedAxisName); }
+        }
+
+        private IEnumerable<MotionAxisBase> Axes
+        {
+            get
+            {
+                CIPMotion cipMotion = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
+                CIPFBMotion cipFBMotion = DeviceInfo.Instance.FindObject<CIPFBMotion>(SuperTDBConstants.GUID_CIPFBMotion);
+                return (cipMotion == null ? new MotionAxisBase[0] : cipMotion.ConfiguredAxis.Cast<MotionAxisBase>())
+                    .Concat(cipFBMotion == null ? new MotionAxisBase[0] : cipFBMotion.Axes.Cast<MotionAxisBase>());
+            }
         }
 
         protected override void OnAxisSet()

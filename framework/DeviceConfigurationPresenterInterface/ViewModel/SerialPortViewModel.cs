@@ -23,6 +23,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
         private DF1ComDriverObject df1;
         private ModbusSerialLinkObject modbus;
         private DNP3SerialLinkObject dnp3;
+        private bool refreshing;
 
         public SerialPortViewModel(ushort instance)
         {
@@ -231,7 +232,18 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
             df1 = Find(SuperTDBConstants.GUID_DF1ComDriver, () => new DF1ComDriverObject(instance));
             modbus = Find(SuperTDBConstants.GUID_ModbusSerialLink, () => new ModbusSerialLinkObject(instance));
             dnp3 = Find(SuperTDBConstants.GUID_DNP3SerialLink, () => new DNP3SerialLinkObject(instance));
-            OnPropertyChanged(string.Empty);
+
+            // While the page re-reads the values, what its handlers write back (the defaults of the DF1 lists they
+            // rebuild) is not taken: the page shows the reloaded configuration.
+            refreshing = true;
+            try
+            {
+                OnPropertyChanged(string.Empty);
+            }
+            finally
+            {
+                refreshing = false;
+            }
         }
 
         /// <summary>
@@ -289,7 +301,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
         {
             object current = GetType().GetProperty(propertyName).GetValue(this, null);
             bool number = value is IConvertible && typeof(T).IsPrimitive;
-            if (!Equals(current, value) && (!number || (Convert.ToInt64(value) >= min && Convert.ToInt64(value) <= max)))
+            if (!refreshing && !Equals(current, value) && (!number || (Convert.ToInt64(value) >= min && Convert.ToInt64(value) <= max)))
             {
                 write(value);
                 DeviceInfo.Instance.EditedConfiguationChanged(changed);

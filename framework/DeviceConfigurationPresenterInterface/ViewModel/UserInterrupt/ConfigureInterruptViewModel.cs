@@ -28,6 +28,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
         private bool autoStart;
         private int selectedEmbeddedInput;
         private string setPoint = "0";
+        private bool risingEdge = true;
         private bool maskMV;
         private bool maskMH;
         private bool maskMN;
@@ -248,8 +249,25 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
         public int SelectedEmbeddedInput
         {
             get { return selectedEmbeddedInput; }
-            set { SetValue(ref selectedEmbeddedInput, value, nameof(SelectedEmbeddedInput)); }
+            set
+            {
+                SetValue(ref selectedEmbeddedInput, value, nameof(SelectedEmbeddedInput));
+                LoadEdge();
+            }
         }
+
+        /// <summary>
+        /// True when the selected embedded input has an edge to set (the input latch of the embedded I/O).
+        /// </summary>
+        public bool IsEdgeTriggerSupported
+        {
+            get { return InputLatchOf(selectedEmbeddedInput) != null; }
+        }
+
+        /// <summary>
+        /// The edge the EII interrupt reacts to: true the rising, false the falling edge of its input.
+        /// </summary>
+        public bool RisingEdge { get { return risingEdge; } set { SetValue(ref risingEdge, value, nameof(RisingEdge)); } }
 
         /// <summary>
         /// Set point of an STI interrupt, in ms.
@@ -291,6 +309,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
             }
 
             SaveInterrupt(instanceOfInterrupt);
+            SaveEdge();
             BridgedInterruptData.InterruptEntry entry = objects.GetSpecificEntryInstance(instanceOfInterrupt.InterruptInstance);
             if (entry != null)
             {
@@ -410,7 +429,32 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
             }
 
             selectedProgram = programs.FirstOrDefault(p => p.PouNumber == entry.PouNumber);
+            LoadEdge();
             OnPropertyChanged(string.Empty);
+        }
+
+        private static EmbeddedIOObject.InputLatch InputLatchOf(int input)
+        {
+            EmbeddedIOObject embeddedIO = DeviceInfo.Instance.FindObject<EmbeddedIOObject>(SuperTDBConstants.GUID_EmbeddedIO);
+            return embeddedIO == null ? null : embeddedIO.InputLatches.FirstOrDefault(l => l.Input == input);
+        }
+
+        private void LoadEdge()
+        {
+            EmbeddedIOObject.InputLatch latch = InputLatchOf(selectedEmbeddedInput);
+            risingEdge = latch == null || latch.RisingEdge;
+            OnPropertyChanged(nameof(RisingEdge));
+            OnPropertyChanged(nameof(IsEdgeTriggerSupported));
+        }
+
+        private void SaveEdge()
+        {
+            EmbeddedIOObject.InputLatch latch = IsEii ? InputLatchOf(selectedEmbeddedInput) : null;
+            if (latch != null && latch.RisingEdge != risingEdge)
+            {
+                latch.RisingEdge = risingEdge;
+                DeviceInfo.Instance.EditedConfiguationChanged(DeviceInfo.Instance.FindObject<EmbeddedIOObject>(SuperTDBConstants.GUID_EmbeddedIO));
+            }
         }
 
         private string GetFieldValue(string field)
