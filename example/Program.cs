@@ -3,6 +3,8 @@ namespace HostExample
     using System;
     using System.Windows.Forms;
     using ISaGRAF.Workbench.Aam.Dictionary;
+    using Microsoft.VisualStudio.Shell;
+    using Microsoft.VisualStudio.Shell.Interop;
     using RA.CCW.CCWShellUtilities;
     using RA.CCW.Micro800.Motion;
     using RA.CCW.Micro800Controller;
@@ -64,6 +66,8 @@ namespace HostExample
             var variableSelector = new VariableSelector();
             bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, variableSelector);
             bridge.SetValue(typeof(IWbVariableSelectorManagerEx).FullName, variableSelector);
+            bridge.SetValue(typeof(SVsUIShell).FullName, new UIShell());
+            ServiceProvider.CreateFromSetSite(new BridgeServiceProvider.OleServiceProvider(bridge.ServiceProvider));
         }
     }
 }

@@ -42,7 +42,7 @@ namespace TorvaZa.GarriTia.CCWSingletons
         /// <summary>
         /// The OLE side of the provider, which the Visual Studio SDK's ServiceProvider queries.
         /// </summary>
-        private class OleServiceProvider : Microsoft.VisualStudio.OLE.Interop.IServiceProvider
+        public class OleServiceProvider : Microsoft.VisualStudio.OLE.Interop.IServiceProvider
         {
             private const int E_NOINTERFACE = unchecked((int)0x80004002);
             private readonly BridgeServiceProvider owner;
