@@ -1,6 +1,7 @@
 namespace HostExample
 {
     using System;
+    using System.IO;
     using System.Windows.Forms;
     using ISaGRAF.Workbench.Aam.Dictionary;
     using Microsoft.VisualStudio.Shell;
@@ -11,6 +12,7 @@ namespace HostExample
     using RA.CCW.UI.Framework.DialogServices;
     using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
+    using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ProjectArchive;
     using TorvaZa.GarriTia.InfoModelBase;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
@@ -50,6 +52,10 @@ namespace HostExample
                     new UPModuleObject(1, (ushort)PhysicalModuleID.UP_HSC),
                     new UPModuleObject(2, (ushort)PhysicalModuleID.SER_2PORT),
                 });
+            ImportExportManager.SaveProject = DeviceInfo.Instance.Save;
+            ImportExportManager.OpenProject = DeviceInfo.Instance.Open;
+            ImportExportManager.ProjectFilePath = Path.Combine(Path.GetTempPath(), "Controller.m8proj");
+            DeviceInfo.Instance.Save(ImportExportManager.ProjectFilePath);
             Application.Run(new HostForm());
         }
 

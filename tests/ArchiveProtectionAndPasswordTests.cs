@@ -5,14 +5,19 @@ namespace Micro800Tests
     using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
+    using ISaGRAF.Acf.Control;
+    using RA.CCW.BridgedObjects;
     using RA.CCW.CCWShellUtilities;
+    using RA.CCW.Micro800.Motion;
     using RA.CCW.Micro800Controller;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.DataProtection;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ProjectArchive;
     using TorvaZa.GarriTia.InfoModelBase;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
     using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
     using Xunit;
 
     /// <summary>
@@ -28,8 +33,9 @@ namespace Micro800Tests
         {
             Directory.CreateDirectory(folder);
             project = Path.Combine(folder, "Project.ccwarc");
-            File.WriteAllText(project, "v1");
             ImportExportManager.ProjectFilePath = project;
+            ImportExportManager.SaveProject = DeviceInfo.Instance.Save;
+            ImportExportManager.OpenProject = DeviceInfo.Instance.Open;
             ConnectedController.Instance.IsOnline = false;
             Project.Load("Micro850-24QWB");
         }
@@ -37,6 +43,8 @@ namespace Micro800Tests
         public void Dispose()
         {
             ImportExportManager.ProjectFilePath = null;
+            ImportExportManager.SaveProject = null;
+            ImportExportManager.OpenProject = null;
             Micro800Utility.GlobalVariables.Clear();
             CCWSingleton.Instance.GetCCWBridgeManager().SetValue(CCWBridgeManagerConstants.ControllerPassword, null);
             Directory.Delete(folder, true);
@@ -48,7 +56,7 @@ namespace Micro800Tests
             ArchiveManagerViewModel manager = Archive("first");
 
             ProjectArchiveItem item = manager.Archives.Single();
-            Assert.Equal("v1", File.ReadAllText(Path.Combine(manager.ArchiveFolder, item.FileName)));
+            Assert.True(File.Exists(Path.Combine(manager.ArchiveFolder, item.FileName)));
             Assert.Equal("first", item.Description);
             Assert.Equal("first", manager.BanksListing.Single().Description);
 
@@ -61,14 +69,15 @@ namespace Micro800Tests
         [Fact]
         public void GoToPutsTheArchiveInPlaceOfTheProjectAndClosesTheWindow()
         {
+            DeviceInfo.Instance.Controller.Name = "v1";
             ArchiveManagerViewModel manager = Archive("first");
-            File.WriteAllText(project, "v2");
+            DeviceInfo.Instance.Controller.Name = "v2";
             int closed = 0;
             manager.CloseWindow += sender => closed++;
 
             manager.GoToCommand.Execute(null);
 
-            Assert.Equal("v1", File.ReadAllText(project));
+            Assert.Equal("v1", DeviceInfo.Instance.Controller.Name);
             Assert.Equal(1, closed);
         }
 
@@ -89,19 +98,28 @@ namespace Micro800Tests
         }
 
         [Fact]
-        public void ExportWritesTheProjectAndImportReadsItBackOutsideTheDeveloperEdition()
+        public void ExportWritesTheConfigurationAndImportRestoresItOutsideTheDeveloperEdition()
         {
             Assert.False(ImportExportManager.IsDeveloperEdition);
+            LoadProjectOfEveryKind();
             string exported = Path.Combine(folder, "export.ccwarc");
             ImportExportManager.ExportProject(exported, false);
-            File.WriteAllText(project, "v2");
+            DeviceInfo.Instance.Controller.Name = "Changed";
+            DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion).ConfiguredAxis[0].MaxVelocity = 2;
+            int refreshed = 0;
+            EventHandler count = (sender, e) => refreshed++;
+            DeviceInfo.Instance.ConfigurationRefreshed += count;
 
             ImportExportManager.ImportProject(exported);
 
-            Assert.Equal("v1", File.ReadAllText(project));
+            DeviceInfo.Instance.ConfigurationRefreshed -= count;
+            Assert.Equal(1, refreshed);
+            Assert.Equal("Controller", DeviceInfo.Instance.Controller.Name);
+            Assert.Equal(7, DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion).ConfiguredAxis[0].MaxVelocity);
             Assert.Throws<FileNotFoundException>(() => ImportExportManager.ImportProject(Path.Combine(folder, "none.ccwarc")));
-            ImportExportManager.ProjectFilePath = null;
+            ImportExportManager.SaveProject = null;
             Assert.Throws<FileNotFoundException>(() => ImportExportManager.ExportProject(exported, false));
+            ImportExportManager.ProjectFilePath = null;
             Assert.False(new ArchiveManagerViewModel().ArchiveCommand.CanExecute(null));
         }
 
@@ -240,6 +258,38 @@ namespace Micro800Tests
             where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// A project with one object of every kind of the configuration, each holding the items it can hold.
+        /// </summary>
+        private static void LoadProjectOfEveryKind()
+        {
+            var motion = new CIPMotion(new MotionTDB(3, 3));
+            motion.ConfiguredAxis.Add(new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(1), MaxVelocity = 7 });
+            var fbMotion = new CIPFBMotion();
+            fbMotion.Axes.Add(new FBAxis(2, "FBAxis1"));
+            var prototypes = new DataSetPrototypeMapObject();
+            prototypes.PrototypeTable.Add(new DataSetPrototypeItem(1) { Elements = { new DataSetPrototypeElementItem() } });
+            var descriptors = new DataSetDescriptorMapObject();
+            descriptors.DescriptorTable.Add(new DataSetDescriptorItem(1) { Elements = { new DataSetDescriptorElementItem() } });
+            var dnp3Map = new DNP3ObjectMapObject();
+            dnp3Map.MappingTable.Add(new DNP3MappingItem());
+            var modbusMap = new MB_Server();
+            modbusMap.MappingTable.Add(new ModbusServerMapping("A", string.Empty, "INT", new MBVarInfo(1), "400001", new AcfVariable("A", AcfStandardDataType.INT)));
+            var expansion = new ExpansionIOConfig();
+            expansion.Modules.Add(new ExpansionIOModule("EXP-IQ8"));
+            var dataLog = new DataSetConfiguration(DataSetConfiguration.DatalogClassId, "DataSet", 2, 2);
+            dataLog.AddDataSet().AddVariable("Speed");
+            var interrupts = new UserInterruptObjects();
+            interrupts.InterruptList.Add(new BridgedInterruptData.InterruptEntry());
+            Project.Load("Micro850-24QWB", motion, fbMotion, prototypes, descriptors, dnp3Map, modbusMap, expansion, dataLog, interrupts,
+                new DNP3SlaveObject(), new DNP3OverIPObject(), new DNP3SerialLinkObject(2), new EmbeddedIOObject(14, 8, 2, 1),
+                new UPModuleObject(0, (ushort)PhysicalModuleID.UP_HSC), new SerialPortObject(2), new ASCIIComDriverObject(2),
+                new DF1ComDriverObject(2), new ModbusSerialLinkObject(2), new TCPIPObject(1), new EthernetLinkObject(1),
+                new LCDModuleObject(), new RemoteLCDObject(), new MemoryModuleConfigObject(), new MiscellaneousConfiguration2(),
+                new RTCConfigObject(), new StartupConfigObject(), new USBPortConfigObject(), new DataProtectionConfiguration());
+            DeviceInfo.Instance.Controller.Name = "Controller";
         }
 
         private ArchiveManagerViewModel Archive(string description)

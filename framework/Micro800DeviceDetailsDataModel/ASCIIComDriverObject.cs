@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The ASCII driver settings of one serial channel; the instance is the channel id.
     /// </summary>
+    [Serializable]
     public class ASCIIComDriverObject : CIPObject
     {
         public ASCIIComDriverObject(ushort channel)

@@ -1,11 +1,13 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The feedback motion configuration of the controller: its feedback axes.
     /// </summary>
+    [Serializable]
     public class CIPFBMotion : CIPObject
     {
         private readonly List<FBAxis> axes = new List<FBAxis>();

@@ -1,5 +1,6 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.Collections.Generic;
     using RA.CCW.Micro800.Motion;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
@@ -7,6 +8,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// The motion configuration of the controller: its motion metadata and the PTO axes configured on it.
     /// </summary>
+    [Serializable]
     public class CIPMotion : CIPObject
     {
         private readonly List<Axis> configuredAxis = new List<Axis>();
@@ -30,6 +32,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// <summary>
         /// One pulse train output channel of the controller.
         /// </summary>
+        [Serializable]
         public class PtoChannel
         {
             public PtoChannel(ushort motionPtoId)
@@ -44,6 +47,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// A PTO axis: the PTO channel that drives it, its drive signals, limits, dynamics and homing. Velocities are
         /// in user units per second, accelerations per second², jerks per second³.
         /// </summary>
+        [Serializable]
         public class Axis : MotionAxisBase
         {
             public Axis(ushort logicalId, string name)

@@ -5,6 +5,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// One object of the controller configuration: its class (a Guid of SuperTDBConstants) and its instance.
     /// </summary>
+    [Serializable]
     public class CIPObject
     {
         public CIPObject(Guid classGuid, ushort instance)

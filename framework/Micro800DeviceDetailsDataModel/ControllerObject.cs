@@ -6,6 +6,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// A firmware revision, major.minor.
     /// </summary>
+    [Serializable]
     public class Revision
     {
         public Revision(int majorRev, int minorRev)
@@ -27,6 +28,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// The controller of the project: its identity and the firmware it is configured for.
     /// </summary>
+    [Serializable]
     public class ControllerObject : CIPObject
     {
         public ControllerObject(string catalogID, Revision fwosRevision)

@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The DF1 (CIP serial) driver settings of one serial channel; the instance is the channel id.
     /// </summary>
+    [Serializable]
     public class DF1ComDriverObject : CIPObject
     {
         public DF1ComDriverObject(ushort channel)

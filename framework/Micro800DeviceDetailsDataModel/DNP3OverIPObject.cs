@@ -5,6 +5,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// The DNP3 slave settings of the Ethernet port (DNP3 over IP).
     /// </summary>
+    [Serializable]
     public class DNP3OverIPObject : CIPObject
     {
         /// <summary>

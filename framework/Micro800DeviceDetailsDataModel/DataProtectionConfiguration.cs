@@ -7,6 +7,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// The data protection of the controller project: the global variables that outside connections may read but
     /// not write.
     /// </summary>
+    [Serializable]
     public class DataProtectionConfiguration : CIPObject
     {
         /// <summary>

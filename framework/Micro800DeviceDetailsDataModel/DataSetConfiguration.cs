@@ -7,6 +7,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// The data sets of a data log or of the recipes: each set has a name and the variables it holds.
     /// </summary>
+    [Serializable]
     public class DataSetConfiguration : CIPObject
     {
         /// <summary>
@@ -76,6 +77,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// One data set: its name and the names of its variables.
     /// </summary>
+    [Serializable]
     public class DataSetEntry : INotifyPropertyChanged
     {
         private readonly List<string> variables = new List<string>();
@@ -85,6 +87,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
             Name = name;
         }
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         public string Name { get; set; }

@@ -2,7 +2,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
+    using System.Runtime.Serialization.Formatters.Binary;
     using TorvaZa.GarriTia.InfoModelBase;
 
     /// <summary>
@@ -52,6 +54,31 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
             objects.AddRange(configurationObjects);
             IsModified = false;
             ConfigurationRefreshed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Writes the controller and every configuration object into the project file <paramref name="path"/>.
+        /// </summary>
+        public void Save(string path)
+        {
+            using (FileStream stream = File.Create(path))
+            {
+                new BinaryFormatter().Serialize(stream, new object[] { Controller, objects.ToArray() });
+            }
+        }
+
+        /// <summary>
+        /// Reads the project file <paramref name="path"/> written by <see cref="Save"/> and makes it the configuration.
+        /// </summary>
+        public void Open(string path)
+        {
+            object[] project;
+            using (FileStream stream = File.OpenRead(path))
+            {
+                project = (object[])new BinaryFormatter().Deserialize(stream);
+            }
+
+            SetConfiguration((ControllerObject)project[0], (CIPObject[])project[1]);
         }
 
         public void AddObject(CIPObject configurationObject)

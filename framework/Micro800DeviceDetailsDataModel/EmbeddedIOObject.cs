@@ -1,5 +1,6 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
@@ -7,6 +8,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// The settings of the controller's embedded inputs and outputs: the input filters (per pair of inputs),
     /// the input latches with their event-input edge, and the gain and offset of the analog channels.
     /// </summary>
+    [Serializable]
     public class EmbeddedIOObject : CIPObject
     {
         private readonly List<InputFilter> inputFilters = new List<InputFilter>();
@@ -68,6 +70,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// <summary>
         /// The filter time of a pair of inputs.
         /// </summary>
+        [Serializable]
         public class InputFilter
         {
             public InputFilter(string inputs)
@@ -85,6 +88,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// <summary>
         /// The latch of one input and the edge its event input interrupt reacts to.
         /// </summary>
+        [Serializable]
         public class InputLatch
         {
             public InputLatch(int input)
@@ -104,6 +108,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// <summary>
         /// The gain and offset of one analog channel.
         /// </summary>
+        [Serializable]
         public class AnalogChannel
         {
             public AnalogChannel(int channel)

@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The link settings of one Ethernet port; the instance is the port number.
     /// </summary>
+    [Serializable]
     public class EthernetLinkObject : CIPObject
     {
         public EthernetLinkObject(ushort port)

@@ -8,6 +8,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// <summary>
     /// The expansion I/O configuration: the modules on the expansion bus (in bus order) and how they are scanned.
     /// </summary>
+    [Serializable]
     public class ExpansionIOConfig : CIPObject
     {
         private readonly List<ExpansionIOModule> modules = new List<ExpansionIOModule>();
@@ -20,6 +21,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// <summary>
         /// Raised after the configuration changed (see NotifyChanged).
         /// </summary>
+        [field: NonSerialized]
         public event EventHandler<NEOConfigChangedEventArgs> ConfigurationChanged;
 
         public IList<ExpansionIOModule> Modules

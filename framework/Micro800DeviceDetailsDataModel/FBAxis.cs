@@ -1,8 +1,11 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
+
     /// <summary>
     /// A feedback axis: an encoder read by an HSC plug-in module, optionally paired with a PTO axis.
     /// </summary>
+    [Serializable]
     public class FBAxis : MotionAxisBase
     {
         public FBAxis(ushort logicalId, string name)

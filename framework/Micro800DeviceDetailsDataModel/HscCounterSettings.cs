@@ -1,9 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
+
     /// <summary>
     /// The settings of one HSC instruction counter of an HSC plug-in module. The choices are indexes into the lists of
     /// HscInstructionCounterViewModelBase.
     /// </summary>
+    [Serializable]
     public class HscCounterSettings
     {
         public HscCounterSettings()

@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The settings of the LCD module of a Micro810: whether it is attached, and the settings every LCD has.
     /// </summary>
+    [Serializable]
     public class LCDModuleObject : LCDSettingsObject
     {
         public LCDModuleObject()

@@ -6,6 +6,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// The settings that the LCD module and the remote LCD share: the push key, the backlight, the contrast,
     /// and whether the display shows the user's LCD variables instead of the diagnostic screen.
     /// </summary>
+    [Serializable]
     public abstract class LCDSettingsObject : CIPObject
     {
         /// <summary>The lowest contrast.</summary>

@@ -1,5 +1,6 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.ComponentModel;
     using ISaGRAF.Acf.Control;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
@@ -9,6 +10,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// The Modbus server map of the controller (instance 65535): which variables the Modbus TCP/RTU server exposes
     /// at which addresses.
     /// </summary>
+    [Serializable]
     public class MB_Server : CIPObject
     {
         public MB_Server()

@@ -1,11 +1,13 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// How the controller uses its memory module (the SD card): when it loads the project from it and what the
     /// module's copy of the project includes.
     /// </summary>
+    [Serializable]
     public class MemoryModuleConfigObject : CIPObject
     {
         public MemoryModuleConfigObject()

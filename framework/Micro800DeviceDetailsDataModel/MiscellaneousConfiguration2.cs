@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// Controller-wide settings of the second miscellaneous configuration object (instance 0xFFFF).
     /// </summary>
+    [Serializable]
     public class MiscellaneousConfiguration2 : CIPObject
     {
         public MiscellaneousConfiguration2()

@@ -1,11 +1,13 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.Globalization;
     using ISaGRAF.Acf.Control;
 
     /// <summary>
     /// One row of the Modbus server map: a variable and the 6-digit Modbus address it starts at (e.g. 400001).
     /// </summary>
+    [Serializable]
     public class ModbusServerMapping : IModbusAddrMapItem
     {
         public ModbusServerMapping()

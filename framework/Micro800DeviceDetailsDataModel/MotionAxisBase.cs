@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.Linq;
 
     /// <summary>
     /// What a PTO axis and a feedback axis have in common: name, motor and load settings, and soft limits.
     /// </summary>
+    [Serializable]
     public abstract class MotionAxisBase
     {
         private static readonly string[] NotCopied = { "LogicalId", "Name", "Pto", "AssociateModule", "PairedAxisLogicalID" };

@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The settings of the controller's real-time clock.
     /// </summary>
+    [Serializable]
     public class RTCConfigObject : CIPObject
     {
         public RTCConfigObject()

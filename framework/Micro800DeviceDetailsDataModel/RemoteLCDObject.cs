@@ -1,11 +1,13 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The settings of the remote LCD: the serial port settings it loads, the boot message and its font size,
     /// the display time, and the settings every LCD has (EnablePushKey is its push button).
     /// </summary>
+    [Serializable]
     public class RemoteLCDObject : LCDSettingsObject
     {
         public RemoteLCDObject()

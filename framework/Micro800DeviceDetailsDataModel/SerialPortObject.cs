@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The common settings of one serial channel (CIP serial port object); the instance is the channel id.
     /// </summary>
+    [Serializable]
     public class SerialPortObject : CIPObject
     {
         /// <summary>

@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// What the controller does when it powers up: the mode it goes to and whether a fault is overridden.
     /// </summary>
+    [Serializable]
     public class StartupConfigObject : CIPObject
     {
         public StartupConfigObject()

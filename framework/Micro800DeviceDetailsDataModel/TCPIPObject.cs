@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The TCP/IP interface settings of the Ethernet port.
     /// </summary>
+    [Serializable]
     public class TCPIPObject : CIPObject
     {
         public TCPIPObject(ushort instance)

@@ -1,10 +1,13 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
+
     /// <summary>
     /// The settings of one channel of a plug-in module. Which settings a module uses depends on its type:
     /// inputs (InputType, Frequency, InputState), outputs (OutputType, OutputState), thermocouple (TCType,
     /// DataUpdateRate), RTD (RTDType, DataUpdateRate), trim pot (LowerLimit, UpperLimit).
     /// </summary>
+    [Serializable]
     public class UPModuleChannel
     {
         public UPModuleChannel(int index)

@@ -1,5 +1,6 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
@@ -7,6 +8,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// The plug-in module configured in one slot (0-based; the instance is the slot): its identity and the
     /// settings of its channels.
     /// </summary>
+    [Serializable]
     public class UPModuleObject : CIPObject
     {
         private readonly List<UPModuleChannel> channels = new List<UPModuleChannel>();

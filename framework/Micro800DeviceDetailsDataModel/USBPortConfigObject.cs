@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
 {
+    using System;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The setting of the controller's USB port.
     /// </summary>
+    [Serializable]
     public class USBPortConfigObject : CIPObject
     {
         public USBPortConfigObject()

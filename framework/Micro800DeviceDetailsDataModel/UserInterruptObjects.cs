@@ -12,6 +12,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
     /// the configured interrupts (edited in <see cref="InterruptList"/>, kept by <see cref="Commit"/>)
     /// and the programs of the project.
     /// </summary>
+    [Serializable]
     public class UserInterruptObjects : CIPObject
     {
         /// <summary>

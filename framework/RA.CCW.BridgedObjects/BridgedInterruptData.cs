@@ -1,5 +1,6 @@
 namespace RA.CCW.BridgedObjects
 {
+    using System;
     using System.Collections.Generic;
 
     /// <summary>
@@ -17,6 +18,7 @@ namespace RA.CCW.BridgedObjects
         /// <summary>
         /// One configured interrupt: its instance, type name, program and parameter values.
         /// </summary>
+        [Serializable]
         public class InterruptEntry
         {
             public int InterruptInstance { get; set; }
@@ -69,6 +71,7 @@ namespace RA.CCW.BridgedObjects
         /// <summary>
         /// One interrupt the controller offers (e.g. "STI0"): its instance number, group and parameter fields.
         /// </summary>
+        [Serializable]
         public class InterruptType
         {
             private readonly string group;
@@ -105,6 +108,7 @@ namespace RA.CCW.BridgedObjects
         /// <summary>
         /// A parameter field of an interrupt type (AS, MV, MN, MH, ML, IS, SP, ENABLED, PE, LS, EX).
         /// </summary>
+        [Serializable]
         public class Fields
         {
             public Fields(string name)
@@ -118,6 +122,7 @@ namespace RA.CCW.BridgedObjects
         /// <summary>
         /// A program of the project that an interrupt may run.
         /// </summary>
+        [Serializable]
         public class PouEntry
         {
             public PouEntry(long pouNumber, string name)

@@ -1,9 +1,12 @@
 namespace RA.CCW.Micro800.Motion
 {
+    using System;
+
     /// <summary>
     /// The motion metadata of the project's controller: its PTO channels, how many axes it can run, the fastest pulse
     /// train, and the embedded I/O that each PTO channel is wired to.
     /// </summary>
+    [Serializable]
     public class MotionTDB
     {
         public MotionTDB(int ptoChannelCount, int maxAxisCount)

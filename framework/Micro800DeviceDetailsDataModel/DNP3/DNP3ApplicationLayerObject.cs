@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
 {
+    using System;
     using System.Collections.Generic;
 
     /// <summary>
     /// The application layer settings of the DNP3 slave.
     /// </summary>
+    [Serializable]
     public class DNP3ApplicationLayerObject
     {
         public DNP3ApplicationLayerObject()

@@ -1,11 +1,13 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
 {
+    using System;
     using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
     /// The DNP3 object mapping of the controller (instance 0xFFFF).
     /// </summary>
+    [Serializable]
     public class DNP3ObjectMapObject : CIPObject
     {
         /// <summary>

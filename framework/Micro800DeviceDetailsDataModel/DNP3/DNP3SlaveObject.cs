@@ -1,5 +1,6 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
 {
+    using System;
     using System.Collections.Generic;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
@@ -7,6 +8,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
     /// The DNP3 slave settings of the controller (instance 0xFFFF): application layer, secure authentication and its
     /// keys, critical function codes and security statistics.
     /// </summary>
+    [Serializable]
     public class DNP3SlaveObject : CIPObject
     {
         private static readonly string[] StatisticNames =

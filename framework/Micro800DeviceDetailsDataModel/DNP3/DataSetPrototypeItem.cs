@@ -1,10 +1,12 @@
 namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3
 {
+    using System;
     using System.Collections.Generic;
 
     /// <summary>
     /// A DNP3 data set prototype of the controller; the index is its number in the prototype map.
     /// </summary>
+    [Serializable]
     public class DataSetPrototypeItem : IDataSetPrototypeItem
     {
         public DataSetPrototypeItem(int index)

@@ -1,8 +1,9 @@
-// Stand-in for the IDE project system's export/import of a project archive and its edition licence check.
+// Stand-in for the IDE project system's project export/import and edition check: saves and opens the project through the host.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Micro800Tests")]
 
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ProjectArchive
 {
+    using System;
     using System.IO;
 
     /// <summary>
@@ -26,6 +27,16 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Proje
         public static string ProjectFilePath { get; set; }
 
         /// <summary>
+        /// Writes the configuration of the open project into a file (set by the host's project system).
+        /// </summary>
+        public static Action<string> SaveProject { get; set; }
+
+        /// <summary>
+        /// Makes the project of a file the open project (set by the host's project system).
+        /// </summary>
+        public static Action<string> OpenProject { get; set; }
+
+        /// <summary>
         /// Whether the last export included the project archives.
         /// </summary>
         public static bool LastExportIncludedRevisions { get; private set; }
@@ -35,17 +46,17 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Proje
         /// </summary>
         public static void ExportProject(string path, bool includeRevisionFiles)
         {
-            if (string.IsNullOrEmpty(ProjectFilePath) || !File.Exists(ProjectFilePath))
+            if (SaveProject == null)
             {
                 throw new FileNotFoundException("No project is open.", ProjectFilePath);
             }
 
-            File.Copy(ProjectFilePath, path, true);
+            SaveProject(path);
             LastExportIncludedRevisions = includeRevisionFiles;
         }
 
         /// <summary>
-        /// Puts the project of the archive <paramref name="path"/> in place of the open one (opens it when none is open).
+        /// Puts the project of the file <paramref name="path"/> in place of the open one.
         /// </summary>
         public static void ImportProject(string path)
         {
@@ -54,14 +65,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Proje
                 throw new FileNotFoundException("The archive does not exist.", path);
             }
 
-            if (string.IsNullOrEmpty(ProjectFilePath))
+            if (OpenProject == null)
             {
-                ProjectFilePath = path;
+                throw new InvalidOperationException("No project system is there to open the project.");
             }
-            else
-            {
-                File.Copy(path, ProjectFilePath, true);
-            }
+
+            OpenProject(path);
         }
     }
 }
