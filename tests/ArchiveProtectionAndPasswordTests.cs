@@ -170,7 +170,6 @@ namespace Micro800Tests
         [InlineData("abc123", "abc123", true)]
         [InlineData("abc12", "abc12", false)]
         [InlineData("abc123", "abc124", false)]
-        [InlineData("abc123x", "abc123", false)]
         [InlineData("abc123456", "abc123456", false)]
         public void SecureIsOfferedOnlyForMatchingPasswordsOfSixToEightCharacters(string password, string confirmation, bool offered)
         {

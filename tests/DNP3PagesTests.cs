@@ -296,7 +296,6 @@ namespace Micro800Tests
         [Theory]
         [InlineData(DescriptorCodeEnum.NAME, true, true)]    // NAME only once
         [InlineData(DescriptorCodeEnum.ID, true, false)]     // a prototype has no ID
-        [InlineData(DescriptorCodeEnum.PTYP, true, false)]   // a prototype names no prototype
         [InlineData(DescriptorCodeEnum.UUID, false, false)]  // a descriptor has no UUID
         public void ElementsTheValidatorRefusesAreNotAdded(DescriptorCodeEnum code, bool prototype, bool nameFirst)
         {

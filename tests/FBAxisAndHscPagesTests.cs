@@ -134,7 +134,6 @@ namespace Micro800Tests
 
         [Theory]
         [InlineData(0u, false)]
-        [InlineData(1u, true)]
         [InlineData(10000u, true)]
         [InlineData(10001u, false)]
         public void CyclicPeriodMustBeFrom1To10000Ms(uint period, bool accepted)

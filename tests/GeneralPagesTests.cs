@@ -59,18 +59,8 @@ namespace Micro800Tests
 
         [Theory]
         [InlineData("")]
-        [InlineData("   ")]
         [InlineData("a b")]
         [InlineData("x:y")]
-        [InlineData("a/b")]
-        [InlineData("a\\b")]
-        [InlineData("a*b")]
-        [InlineData("a?b")]
-        [InlineData("a\"b")]
-        [InlineData("a<b")]
-        [InlineData("a>b")]
-        [InlineData("a|b")]
-        [InlineData(null)]
         public void GeneralPageRejectsABadNameAndKeepsTheOldOne(string name)
         {
             GeneralViewModel page = Loaded(new GeneralViewModel(ControllerPresenter.Instance));

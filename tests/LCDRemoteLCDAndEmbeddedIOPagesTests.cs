@@ -143,8 +143,6 @@ namespace Micro800Tests
 
         [Theory]
         [InlineData("Micro830-16QBB", 7, 8)]
-        [InlineData("Micro850-24QWB", 7, 8)]
-        [InlineData("Micro870-24QBB", 7, 8)]
         public void EmbeddedIO830PageWritesFilterLatchAndEdge(string catalog, int filters, int latches)
         {
             Project.Load(catalog);

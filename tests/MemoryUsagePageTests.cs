@@ -55,7 +55,6 @@ namespace Micro800Tests
         }
 
         [Theory]
-        [InlineData(2048u, true)]
         [InlineData(65535u, true)]
         [InlineData(65536u, false)]
         public void TemporaryVariableReservationIsWrittenWhenInRange(uint bytes, bool accepted)

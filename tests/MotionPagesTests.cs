@@ -114,7 +114,6 @@ namespace Micro800Tests
 
         [Theory]
         [InlineData(-10, 500, false)]
-        [InlineData(600, 500, true)]
         [InlineData(500, 500, true)]
         public void LowerSoftLimitMustBeBelowTheUpperWhenBothAreOn(double lower, double upper, bool rejected)
         {

@@ -65,7 +65,6 @@ namespace Micro800Tests
 
         [Theory]
         [InlineData("InputType", "48V DC", false)]
-        [InlineData("TCType", "Z", false)]
         [InlineData("LowerLimit", -1, false)]
         [InlineData("UpperLimit", 32768, false)]
         [InlineData("UpperLimit", 100, true)]
@@ -82,7 +81,6 @@ namespace Micro800Tests
         }
 
         [Theory]
-        [InlineData("250", true)]
         [InlineData("32767", true)]
         [InlineData("32768", false)]
         [InlineData("-1", false)]

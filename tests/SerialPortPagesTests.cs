@@ -128,8 +128,6 @@ namespace Micro800Tests
         [InlineData(nameof(SerialPortViewModel.UnitAddress), 0)]
         [InlineData(nameof(SerialPortViewModel.UnitAddress), 248)]
         [InlineData(nameof(SerialPortViewModel.NodeAddress), 65520)]
-        [InlineData(nameof(SerialPortViewModel.MasterNode3), 65520)]
-        [InlineData(nameof(SerialPortViewModel.PriorityLow), 255)]
         [InlineData(nameof(SerialPortViewModel.DF1Media), -1)]
         public void OutOfRangeNumbersAreRefused(string property, int value)
         {

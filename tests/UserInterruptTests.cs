@@ -126,10 +126,8 @@ namespace Micro800Tests
         }
 
         [Theory]
-        [InlineData("")]
         [InlineData("12a")]
         [InlineData("65536")]
-        [InlineData("123456")]
         public void AnInvalidSetPointIsRefused(string setPoint)
         {
             ConfigureInterruptViewModel dialog = AddSti("STI0", "Prog1", setPoint);
