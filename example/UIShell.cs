@@ -1,3 +1,4 @@
+// Stand-in for the IDE's UI shell as Visual Studio's dialogs reach it: modal dialogs may open, owned by the main window.
 namespace HostExample
 {
     using System;
