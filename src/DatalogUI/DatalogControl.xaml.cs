@@ -10,22 +10,19 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
     /// </summary>
     public partial class DatalogControl
     {
-        private DatalogViewModel viewModel;
-
         public DatalogControl()
         {
             InitializeComponent();
         }
 
         /// <summary>
-        /// Keeps the page's view model; an object of another type is ignored.
+        /// Makes the page's view model the data context; an object of another type is ignored.
         /// </summary>
         public void SetDataContextProperty(object dataContext)
         {
-            var model = dataContext as DatalogViewModel;
-            if (model != null)
+            if (dataContext is DatalogViewModel)
             {
-                viewModel = model;
+                DataContext = dataContext;
             }
         }
 

@@ -10,22 +10,19 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
     /// </summary>
     public partial class RecipeControl
     {
-        private RecipeViewModel viewModel;
-
         public RecipeControl()
         {
             InitializeComponent();
         }
 
         /// <summary>
-        /// Keeps the page's view model; an object of another type is ignored.
+        /// Makes the page's view model the data context; an object of another type is ignored.
         /// </summary>
         public void SetDataContextProperty(object dataContext)
         {
-            var model = dataContext as RecipeViewModel;
-            if (model != null)
+            if (dataContext is RecipeViewModel)
             {
-                viewModel = model;
+                DataContext = dataContext;
             }
         }
 
