@@ -32,7 +32,7 @@ namespace HostExample
             Micro800Utility.Programs[1] = "Prog1";
             Micro800Utility.GlobalVariables.Add("Counter");
 
-            var cipMotion = new CIPMotion(new MotionTDB(3, 3));
+            var cipMotion = new CIPMotion(new MotionTDB(3));
             cipMotion.ConfiguredAxis.Add(new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(1) });
             var prototypes = new DataSetPrototypeMapObject();
             prototypes.PrototypeTable.Add(new DataSetPrototypeItem(1) { Name = "Prototype1" });

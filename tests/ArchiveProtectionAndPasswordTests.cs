@@ -264,7 +264,7 @@ namespace Micro800Tests
         /// </summary>
         private static void LoadProjectOfEveryKind()
         {
-            var motion = new CIPMotion(new MotionTDB(3, 3));
+            var motion = new CIPMotion(new MotionTDB(3));
             motion.ConfiguredAxis.Add(new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(1), MaxVelocity = 7 });
             var fbMotion = new CIPFBMotion();
             fbMotion.Axes.Add(new FBAxis(2, "FBAxis1"));

@@ -5,6 +5,7 @@ namespace Micro800Tests
     using System.IO;
     using System.Linq;
     using ISaGRAF.Acf.Control;
+    using RA.CCW.Micro800.Globalization;
     using RA.CCW.Micro800Validator.DNP3;
     using RA.CCW.UI.Framework.DialogServices;
     using RA.CCW.UI.Framework.VariableSelectors;
@@ -100,6 +101,14 @@ namespace Micro800Tests
             }
 
             Assert.Equal(ok ? 40u : 5u, slave.StatisticThresholds[3].Threshold);
+        }
+
+        [Fact]
+        public void UnsolicitedResponseChannelsOfTheSlotsNameTheirPlugInPorts()
+        {
+            Assert.Equal(
+                new[] { "Plug-in Serial Port (Slot 1)", "Plug-in Serial Port (Slot 2)", "Plug-in Serial Port (Slot 3)" },
+                new[] { PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEmbeddedSerialPort1, PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEmbeddedSerialPort2, PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEmbeddedSerialPort3 });
         }
 
         [Fact]
@@ -272,6 +281,36 @@ namespace Micro800Tests
             page.UpdateDataObjects();
             page.AddCommand.Execute(null);
             Assert.Equal(new[] { 4, 5 }, restored.PrototypeTable.Select(p => p.Index));
+        }
+
+        [Fact]
+        public void DataSetEditorsShowAndEditTheRestoredItemAfterUndo()
+        {
+            var prototypes = new DataSetPrototypeMapObject();
+            prototypes.PrototypeTable.Add(new DataSetPrototypeItem(1) { Name = "Meter" });
+            var descriptors = new DataSetDescriptorMapObject();
+            descriptors.DescriptorTable.Add(new DataSetDescriptorItem(1) { Name = "Feeder" });
+            Project.Load("Micro850-24QWB", prototypes, descriptors);
+            DNP3DataSetPrototypeEditorViewModel prototypePage = PrototypeEditor(prototypes.PrototypeTable[0]);
+            var descriptorPage = new DNP3DataSetDescriptorViewModel(new DNP3DataSetDescriptorViewModel.ViewModelContext(
+                descriptors.DescriptorTable[0], new DNP3DataSetValidator(), dialogs, new Resource(), selector, prototypes.PrototypeTable));
+            var restoredPrototypes = new DataSetPrototypeMapObject();
+            restoredPrototypes.PrototypeTable.Add(new DataSetPrototypeItem(1) { Name = "Meter" });
+            restoredPrototypes.PrototypeTable[0].Elements.Add(new DataSetPrototypeElementItem { DescriptorCode = DescriptorCodeEnum.DAEL });
+            restoredPrototypes.PrototypeTable.Add(new DataSetPrototypeItem(2) { Name = "Gauge" });
+            var restoredDescriptors = new DataSetDescriptorMapObject();
+            restoredDescriptors.DescriptorTable.Add(new DataSetDescriptorItem(1) { Name = "Feeder" });
+            Project.Load("Micro850-24QWB", restoredPrototypes, restoredDescriptors);
+
+            prototypePage.UpdateDataObjects();
+            descriptorPage.UpdateDataObjects();
+            prototypePage.Name = "Meter2";
+            descriptorPage.Name = "Feeder2";
+
+            Assert.Equal(DescriptorCodeEnum.DAEL, prototypePage.Elements.Single().DescriptorCode);
+            Assert.Equal("Meter2", restoredPrototypes.PrototypeTable[0].Name);
+            Assert.Equal("Feeder2", restoredDescriptors.DescriptorTable[0].Name);
+            Assert.Equal(new[] { "Meter2", "Gauge" }, descriptorPage.PrototypeNames);
         }
 
         [Theory]

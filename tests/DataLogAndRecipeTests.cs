@@ -121,6 +121,27 @@ namespace Micro800Tests
             Assert.False(page.RemoveDataSetCommand.CanExecute(null));
         }
 
+        [Fact]
+        public void TheVariableLimitIsTheLimitOfTheSetDroppedOn()
+        {
+            DatalogViewModel page = Open<DatalogViewModel>();
+            page.AddDataSetCommand.Execute(null);
+            page.AddDataSetCommand.Execute(null);
+            DataSetEntry full = page.DataSetList[0];
+            for (int i = 0; i < 128; i++)
+            {
+                full.AddVariable("V" + i);
+            }
+
+            page.SelectedDataSet = full;
+            page.SelectedVariable = "Speed";
+
+            Assert.True(page.IsVariableLimitReached(full));
+            Assert.False(page.IsVariableLimitReached(page.DataSetList[1]));
+            page.DropVariables(page.DataSetList[1]);
+            Assert.Equal(new[] { "Speed" }, page.DataSetList[1].Variables);
+        }
+
         [Theory]
         [InlineData(null)]
         [InlineData("Speed")]

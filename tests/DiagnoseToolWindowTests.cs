@@ -105,6 +105,18 @@ namespace Micro800Tests
         }
 
         [Fact]
+        public void NetworkPageOffersAndDiagnosesTheSerialPortOfTheFirstSlot()
+        {
+            Project.Load("Micro850-24QWB", new DF1ComDriverObject(PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN));
+            var page = new NetworkDiagnoseViewModel();
+
+            page.ChangePortTypeIndex(1);
+
+            Assert.Equal("Plug-in Slot 0 Serial Port", page.SerialPortTypeItems[1]);
+            Assert.Equal(PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN, CommonDiagnoseFunction.GetChannelId());
+        }
+
+        [Fact]
         public void NetworkPageReadsTheCountersAgainWhileItIsVisible()
         {
             var page = new NetworkDiagnoseViewModel();

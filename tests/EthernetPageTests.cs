@@ -59,6 +59,16 @@ namespace Micro800Tests
             Assert.Equal("10.0.0.5", TcpIp.IPAddress);
         }
 
+        [Fact]
+        public void AnOctetWithALeadingZeroIsReadAsDecimal()
+        {
+            page.IPAddress = "010.1.1.1";
+            Assert.Equal("10.1.1.1", TcpIp.IPAddress);
+
+            new SimulatorEthernetControlViewModel().GatewayAddress = "192.168.001.010";
+            Assert.Equal("192.168.1.10", TcpIp.GatewayAddress);
+        }
+
         [Theory]
         [InlineData("10.1.2.3", "0.0.0.0", "255.0.0.0")]
         [InlineData("172.16.0.1", "0.0.0.0", "255.255.0.0")]
@@ -161,7 +171,8 @@ namespace Micro800Tests
             page.UpdateDataObjects();
 
             Assert.Equal("0.0.0.0", page.IPAddress);
-            Assert.Same(TcpIp, DeviceInfo.Instance.FindObject<TCPIPObject>(SuperTDBConstants.GUID_TCPIP));
+            page.IPAddress = "10.0.0.6";
+            Assert.Equal("10.0.0.6", TcpIp.IPAddress);
         }
 
         [Fact]

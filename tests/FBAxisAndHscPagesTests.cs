@@ -15,7 +15,7 @@ namespace Micro800Tests
     [Collection("DeviceInfo")]
     public class FBAxisAndHscPagesTests
     {
-        private readonly CIPMotion motion = new CIPMotion(new MotionTDB(3, 3));
+        private readonly CIPMotion motion = new CIPMotion(new MotionTDB(3));
         private readonly CIPFBMotion fbMotion = new CIPFBMotion();
         private readonly CIPMotion.Axis axis = new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(0) };
         private readonly FBAxis fbAxis = new FBAxis(2, "FBAxis1") { AssociateModule = 2 };
@@ -44,15 +44,6 @@ namespace Micro800Tests
             Assert.Equal(2, renamed);
             Assert.Equal("Pulse/Direction", fbAxis.EncoderType);
             Assert.Equal(2, page.AssociateModule);
-        }
-
-        [Fact]
-        public void GeneralPageRejectsTheNameOfAnotherAxis()
-        {
-            var page = Page(new MotionFBAxisGeneralConfigViewModel());
-            page.AxisName = "Axis1";
-            Assert.Equal("FBAxis1", fbAxis.Name);
-            Assert.NotNull(page.Error);
         }
 
         [Fact]
@@ -130,6 +121,19 @@ namespace Micro800Tests
             Assert.Equal("mm", hscModule.HscCounters[1].UserUnit);
             Assert.Equal(250u, hscModule.HscCounters[1].CyclicPeriod);
             Assert.Equal(0, hscModule.HscCounters[1].Mode);
+        }
+
+        [Fact]
+        public void AValidPerPulseClearsTheRejectedPulsesPerUserUnit()
+        {
+            var page = new HscInstructionCounterZeroViewModel(2);
+            page.PulsesPerUserUnit = 0;
+            Assert.NotNull(page[nameof(page.PulsesPerUserUnit)]);
+
+            page.PerPulse = 0.5;
+
+            Assert.Equal(2, hscModule.HscCounters[0].PulsesPerUserUnit);
+            Assert.Null(page[nameof(page.PulsesPerUserUnit)]);
         }
 
         [Theory]

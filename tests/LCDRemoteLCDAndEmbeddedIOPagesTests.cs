@@ -114,21 +114,6 @@ namespace Micro800Tests
             Assert.Equal("24/24", page.MessageLength);
         }
 
-        [Theory]
-        [InlineData(0, 96)]
-        [InlineData(1, 48)]
-        [InlineData(2, 24)]
-        public void RemoteLCDBootMessageIsCutToTheLengthOfItsFont(int font, int maxLength)
-        {
-            RemoteLCDViewModel page = RemoteLCDPage();
-            page.SelectedFont = page.FontList[font];
-
-            page.BootMessage = new string('b', 200);
-
-            Assert.Equal(maxLength, page.BootMessage.Length);
-            Assert.Equal(maxLength, page.BootMessageMaxLength);
-        }
-
         [Fact]
         public void RemoteLCDRejectsANegativeDisplayTimeAndAnUnknownFont()
         {

@@ -88,6 +88,18 @@ namespace Micro800Tests
         }
 
         [Fact]
+        public void AProjectWithoutTheMiscellaneousConfigurationTakesTheInputs()
+        {
+            Project.Load("Micro850-24QWB");
+            page = new MemoryUsageViewModel(bridge, false);
+            page.TempVarReservedBytes = 4096;
+            page.RunModeChangeSize = RMCReserveSpaceSize.Large;
+            var written = DeviceInfo.Instance.FindObject<MiscellaneousConfiguration2>(SuperTDBConstants.GUID_MiscellaneousConfig2);
+            Assert.Equal(4096u, written.TempVarReservedBytes);
+            Assert.Equal(RMCReserveSpaceSize.Large, written.RmcReserveSpaceSize);
+        }
+
+        [Fact]
         public void LargeModelControllerShowsRetentiveBytesAndBlocks()
         {
             Open("Micro870-24QBB");

@@ -139,8 +139,7 @@ namespace Micro800Tests
             ModBusMappingViewModel page = PageWith(("Speed", AcfStandardDataType.DINT, "400001"), ("Count", AcfStandardDataType.INT, "400010"));
             page.ModbusMappingVariables[0].ModbusAddress = address;
             Assert.Equal("400001", map.MappingTable[0].ModbusAddress);
-            Assert.NotEmpty(page.Message);
-            Assert.Equal(page.Message, dialogs.Errors.Last());
+            Assert.NotEmpty(dialogs.Errors);
         }
 
         [Fact]
@@ -198,7 +197,7 @@ namespace Micro800Tests
             page.ImportCommand.Execute(null);
             File.Delete(dialogs.ChosenFile);
             Assert.Equal(new[] { "A", "E" }, map.MappingTable.Select(m => m.VariableName));
-            Assert.Equal(3, page.Message.Split('\n').Length);
+            Assert.Equal(3, dialogs.Errors.Last().Split('\n').Length);
         }
 
         [Fact]

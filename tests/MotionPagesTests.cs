@@ -16,7 +16,7 @@ namespace Micro800Tests
     [Collection("DeviceInfo")]
     public class MotionPagesTests
     {
-        private readonly CIPMotion motion = new CIPMotion(new MotionTDB(3, 3));
+        private readonly CIPMotion motion = new CIPMotion(new MotionTDB(3));
         private readonly CIPFBMotion fbMotion = new CIPFBMotion();
         private readonly CIPMotion.Axis axis = new CIPMotion.Axis(1, "Axis1") { Pto = new CIPMotion.PtoChannel(1) };
         private readonly FBAxis fbAxis = new FBAxis(2, "FBAxis1") { PairedAxisLogicalID = 1 };
@@ -219,7 +219,6 @@ namespace Micro800Tests
             Assert.Equal(new[] { "Axis1", "Axis2", "FBAxis1" }, monitor.AxisNames);
             ConnectedController.Instance.IsOnline = true;
             monitor.OnVisibilityChanged(true);
-            Assert.True(monitor.IsMonitoring);
             Assert.Equal(12.5, monitor.Status.ActualPosition);
             fbAxis.PositionUnit = "degree";
             monitor.SelectedAxisName = "FBAxis1";
@@ -228,7 +227,6 @@ namespace Micro800Tests
             monitor.OnVisibilityChanged(false);
             ConnectedController.Instance.IsOnline = false;
             monitor.SelectedAxisName = "Axis1";
-            Assert.False(monitor.IsMonitoring);
             Assert.Null(monitor.Status);
         }
 

@@ -115,8 +115,10 @@ namespace Micro800Tests
             Project.Load("Micro850-24QWB");
 
             page.UpdateDataObjects();
+            page.UpdateDataObjects();
 
             Assert.Null(UPModuleObject.FindInSlot(1));
+            Assert.Empty(page.Channels);
         }
 
         [Fact]
@@ -166,7 +168,6 @@ namespace Micro800Tests
             Assert.Single(DeviceInfo.Instance.Objects.OfType<UPModuleObject>());
             page.SelectedModule = UPGeneralViewModel.NoModule;
             Assert.Null(UPModuleObject.FindInSlot(1));
-            Assert.False(page.IsModuleConfigured);
         }
 
         [Theory]

@@ -8,18 +8,15 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     public delegate void AxisNameChangedEventHandler(object sender, AxisNameChangedEventArgs e);
 
     /// <summary>
-    /// Tells which axis was renamed, and its new name.
+    /// Tells which axis was renamed.
     /// </summary>
     public class AxisNameChangedEventArgs : EventArgs
     {
-        public AxisNameChangedEventArgs(ushort logicalId, string newName)
+        public AxisNameChangedEventArgs(ushort logicalId)
         {
             LogicalId = logicalId;
-            NewName = newName;
         }
 
         public ushort LogicalId { get; private set; }
-
-        public string NewName { get; private set; }
     }
 }

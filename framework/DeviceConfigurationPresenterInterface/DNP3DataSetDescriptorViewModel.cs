@@ -24,7 +24,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         public DNP3DataSetDescriptorViewModel(ViewModelContext context)
             : base(context)
         {
-            Prototypes = context.Prototypes;
             SelectVariableCommand = new RelayCommand(SelectVariable);
             UpdateDataObjects();
         }
@@ -55,11 +54,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 
         protected override IEnumerable<string> OtherNames
         {
-            get
-            {
-                var map = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetDescriptorMap, 0xFFFF) as DataSetDescriptorMapObject;
-                return map == null ? Enumerable.Empty<string>() : map.DescriptorTable.Where(d => d != Item).Select(d => d.Name);
-            }
+            get { return Map == null ? Enumerable.Empty<string>() : Map.DescriptorTable.Where(d => d != Item).Select(d => d.Name); }
+        }
+
+        private static DataSetDescriptorMapObject Map
+        {
+            get { return DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetDescriptorMap, 0xFFFF) as DataSetDescriptorMapObject; }
         }
 
         protected override IList<DataSetDescriptorElementItem> ItemElements
@@ -68,6 +68,23 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         }
 
         private IEnumerable<DataSetPrototypeItem> Prototypes { get; set; }
+
+        /// <summary>
+        /// Reads the descriptor and the prototypes a PTYP element may name from the current map objects (undo/redo
+        /// replaces them).
+        /// </summary>
+        public override void UpdateDataObjects()
+        {
+            var prototypeMap = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetPrototypeMap, 0xFFFF) as DataSetPrototypeMapObject;
+            Prototypes = prototypeMap == null ? ((ViewModelContext)Context).Prototypes : prototypeMap.PrototypeTable;
+            base.UpdateDataObjects();
+            OnPropertyChanged(nameof(PrototypeNames));
+        }
+
+        protected override DataSetDescriptorItem CurrentItem(DataSetDescriptorItem item)
+        {
+            return Map == null ? item : Map.DescriptorTable.FirstOrDefault(d => d.Index == item.Index);
+        }
 
         protected override DataSetDescriptorElementItem CreateElement(DescriptorCodeEnum code)
         {

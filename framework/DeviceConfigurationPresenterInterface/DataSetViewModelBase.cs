@@ -156,9 +156,14 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             CCWSingleton.Instance.GetCCWBridgeManager().Unsubscribe(CCWBridgeManagerConstants.CCWProjectBuilt, NotifyBuildDone);
         }
 
-        public bool IsVariableLimitReached()
+        /// <summary>
+        /// Whether the data set <paramref name="dataSetItem"/> (where a variable is dropped) holds as many variables as
+        /// a set may.
+        /// </summary>
+        public bool IsVariableLimitReached(object dataSetItem)
         {
-            return selectedDataSet != null && configuration != null && selectedDataSet.Variables.Count >= configuration.MaxVariablesPerSet;
+            var target = dataSetItem as DataSetEntry;
+            return target != null && configuration != null && target.Variables.Count >= configuration.MaxVariablesPerSet;
         }
 
         /// <summary>
@@ -167,8 +172,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         public void DropVariables(object dataSetItem)
         {
             var target = dataSetItem as DataSetEntry;
-            if (target == null || string.IsNullOrEmpty(selectedVariable) || target.Variables.Contains(selectedVariable)
-                || (configuration != null && target.Variables.Count >= configuration.MaxVariablesPerSet))
+            if (target == null || string.IsNullOrEmpty(selectedVariable) || target.Variables.Contains(selectedVariable) || IsVariableLimitReached(target))
             {
                 return;
             }

@@ -399,7 +399,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         {
             IPAddress address;
             string text = string.IsNullOrWhiteSpace(value) ? EmptyAddress : value.Trim();
-            if (text.Split('.').Length == 4 && System.Net.IPAddress.TryParse(text, out address))
+            if (TryParseAddress(text, out address))
             {
                 Write(address.ToString(), apply, changed, propertyName);
             }
@@ -407,6 +407,23 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             {
                 OnPropertyChanged(propertyName);
             }
+        }
+
+        /// <summary>
+        /// Reads a dotted IPv4 address of four decimal octets (a leading zero does not make an octet octal).
+        /// </summary>
+        internal static bool TryParseAddress(string text, out IPAddress address)
+        {
+            string[] parts = text.Split('.');
+            var octets = new byte[4];
+            bool valid = parts.Length == 4;
+            for (int i = 0; valid && i < 4; i++)
+            {
+                valid = byte.TryParse(parts[i], NumberStyles.None, CultureInfo.InvariantCulture, out octets[i]);
+            }
+
+            address = valid ? new IPAddress(octets) : null;
+            return valid;
         }
 
         /// <summary>

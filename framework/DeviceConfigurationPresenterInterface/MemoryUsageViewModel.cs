@@ -124,7 +124,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             set
             {
                 tempVarError = value > MaxTempVarReservedBytes ? "The reserved bytes must be from 0 to " + MaxTempVarReservedBytes + "." : null;
-                if (Misc != null && tempVarError == null && value != Misc.TempVarReservedBytes)
+                if (tempVarError == null && value != WritableMisc.TempVarReservedBytes)
                 {
                     Misc.TempVarReservedBytes = value;
                     DeviceInfo.Instance.EditedConfiguationChanged(Misc);
@@ -205,7 +205,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             get { return Misc == null ? RMCReserveSpaceSize.Small : Misc.RmcReserveSpaceSize; }
             set
             {
-                if (Misc != null && value != Misc.RmcReserveSpaceSize)
+                if (value != WritableMisc.RmcReserveSpaceSize)
                 {
                     Misc.RmcReserveSpaceSize = value;
                     DeviceInfo.Instance.EditedConfiguationChanged(Misc);
@@ -256,6 +256,22 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         private MiscellaneousConfiguration2 Misc
         {
             get { return DeviceInfo.Instance.FindObject<MiscellaneousConfiguration2>(SuperTDBConstants.GUID_MiscellaneousConfig2); }
+        }
+
+        /// <summary>
+        /// The configuration the inputs are written to, added to a project that has none (as the Ethernet page does).
+        /// </summary>
+        private MiscellaneousConfiguration2 WritableMisc
+        {
+            get
+            {
+                if (Misc == null)
+                {
+                    DeviceInfo.Instance.AddObject(new MiscellaneousConfiguration2());
+                }
+
+                return Misc;
+            }
         }
 
         public string this[string columnName]

@@ -255,7 +255,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 
         private static bool IsSlotChannel(ushort channel)
         {
-            return channel > PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN && channel != PPICDConstants.COMMSChannelID_INVALID;
+            return channel >= PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN && channel != PPICDConstants.COMMSChannelID_INVALID;
         }
 
         private void AddSlotPort(ushort channel, string kind)

@@ -63,7 +63,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         {
             IPAddress address;
             string text = string.IsNullOrWhiteSpace(value) ? "0.0.0.0" : value.Trim();
-            if (text.Split('.').Length == 4 && System.Net.IPAddress.TryParse(text, out address))
+            if (EthernetControlViewModel.TryParseAddress(text, out address))
             {
                 apply(address.ToString());
                 DeviceInfo.Instance.EditedConfiguationChanged(tcpip);

@@ -11,14 +11,17 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
     public class UPModuleWithChannelsViewModel : CCWViewModelBase
     {
         private readonly int slot;
-        private readonly int physicalID;
         private UPModuleObject module;
 
         public UPModuleWithChannelsViewModel(int slot, int physicalID)
         {
             this.slot = slot;
-            this.physicalID = physicalID;
             Channels = new ObservableCollection<UPChannelViewModel>();
+            if (UPModuleObject.FindInSlot(slot) == null)
+            {
+                DeviceInfo.Instance.AddObject(new UPModuleObject((ushort)slot, (ushort)physicalID));
+            }
+
             UpdateDataObjects();
         }
 
@@ -41,25 +44,17 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 
         /// <summary>
         /// Reads the module of the slot again; a slot without a configured module gets one of the tag's type when
-        /// the page is built. A refresh (undo/redo) that finds the slot empty adds nothing to the configuration.
+        /// the page is built. A refresh (undo/redo) that finds the slot empty shows no channels and adds nothing to
+        /// the configuration.
         /// </summary>
         public override void UpdateDataObjects()
         {
             UPModuleObject current = UPModuleObject.FindInSlot(slot);
-            if (current == null)
-            {
-                current = new UPModuleObject((ushort)slot, (ushort)physicalID);
-                if (module == null)
-                {
-                    DeviceInfo.Instance.AddObject(current);
-                }
-            }
-
-            if (current != module || Channels.Count != current.Channels.Count)
+            if (current != module || (current != null && Channels.Count != current.Channels.Count))
             {
                 module = current;
                 Channels.Clear();
-                foreach (UPModuleChannel channel in module.Channels)
+                foreach (UPModuleChannel channel in module == null ? new UPModuleChannel[0] : module.Channels)
                 {
                     Channels.Add(new UPChannelViewModel(module, channel));
                 }

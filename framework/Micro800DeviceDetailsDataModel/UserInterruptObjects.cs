@@ -24,7 +24,6 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         private const int NumSTI = 4;
         private const int NumUPMUI = 5;
 
-        private List<BridgedInterruptData.InterruptEntry> committedList = new List<BridgedInterruptData.InterruptEntry>();
         private List<BridgedInterruptData.PouEntry> pouList = new List<BridgedInterruptData.PouEntry>();
 
         public UserInterruptObjects()
@@ -132,20 +131,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsDataModel
         /// </summary>
         public void Commit()
         {
-            committedList = InterruptList.Select(e => e.CopyTo(null)).ToList();
             if (DeviceInfo.Instance != null)
             {
                 DeviceInfo.Instance.EditedConfiguationChanged(this);
             }
-        }
-
-        /// <summary>
-        /// Drops the edits made since the last <see cref="Commit"/>.
-        /// </summary>
-        public void Revert()
-        {
-            InterruptList.Clear();
-            InterruptList.AddRange(committedList.Select(e => e.CopyTo(null)));
         }
 
         private void AddTypes(string group, int count, int firstNumber, string[] fields)

@@ -3,16 +3,15 @@ namespace RA.CCW.Micro800.Motion
     using System;
 
     /// <summary>
-    /// The motion metadata of the project's controller: its PTO channels, how many axes it can run, the fastest pulse
+    /// The motion metadata of the project's controller: its PTO channels, the fastest pulse
     /// train, and the embedded I/O that each PTO channel is wired to.
     /// </summary>
     [Serializable]
     public class MotionTDB
     {
-        public MotionTDB(int ptoChannelCount, int maxAxisCount)
+        public MotionTDB(int ptoChannelCount)
         {
             PtoChannelCount = ptoChannelCount;
-            MaxAxisCount = maxAxisCount;
             MaxPulseFrequency = 100000;
         }
 
@@ -20,8 +19,6 @@ namespace RA.CCW.Micro800.Motion
         /// The number of pulse train output channels; their ids run from 0 to PtoChannelCount - 1.
         /// </summary>
         public int PtoChannelCount { get; private set; }
-
-        public int MaxAxisCount { get; private set; }
 
         /// <summary>
         /// The highest pulse rate of a PTO channel, in pulses per second.

@@ -156,7 +156,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
                 DataGridRow ob = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
                 // A drop is accepted only onto a row, while the variable limit is not reached and
                 // a drag started from the variable grid is running; anything else is refused.
-                if (null != ob && !datalogViewModel.IsVariableLimitReached() && mouseButtonPressed == true)
+                if (null != ob && !datalogViewModel.IsVariableLimitReached(grid.ItemContainerGenerator.ItemFromContainer(ob)) && mouseButtonPressed == true)
                 {
                     // Maps the row container under the cursor back to its data set item, which
                     // becomes the drop target.

@@ -161,7 +161,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
                 // A drop is accepted only from a drag this page started (mouseButtonPressed), only
                 // onto a row, and only while the variable limit is not reached; otherwise the
                 // effect is None.
-                if (ancestor != null && !recipeViewModel.IsVariableLimitReached() && mouseButtonPressed)
+                if (ancestor != null && !recipeViewModel.IsVariableLimitReached(dataGrid.ItemContainerGenerator.ItemFromContainer(ancestor)) && mouseButtonPressed)
                 {
                     // ItemFromContainer turns the row under the cursor back into its data set
                     // item, so the variables go to the data set that was dropped on, not the

@@ -23,10 +23,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
     {
         private readonly RelayCommand deleteElementCommand;
         private TElement selectedElement;
+        private TItem item;
 
         protected DNP3DataSetEditorViewModelBase(EditorViewModelContext context)
         {
             Context = context;
+            item = context == null ? null : context.Item;
             Elements = new ObservableCollection<TElement>();
             NewElementCode = ElementCodes.First();
             AddElementCommand = new RelayCommand(AddElement);
@@ -40,7 +42,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
         /// </summary>
         public TItem Item
         {
-            get { return Context == null ? null : Context.Item; }
+            get { return item; }
         }
 
         public ObservableCollection<TElement> Elements { get; private set; }
@@ -111,6 +113,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
 
         public override void UpdateDataObjects()
         {
+            // Undo/redo replaces the map object: edit the item with the same index in the current one.
+            item = item == null ? null : CurrentItem(item);
             Elements.Clear();
             if (Item != null)
             {
@@ -130,6 +134,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
         {
             Edited();
         }
+
+        /// <summary>
+        /// The item with the index of the given one in the current map object (null: it is gone); the given item
+        /// when the project has no map object.
+        /// </summary>
+        protected abstract TItem CurrentItem(TItem item);
 
         protected abstract TElement CreateElement(DescriptorCodeEnum code);
 

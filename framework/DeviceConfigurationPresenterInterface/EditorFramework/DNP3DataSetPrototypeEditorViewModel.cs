@@ -31,16 +31,22 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
 
         protected override IEnumerable<string> OtherNames
         {
-            get
-            {
-                var map = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetPrototypeMap, 0xFFFF) as DataSetPrototypeMapObject;
-                return map == null ? Enumerable.Empty<string>() : map.PrototypeTable.Where(p => p != Item).Select(p => p.Name);
-            }
+            get { return Map == null ? Enumerable.Empty<string>() : Map.PrototypeTable.Where(p => p != Item).Select(p => p.Name); }
+        }
+
+        private static DataSetPrototypeMapObject Map
+        {
+            get { return DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_DataSetPrototypeMap, 0xFFFF) as DataSetPrototypeMapObject; }
         }
 
         protected override IList<IDataSetPrototypeElementItem> ItemElements
         {
             get { return Item.Elements; }
+        }
+
+        protected override IDataSetPrototypeItem CurrentItem(IDataSetPrototypeItem item)
+        {
+            return Map == null ? item : Map.PrototypeTable.FirstOrDefault(p => p.Index == item.Index);
         }
 
         protected override IDataSetPrototypeElementItem CreateElement(DescriptorCodeEnum code)

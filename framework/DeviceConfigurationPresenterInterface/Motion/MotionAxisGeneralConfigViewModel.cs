@@ -37,7 +37,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
             {
                 if (Write(value, AxisName, AxisNameRules.Validate(value, Axis), v => Axis.Name = v))
                 {
-                    AxisNameChanged?.Invoke(this, new AxisNameChangedEventArgs(Axis.LogicalId, value));
+                    AxisNameChanged?.Invoke(this, new AxisNameChangedEventArgs(Axis.LogicalId));
                 }
             }
         }

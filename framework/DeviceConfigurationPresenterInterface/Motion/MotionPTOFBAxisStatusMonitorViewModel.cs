@@ -15,18 +15,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
     {
         private const int RefreshMilliseconds = 500;
 
-        private bool isMonitoring;
         private string selectedAxisName;
         private Timer timer;
-
-        /// <summary>
-        /// Whether the monitor is shown and so watches the axis.
-        /// </summary>
-        public bool IsMonitoring
-        {
-            get { return isMonitoring; }
-            private set { SetProperty(ref isMonitoring, value); }
-        }
 
         /// <summary>
         /// The names of the configured PTO and feedback axes.
@@ -60,7 +50,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.Motion
         /// </summary>
         public void OnVisibilityChanged(bool isVisible)
         {
-            IsMonitoring = isVisible;
             if (timer != null)
             {
                 timer.Dispose();

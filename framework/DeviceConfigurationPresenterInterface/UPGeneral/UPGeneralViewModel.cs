@@ -32,11 +32,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.UPGeneral
             get { return slot + 1; }
         }
 
-        public bool IsModuleConfigured
-        {
-            get { return module != null; }
-        }
-
         public string VendorName
         {
             get { return module == null ? string.Empty : module.VendorName; }

@@ -172,6 +172,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
             {
                 write(settings);
                 DeviceInfo.Instance.EditedConfiguationChanged(Module);
+                // The related entry now shows the written value, so its error no longer holds.
+                errors.Remove(alsoChanged ?? string.Empty);
             }
 
             OnPropertyChanged(name);

@@ -34,7 +34,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel
             {
                 if (Write(value, AxisName, AxisNameRules.Validate(value, FBAxis), v => FBAxis.Name = v))
                 {
-                    FBAxisNameChanged?.Invoke(this, new AxisNameChangedEventArgs(FBAxis.LogicalId, value));
+                    FBAxisNameChanged?.Invoke(this, new AxisNameChangedEventArgs(FBAxis.LogicalId));
                 }
             }
         }

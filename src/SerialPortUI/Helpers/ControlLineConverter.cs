@@ -84,8 +84,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
 
         private int HalfDuplexSlaveConvert(int controlLineInt)
         {
-            // Only RS485 2-wire has a choice here. Every other hardware shows position 0.
-            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS485_2Wire)
+            // Only RS232 has a choice here. Every other hardware shows position 0.
+            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS232)
             {
                 if (controlLineInt == 0)
                     return 1;
@@ -96,9 +96,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
 
         private int HalfDuplexMasterConvert(int controlLineInt)
         {
-            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS485_2Wire)
+            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS232)
             {
-                // RS485 2-wire master maps stored 1 to position 0 and 2 to position 1. Stored 0
+                // RS232 master maps stored 1 to position 0 and 2 to position 1. Stored 0
                 // and unknown values land on position 2, which ConvertBack leaves as the enum
                 // default.
                 if (controlLineInt == 0)
@@ -136,7 +136,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
 
         private void HalfDuplexSlaveConvertBack(int controlLineInt, ref object controlLineReturn)
         {
-            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS485_2Wire)
+            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS232)
             {
                 if (controlLineInt == 0)
                     controlLineReturn = SerialPortObject.eControlLine.DFCTSLower;              
@@ -145,7 +145,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
 
         private void HalfDuplexMasterConvertBack(int controlLineInt, ref object controlLineReturn)
         {
-            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS485_2Wire)
+            if (DF1HardwareImplementation == (int)DF1ComDriverObject.eDF1HardwareImplementation.RS232)
             {
                 if (controlLineInt == 0)
                     controlLineReturn = SerialPortObject.eControlLine.NoHandshaking;

@@ -46,15 +46,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Expan
             get { return ScanIntervalText(config); }
         }
 
-        /// <summary>
-        /// The custom scan interval in milliseconds; 0 = every program scan.
-        /// </summary>
-        public int CustomScanInterval
-        {
-            get { return config == null ? 0 : config.CustomScanInterval; }
-            set { Write(value >= 0 && config != null && value != config.CustomScanInterval, () => config.CustomScanInterval = value); }
-        }
-
         public IList<string> ScanPriorityItems
         {
             get { return PriorityItems; }

@@ -29,7 +29,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
         private readonly IAcfResource resource;
         private MB_Server map;
         private ModbusMappingVariable selectedModbusMappingVariable;
-        private string message;
 
         public ModBusMappingViewModel(IAcfResource resource)
         {
@@ -76,16 +75,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
                 var link = DeviceInfo.Instance.FindObject<EthernetLinkObject>(SuperTDBConstants.GUID_EthernetLink);
                 return link != null && link.AdminState != EthernetLinkObject.eAdminState.Enabled;
             }
-        }
-
-        /// <summary>
-        /// The message of the last rejected change (also shown by the IDE's dialog service); empty when the last
-        /// change was taken.
-        /// </summary>
-        public string Message
-        {
-            get { return message; }
-            private set { SetProperty(ref message, value ?? string.Empty); }
         }
 
         /// <summary>
@@ -159,7 +148,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
 
         /// <summary>
         /// Checks a typed address (completing a short one to 6 digits) and puts it on the row when it is valid, fits
-        /// the variable and overlaps no other row; otherwise the row keeps its address and <see cref="Message"/> says why.
+        /// the variable and overlaps no other row; otherwise the row keeps its address and the IDE's dialog service says why.
         /// </summary>
         internal void SetModbusAddress(ModbusMappingVariable variable, string address)
         {
@@ -177,7 +166,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
             }
 
             MB_Server.SetModified();
-            Message = string.Empty;
             Changed();
         }
 
@@ -326,7 +314,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
 
             IAcfVariable picked = access.Variable;
             MB_Server.SetModified();
-            Message = string.Empty;
             if (!map.ModifyMapping(index, picked, picked.DataType.StandardDataType.ToString(), address))
             {
                 Reject(string.Format(CultureInfo.CurrentCulture, DataAndMetadataRes.MBMappingInvalidDataTypeOrSizeMessage, picked.Name, address));
@@ -386,7 +373,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBu
 
         private void Reject(string error)
         {
-            Message = error;
             IDialogService dialogs = GetDialogService();
             if (dialogs != null && !string.IsNullOrEmpty(error))
             {

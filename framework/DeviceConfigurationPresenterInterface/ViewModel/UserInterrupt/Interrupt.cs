@@ -5,19 +5,16 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
     /// </summary>
     public class Interrupt
     {
-        public Interrupt(int interruptInstance, string interruptType, string group, string programName)
+        public Interrupt(int interruptInstance, string interruptType, string programName)
         {
             InterruptInstance = interruptInstance;
             InterruptType = interruptType;
-            Group = group;
             ProgramName = programName;
         }
 
         public int InterruptInstance { get; private set; }
 
         public string InterruptType { get; private set; }
-
-        public string Group { get; private set; }
 
         public string ProgramName { get; private set; }
     }

@@ -105,7 +105,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.UserI
                 Interrupts.Add(new Interrupt(
                     entry.InterruptInstance,
                     type != null ? type.Name : entry.InterruptType,
-                    type != null ? type.GetGroup() : string.Empty,
                     userInterruptObjects.PouNameAssignedTo(entry)));
             }
 

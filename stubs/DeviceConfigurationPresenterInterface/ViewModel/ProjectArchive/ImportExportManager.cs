@@ -1,6 +1,4 @@
 // Stand-in for the IDE project system's project export/import and edition check: saves and opens the project through the host.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Micro800Tests")]
-
 namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ProjectArchive
 {
     using System;
@@ -12,9 +10,9 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Proje
     public static class ImportExportManager
     {
         /// <summary>
-        /// True only in the developer edition. This product is not the developer edition; only a test may set it.
+        /// True only in the developer edition. This product is not the developer edition.
         /// </summary>
-        public static bool IsDeveloperEdition { get; internal set; }
+        public static bool IsDeveloperEdition { get; }
 
         /// <summary>
         /// The folder last used for an export or import.
@@ -37,11 +35,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Proje
         public static Action<string> OpenProject { get; set; }
 
         /// <summary>
-        /// Whether the last export included the project archives.
-        /// </summary>
-        public static bool LastExportIncludedRevisions { get; private set; }
-
-        /// <summary>
         /// Writes the open project into <paramref name="path"/>.
         /// </summary>
         public static void ExportProject(string path, bool includeRevisionFiles)
@@ -52,7 +45,6 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.Proje
             }
 
             SaveProject(path);
-            LastExportIncludedRevisions = includeRevisionFiles;
         }
 
         /// <summary>
