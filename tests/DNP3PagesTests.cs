@@ -250,7 +250,7 @@ namespace Micro800Tests
         {
             var descriptor = new DataSetDescriptorItem(1) { Name = "Feeder" };
             var page = new DNP3DataSetDescriptorViewModel(new DNP3DataSetDescriptorViewModel.ViewModelContext(
-                descriptor, new DNP3DataSetValidator(), dialogs, new Resource(), selector, new[] { new DataSetPrototypeItem(1) { Name = "Meter" } }));
+                descriptor, new DNP3DataSetValidator(), dialogs, new AcfResource("Prog"), selector, new[] { new DataSetPrototypeItem(1) { Name = "Meter" } }));
             page.NewElementCode = DescriptorCodeEnum.DAEL;
             page.AddElementCommand.Execute(null);
             selector.Pick = new AcfVariable("Voltage", AcfStandardDataType.REAL);
@@ -309,7 +309,7 @@ namespace Micro800Tests
         {
             // As DNP3DataSetPrototypePageCreator builds it outside the IDE: no global dialog service, the host's is on the bridge.
             return new DNP3DataSetPrototypeEditorViewModel(new DNP3DataSetEditorViewModelBase<IDataSetPrototypeItem, IDataSetPrototypeElementItem>.EditorViewModelContext(
-                prototype, new DNP3DataSetValidator(), null, new Resource(), selector));
+                prototype, new DNP3DataSetValidator(), null, new AcfResource("Prog"), selector));
         }
 
         private DNP3ObjectMappingViewModel MappingPage(DNP3ObjectMapObject map)
@@ -318,7 +318,7 @@ namespace Micro800Tests
             // As DNP3ObjectMappingPageCreator builds it outside the IDE: no global dialog service, the host's is on the bridge.
             return new DNP3ObjectMappingViewModel(new DNP3ObjectMappingViewModel.ViewModelContext
             {
-                Resource = new Resource(),
+                Resource = new AcfResource("Prog"),
                 VariableSelectorManager = selector,
                 MappingXmlAccessor = new DNP3MappingXmlAccessor(),
                 Validator = new DNP3MappingValidator(),
@@ -340,14 +340,6 @@ namespace Micro800Tests
         private void OnEdited(object sender, EventArgs e)
         {
             edited.Add(sender);
-        }
-
-        private class Resource : IAcfResource
-        {
-            public string Name
-            {
-                get { return "Prog"; }
-            }
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Micro800Tests
         {
             Project.Load("Micro850-24QWB", map);
             ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
-            bridge.SetValue(CCWBridgeManagerConstants.Resource, new Resource());
+            bridge.SetValue(CCWBridgeManagerConstants.Resource, new AcfResource("Prog"));
             bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, selector);
             bridge.SetValue(typeof(SDialogService).FullName, dialogs);
         }
@@ -220,7 +220,7 @@ namespace Micro800Tests
 
         private ModBusMappingViewModel Page()
         {
-            return new ModBusMappingViewModel(new Resource());
+            return new ModBusMappingViewModel(new AcfResource("Prog"));
         }
 
         private ModBusMappingViewModel PageWith(params (string Name, AcfStandardDataType Type, string Address)[] rows)
@@ -239,14 +239,6 @@ namespace Micro800Tests
         private void Pick(string name, AcfStandardDataType type)
         {
             selector.Pick = new AcfVariable(name, type);
-        }
-
-        private class Resource : IAcfResource
-        {
-            public string Name
-            {
-                get { return "Prog"; }
-            }
         }
     }
 }

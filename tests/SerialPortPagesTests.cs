@@ -96,7 +96,7 @@ namespace Micro800Tests
         public void VariableButtonPutsThePickedVariable()
         {
             ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
-            bridge.SetValue(CCWBridgeManagerConstants.Resource, new Resource());
+            bridge.SetValue(CCWBridgeManagerConstants.Resource, new AcfResource("Prog"));
             bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, new VariableSelector { Pick = new AcfVariable("SafTable", AcfStandardDataType.INT) });
             SerialPortViewModel page = Page(2);
             page.SelectStoreAndForwardVariableCommand.Execute(null);
@@ -159,14 +159,6 @@ namespace Micro800Tests
         private void OnEdited(object sender, EventArgs e)
         {
             edited.Add(sender);
-        }
-
-        private class Resource : IAcfResource
-        {
-            public string Name
-            {
-                get { return "Prog"; }
-            }
         }
     }
 }
