@@ -7,7 +7,6 @@ namespace Micro800Tests
     using ISaGRAF.Acf.Control;
     using RA.CCW.Micro800Validator.DNP3;
     using RA.CCW.UI.Framework.DialogServices;
-    using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework;
@@ -21,8 +20,8 @@ namespace Micro800Tests
     {
         private readonly DNP3SlaveObject slave = new DNP3SlaveObject();
         private readonly List<object> edited = new List<object>();
-        private readonly VariableSelector selector = new VariableSelector();
-        private readonly DialogService dialogs = new DialogService();
+        private readonly ScriptedVariableSelector selector = new ScriptedVariableSelector();
+        private readonly ScriptedDialogService dialogs = new ScriptedDialogService();
 
         public DNP3PagesTests()
         {

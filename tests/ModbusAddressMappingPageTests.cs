@@ -8,7 +8,6 @@ namespace Micro800Tests
     using ISaGRAF.Workbench.Aam.Dictionary;
     using RA.CCW.Micro800Controller;
     using RA.CCW.UI.Framework.DialogServices;
-    using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBus;
     using TorvaZa.GarriTia.InfoModelBase;
@@ -21,8 +20,8 @@ namespace Micro800Tests
     public class ModbusAddressMappingPageTests : IDisposable
     {
         private readonly MB_Server map = new MB_Server();
-        private readonly VariableSelector selector = new VariableSelector();
-        private readonly DialogService dialogs = new DialogService();
+        private readonly ScriptedVariableSelector selector = new ScriptedVariableSelector();
+        private readonly ScriptedDialogService dialogs = new ScriptedDialogService();
 
         public ModbusAddressMappingPageTests()
         {

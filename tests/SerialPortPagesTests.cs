@@ -4,7 +4,6 @@ namespace Micro800Tests
     using System.Collections.Generic;
     using ISaGRAF.Acf.Control;
     using ISaGRAF.Workbench.Aam.Dictionary;
-    using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel;
@@ -97,7 +96,7 @@ namespace Micro800Tests
         {
             ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
             bridge.SetValue(CCWBridgeManagerConstants.Resource, new AcfResource("Prog"));
-            bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, new VariableSelector { Pick = new AcfVariable("SafTable", AcfStandardDataType.INT) });
+            bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, new ScriptedVariableSelector { Pick = new AcfVariable("SafTable", AcfStandardDataType.INT) });
             SerialPortViewModel page = Page(2);
             page.SelectStoreAndForwardVariableCommand.Execute(null);
             Assert.Equal("SafTable", DeviceInfo.Instance.FindObject<DF1ComDriverObject>(o => o.Instance == 2).StoreAndForwardVariable);
