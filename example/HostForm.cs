@@ -13,10 +13,14 @@ namespace HostExample
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel;
     using TorvaZa.GarriTia.Micro800DeviceDetailsDataModel.DNP3;
     using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DataProtectionUI;
+    using TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI;
     using TorvaZa.GarriTia.Micro800DeviceDetailsMetadata;
 
     /// <summary>
-    /// The device tree of the open project, the page of the chosen node, and the diagnose tool window.
+    /// The device tree of the open project, the page of the chosen node, the diagnose tool window and the other windows
+    /// that the IDE opens from its menus (axis status, archive manager, project export and import, data protection).
     /// </summary>
     internal class HostForm : Form
     {
@@ -28,15 +32,27 @@ namespace HostExample
             Text = "Device configuration";
             Width = 1100;
             Height = 750;
-            var diagnoseButton = new Button { Text = "Diagnose", Dock = DockStyle.Top };
-            diagnoseButton.Click += (sender, e) => ShowDiagnoseWindow();
+            var diagnose = new ToolStripSplitButton("Diagnose");
+            diagnose.ButtonClick += (sender, e) => ShowDiagnoseWindow();
+            diagnose.DropDownItems.Add("Controller", null, (sender, e) => ShowDiagnoseWindow(DiagnosePortType.PortController));
+            diagnose.DropDownItems.Add("Faults", null, (sender, e) => ShowDiagnoseWindow(DiagnosePortType.Fault));
+            diagnose.DropDownItems.Add("Network ports", null, (sender, e) => ShowDiagnoseWindow(DiagnosePortType.PortStd));
+            var toolBar = new ToolStrip(diagnose) { GripStyle = ToolStripGripStyle.Hidden };
+            toolBar.Items.Add("Axis status", null, (sender, e) => NewWindow("Axis Status", new MotionPageCreator().GetMotionStatusControl()).Show());
+            toolBar.Items.Add("Archive manager", null, (sender, e) => ArchiveManagerCreator.ShowArchiveManagerWindow());
+            toolBar.Items.Add("Export", null, (sender, e) => ArchiveManagerCreator.ExecuteExportOperation());
+            toolBar.Items.Add("Import", null, (sender, e) => ArchiveManagerCreator.ExecuteImportOperation());
+            toolBar.Items.Add("Data protection", null, (sender, e) => new DataProtectionPageCreator().ShowDataProtectionWindow());
             Controls.Add(pagePanel);
             Controls.Add(deviceTree);
-            Controls.Add(diagnoseButton);
+            Controls.Add(toolBar);
             MainWindowWrapper.SetMainWindow(this);
 
-            FillDeviceTree();
+            RefreshDeviceTree(true);
             deviceTree.AfterSelect += (sender, e) => ShowPage((DeviceInfoTreeTag)e.Node.Tag);
+            DeviceInfo.Instance.ConfigurationRefreshed += (sender, e) => RefreshDeviceTree(true);
+            // After the edit is done, as the page that made it may be replaced.
+            DeviceInfo.Instance.EditedConfigurationChanged += (sender, e) => BeginInvoke((Action)(() => RefreshDeviceTree(false)));
             FeaturePagesUIFactory.EvtInvokeSpecificView += SelectNode;
             ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
             bridge.Subscribe(CCWBridgeManagerConstants.ShowDiagnoseWindow, ShowDiagnoseWindow);
@@ -44,9 +60,51 @@ namespace HostExample
             bridge.Subscribe(CCWBridgeManagerConstants.CCWFBAxisNodeLabelChanged, () => RelabelAxisNode(CCWBridgeManagerConstants.CCWFBAxisNodeLabelChanged, SuperTDBConstants.CAT_FBAxis));
         }
 
-        private void FillDeviceTree()
+        /// <summary>
+        /// Builds the tree again from the configuration: always after a project opened or undo/redo, else only when an
+        /// edit added or removed a node or changed a slot's module. The node of the same path stays selected.
+        /// </summary>
+        private void RefreshDeviceTree(bool always)
         {
-            TreeNode controller = deviceTree.Nodes.Add("Controller");
+            TreeNode controller = FillDeviceTree();
+            if (!always && Shape(controller) == Shape(deviceTree.Nodes[0]))
+            {
+                return;
+            }
+
+            string selected = deviceTree.SelectedNode == null ? null : PathOf(deviceTree.SelectedNode);
+            deviceTree.Nodes.Clear();
+            deviceTree.Nodes.Add(controller);
+            controller.Expand();
+            deviceTree.SelectedNode = AllNodes(deviceTree.Nodes).FirstOrDefault(n => PathOf(n) == selected);
+            if (deviceTree.SelectedNode == null)
+            {
+                ShowPage(null);
+            }
+        }
+
+        /// <summary>
+        /// The paths of the nodes of the tree, with the module of each plug-in node.
+        /// </summary>
+        private static string Shape(TreeNode root)
+        {
+            return string.Join(";", AllNodes(root.Nodes).Select(n => PathOf(n) + "#" + (n.Tag is DeviceInfoTreeTagUP ? ((DeviceInfoTreeTagUP)n.Tag).PhysicalID : 0)));
+        }
+
+        /// <summary>
+        /// The categories and labels from the root to the node; a data set stands by its index, so a renamed one keeps its path.
+        /// </summary>
+        private static string PathOf(TreeNode node)
+        {
+            var tag = node.Tag as DeviceInfoTreeTag;
+            var dataSet = node.Tag as DeviceInfoTreeTagDataSet;
+            string own = (tag == null ? string.Empty : tag.Category + ":") + (dataSet == null ? node.Text : dataSet.ID.ToString());
+            return node.Parent == null ? own : PathOf(node.Parent) + "/" + own;
+        }
+
+        private TreeNode FillDeviceTree()
+        {
+            var controller = new TreeNode("Controller");
             Add(controller, SuperTDBConstants.CAT_General, "General");
             Add(controller, SuperTDBConstants.CAT_Memory, "Memory");
             Add(controller, SuperTDBConstants.CAT_Startup, "Startup/Faults");
@@ -110,7 +168,7 @@ namespace HostExample
             }
 
             Add(controller, SuperTDBConstants.CAT_ExpansionIO, "Expansion Modules");
-            controller.Expand();
+            return controller;
         }
 
         private void AddMotion(TreeNode motion)
@@ -216,10 +274,29 @@ namespace HostExample
         private void ShowDiagnoseWindow()
         {
             var factory = new DiagnosePageCreatorFactory();
-            var window = new Form { Text = factory.GetToolWindowFeatureCaption(), Width = 700, Height = 600, Owner = this };
-            window.Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = factory.GetDiagnoseControl() });
+            Form window = NewWindow(factory.GetToolWindowFeatureCaption(), new ElementHost { Child = factory.GetDiagnoseControl() });
             window.VisibleChanged += (sender, e) => factory.ChangedVisibility(window.Visible);
             window.Show();
+        }
+
+        /// <summary>
+        /// Chooses what the diagnose window shows (the controller, its faults or the network ports) and shows it.
+        /// </summary>
+        private void ShowDiagnoseWindow(DiagnosePortType portType)
+        {
+            CommonDiagnoseFunction.SetCommPortType(portType, PPICDConstants.COMMSChannelID_INVALID);
+            ShowDiagnoseWindow();
+        }
+
+        /// <summary>
+        /// A tool window owned by the main window, filled with <paramref name="content"/>; not shown yet.
+        /// </summary>
+        private Form NewWindow(string caption, Control content)
+        {
+            var window = new Form { Text = caption, Width = 700, Height = 600, Owner = this };
+            content.Dock = DockStyle.Fill;
+            window.Controls.Add(content);
+            return window;
         }
     }
 }
