@@ -274,8 +274,9 @@ namespace HostExample
         private void ShowDiagnoseWindow()
         {
             var factory = new DiagnosePageCreatorFactory();
-            Form window = NewWindow(factory.GetToolWindowFeatureCaption(), new ElementHost { Child = factory.GetDiagnoseControl() });
-            window.VisibleChanged += (sender, e) => factory.ChangedVisibility(window.Visible);
+            var diagnose = new ElementHost { Child = factory.GetDiagnoseControl() };
+            Form window = NewWindow(factory.GetToolWindowFeatureCaption(), diagnose);
+            diagnose.VisibleChanged += (sender, e) => factory.ChangedVisibility(diagnose.Visible);
             window.Show();
         }
 
@@ -289,13 +290,15 @@ namespace HostExample
         }
 
         /// <summary>
-        /// A tool window owned by the main window, filled with <paramref name="content"/>; not shown yet.
+        /// A tool window owned by the main window, filled with <paramref name="content"/>; not shown yet. The content's
+        /// VisibleChanged tells it when the window is shown and closed (WinForms tells a child only that its parent shows).
         /// </summary>
         private Form NewWindow(string caption, Control content)
         {
             var window = new Form { Text = caption, Width = 700, Height = 600, Owner = this };
             content.Dock = DockStyle.Fill;
             window.Controls.Add(content);
+            window.FormClosing += (sender, e) => content.Hide();
             return window;
         }
     }
