@@ -8,7 +8,6 @@ namespace Micro800Tests
     using RA.CCW.Micro800.Globalization;
     using RA.CCW.Micro800Validator.DNP3;
     using RA.CCW.UI.Framework.DialogServices;
-    using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework;
@@ -22,8 +21,8 @@ namespace Micro800Tests
     {
         private readonly DNP3SlaveObject slave = new DNP3SlaveObject();
         private readonly List<object> edited = new List<object>();
-        private readonly VariableSelector selector = new VariableSelector();
-        private readonly DialogService dialogs = new DialogService();
+        private readonly ScriptedVariableSelector selector = new ScriptedVariableSelector();
+        private readonly ScriptedDialogService dialogs = new ScriptedDialogService();
 
         public DNP3PagesTests()
         {
@@ -259,7 +258,7 @@ namespace Micro800Tests
         {
             var descriptor = new DataSetDescriptorItem(1) { Name = "Feeder" };
             var page = new DNP3DataSetDescriptorViewModel(new DNP3DataSetDescriptorViewModel.ViewModelContext(
-                descriptor, new DNP3DataSetValidator(), dialogs, new Resource(), selector, new[] { new DataSetPrototypeItem(1) { Name = "Meter" } }));
+                descriptor, new DNP3DataSetValidator(), dialogs, new AcfResource("Prog"), selector, new[] { new DataSetPrototypeItem(1) { Name = "Meter" } }));
             page.NewElementCode = DescriptorCodeEnum.DAEL;
             page.AddElementCommand.Execute(null);
             selector.Pick = new AcfVariable("Voltage", AcfStandardDataType.REAL);
@@ -348,7 +347,7 @@ namespace Micro800Tests
         {
             // As DNP3DataSetPrototypePageCreator builds it outside the IDE: no global dialog service, the host's is on the bridge.
             return new DNP3DataSetPrototypeEditorViewModel(new DNP3DataSetEditorViewModelBase<IDataSetPrototypeItem, IDataSetPrototypeElementItem>.EditorViewModelContext(
-                prototype, new DNP3DataSetValidator(), null, new Resource(), selector));
+                prototype, new DNP3DataSetValidator(), null, new AcfResource("Prog"), selector));
         }
 
         private DNP3ObjectMappingViewModel MappingPage(DNP3ObjectMapObject map)
@@ -357,7 +356,7 @@ namespace Micro800Tests
             // As DNP3ObjectMappingPageCreator builds it outside the IDE: no global dialog service, the host's is on the bridge.
             return new DNP3ObjectMappingViewModel(new DNP3ObjectMappingViewModel.ViewModelContext
             {
-                Resource = new Resource(),
+                Resource = new AcfResource("Prog"),
                 VariableSelectorManager = selector,
                 MappingXmlAccessor = new DNP3MappingXmlAccessor(),
                 Validator = new DNP3MappingValidator(),
@@ -379,14 +378,6 @@ namespace Micro800Tests
         private void OnEdited(object sender, EventArgs e)
         {
             edited.Add(sender);
-        }
-
-        private class Resource : IAcfResource
-        {
-            public string Name
-            {
-                get { return "Prog"; }
-            }
         }
     }
 }

@@ -8,7 +8,6 @@ namespace Micro800Tests
     using ISaGRAF.Workbench.Aam.Dictionary;
     using RA.CCW.Micro800Controller;
     using RA.CCW.UI.Framework.DialogServices;
-    using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel.ModBus;
     using TorvaZa.GarriTia.InfoModelBase;
@@ -21,14 +20,14 @@ namespace Micro800Tests
     public class ModbusAddressMappingPageTests : IDisposable
     {
         private readonly MB_Server map = new MB_Server();
-        private readonly VariableSelector selector = new VariableSelector();
-        private readonly DialogService dialogs = new DialogService();
+        private readonly ScriptedVariableSelector selector = new ScriptedVariableSelector();
+        private readonly ScriptedDialogService dialogs = new ScriptedDialogService();
 
         public ModbusAddressMappingPageTests()
         {
             Project.Load("Micro850-24QWB", map);
             ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
-            bridge.SetValue(CCWBridgeManagerConstants.Resource, new Resource());
+            bridge.SetValue(CCWBridgeManagerConstants.Resource, new AcfResource("Prog"));
             bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, selector);
             bridge.SetValue(typeof(SDialogService).FullName, dialogs);
         }
@@ -219,7 +218,7 @@ namespace Micro800Tests
 
         private ModBusMappingViewModel Page()
         {
-            return new ModBusMappingViewModel(new Resource());
+            return new ModBusMappingViewModel(new AcfResource("Prog"));
         }
 
         private ModBusMappingViewModel PageWith(params (string Name, AcfStandardDataType Type, string Address)[] rows)
@@ -238,14 +237,6 @@ namespace Micro800Tests
         private void Pick(string name, AcfStandardDataType type)
         {
             selector.Pick = new AcfVariable(name, type);
-        }
-
-        private class Resource : IAcfResource
-        {
-            public string Name
-            {
-                get { return "Prog"; }
-            }
         }
     }
 }

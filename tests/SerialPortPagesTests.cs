@@ -4,7 +4,6 @@ namespace Micro800Tests
     using System.Collections.Generic;
     using ISaGRAF.Acf.Control;
     using ISaGRAF.Workbench.Aam.Dictionary;
-    using RA.CCW.UI.Framework.VariableSelectors;
     using TorvaZa.GarriTia.CCWSingletons;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface;
     using TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.ViewModel;
@@ -96,8 +95,8 @@ namespace Micro800Tests
         public void VariableButtonPutsThePickedVariable()
         {
             ICCWBridgeManager bridge = CCWSingleton.Instance.GetCCWBridgeManager();
-            bridge.SetValue(CCWBridgeManagerConstants.Resource, new Resource());
-            bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, new VariableSelector { Pick = new AcfVariable("SafTable", AcfStandardDataType.INT) });
+            bridge.SetValue(CCWBridgeManagerConstants.Resource, new AcfResource("Prog"));
+            bridge.SetValue(typeof(IWbVariableSelectorManager).FullName, new ScriptedVariableSelector { Pick = new AcfVariable("SafTable", AcfStandardDataType.INT) });
             SerialPortViewModel page = Page(2);
             page.SelectStoreAndForwardVariableCommand.Execute(null);
             Assert.Equal("SafTable", DeviceInfo.Instance.FindObject<DF1ComDriverObject>(o => o.Instance == 2).StoreAndForwardVariable);
@@ -159,14 +158,6 @@ namespace Micro800Tests
         private void OnEdited(object sender, EventArgs e)
         {
             edited.Add(sender);
-        }
-
-        private class Resource : IAcfResource
-        {
-            public string Name
-            {
-                get { return "Prog"; }
-            }
         }
     }
 }
