@@ -292,7 +292,7 @@ namespace Micro800Tests
             Project.Load("Micro850-24QWB", prototypes, descriptors);
             DNP3DataSetPrototypeEditorViewModel prototypePage = PrototypeEditor(prototypes.PrototypeTable[0]);
             var descriptorPage = new DNP3DataSetDescriptorViewModel(new DNP3DataSetDescriptorViewModel.ViewModelContext(
-                descriptors.DescriptorTable[0], new DNP3DataSetValidator(), dialogs, new Resource(), selector, prototypes.PrototypeTable));
+                descriptors.DescriptorTable[0], new DNP3DataSetValidator(), dialogs, new AcfResource("Prog"), selector, prototypes.PrototypeTable));
             var restoredPrototypes = new DataSetPrototypeMapObject();
             restoredPrototypes.PrototypeTable.Add(new DataSetPrototypeItem(1) { Name = "Meter" });
             restoredPrototypes.PrototypeTable[0].Elements.Add(new DataSetPrototypeElementItem { DescriptorCode = DescriptorCodeEnum.DAEL });
