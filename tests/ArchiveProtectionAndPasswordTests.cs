@@ -5,6 +5,7 @@ namespace Micro800Tests
     using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
+    using System.Xml.Linq;
     using ISaGRAF.Acf.Control;
     using RA.CCW.BridgedObjects;
     using RA.CCW.CCWShellUtilities;
@@ -95,6 +96,17 @@ namespace Micro800Tests
             var reopened = new ArchiveManagerViewModel();
             reopened.LoadArchiveInfo();
             Assert.Empty(reopened.Archives);
+        }
+
+        [Fact]
+        public void TheDeleteKeyOfTheHistoryGridRunsTheDeleteCommandOnly()
+        {
+            // The WPF view cannot load under Mono: its markup is read instead.
+            string view = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../src/ArchiveManagerUI/ArchiveManager.xaml");
+            XElement grid = XDocument.Load(view).Descendants().Single(e => e.Name.LocalName == "DataGrid");
+
+            Assert.Equal("False", (string)grid.Attribute("CanUserDeleteRows"));
+            Assert.Contains(grid.Descendants(), e => e.Name.LocalName == "KeyBinding" && (string)e.Attribute("Key") == "Delete" && (string)e.Attribute("Command") == "{Binding DeleteCommand}");
         }
 
         [Fact]
