@@ -62,13 +62,19 @@ namespace HostExample
 
         /// <summary>
         /// Builds the tree again from the configuration: always after a project opened or undo/redo, else only when an
-        /// edit added or removed a node or changed a slot's module. The node of the same path stays selected.
+        /// edit added or removed a node or changed a slot's module; else the nodes only take their new labels (a renamed data set).
+        /// The node of the same path stays selected.
         /// </summary>
         private void RefreshDeviceTree(bool always)
         {
             TreeNode controller = FillDeviceTree();
             if (!always && Shape(controller) == Shape(deviceTree.Nodes[0]))
             {
+                foreach (var pair in AllNodes(deviceTree.Nodes[0].Nodes).Zip(AllNodes(controller.Nodes), Tuple.Create))
+                {
+                    pair.Item1.Text = pair.Item2.Text;
+                }
+
                 return;
             }
 

@@ -97,7 +97,7 @@ namespace Micro800Tests
             page.ChangePortTypeIndex(1);
 
             var scanner = Assert.IsType<DeviceNetDiagnoseViewModel>(page.PortViewModel);
-            Assert.Equal("Plug-in Slot 2 DeviceNet", page.SerialPortTypeItems[1]);
+            Assert.Equal("Plug-in Slot 3 DeviceNet", page.SerialPortTypeItems[1]);
             Assert.Equal(2, CommonDiagnoseFunction.GetSelectedSlot());
             Assert.Equal("500 kbps", scanner.BaudRate);
             Assert.Equal(DeviceNetDiagnoseViewModel.NodeStatus.Fault, scanner.Nodes[5].Status);
@@ -112,7 +112,7 @@ namespace Micro800Tests
 
             page.ChangePortTypeIndex(1);
 
-            Assert.Equal("Plug-in Slot 0 Serial Port", page.SerialPortTypeItems[1]);
+            Assert.Equal("Plug-in Slot 1 Serial Port", page.SerialPortTypeItems[1]);
             Assert.Equal(PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN, CommonDiagnoseFunction.GetChannelId());
         }
 

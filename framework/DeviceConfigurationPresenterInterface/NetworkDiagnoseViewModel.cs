@@ -263,7 +263,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             ushort slot = (ushort)(channel - PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN);
             serialPorts.Add(DiagnosePortType.Port0);
             serialSlots.Add(slot);
-            SerialPortTypeItems.Add("Plug-in Slot " + slot + kind);
+            SerialPortTypeItems.Add("Plug-in Slot " + (slot + 1) + kind);
         }
 
         /// <summary>
