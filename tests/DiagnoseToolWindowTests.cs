@@ -99,6 +99,7 @@ namespace Micro800Tests
             var scanner = Assert.IsType<DeviceNetDiagnoseViewModel>(page.PortViewModel);
             Assert.Equal("Plug-in Slot 3 DeviceNet", page.SerialPortTypeItems[1]);
             Assert.Equal(2, CommonDiagnoseFunction.GetSelectedSlot());
+            Assert.Equal(3, scanner.SlotNumber);
             Assert.Equal("500 kbps", scanner.BaudRate);
             Assert.Equal(DeviceNetDiagnoseViewModel.NodeStatus.Fault, scanner.Nodes[5].Status);
             Assert.True(scanner.HasFaultedNodes);

@@ -34,7 +34,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
 
         public int SlotNumber
         {
-            get { return Channel - PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN; }
+            get { return Channel - PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN + 1; }
         }
 
         public string Status
