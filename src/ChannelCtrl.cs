@@ -183,6 +183,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             }
             set {
                 this.index = value;
+                UpdateProperties();
                 UpdateItemTitle();
                 UpdateBackColor();
             }
@@ -291,8 +292,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// Updates the title of the item with the running index.
         /// </summary>
         private void UpdateItemTitle() {
-            this.indexedItemTitleLbl.Text = string.Format("{0} {1}",
-                                                RA.CCW.Micro800.Globalization.PresentationAndUIRes.ChannelCtrlGroupCaption, index);
+            this.indexedItemTitleLbl.Text = string.Format("{0} {1}", this.itemTitle, index);
         }
 
         /// <summary>
@@ -407,7 +407,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                         // Initialize control and add it to the layout
                         valueCtrl.Name = string.Format("property{0}Ctrl", actualIndex);
                         valueCtrl.Dock = DockStyle.Left;
-                        valueCtrl.Width = this.UPModuleUI.ValueControlWidth;
+                        if( this.UPModuleUI != null ) {
+                            valueCtrl.Width = this.UPModuleUI.ValueControlWidth;
+                        }
                         valueCtrl.Margin = new Padding(6, 4, 6, 4);
                         valueCtrl.TabIndex = tabIndex + actualIndex;
 

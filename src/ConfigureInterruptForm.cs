@@ -518,9 +518,13 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             {
                 BridgedInterruptData.InterruptEntry entry = new BridgedInterruptData.InterruptEntry();
                 BridgedInterruptData.InterruptType type = this.comboBoxID.SelectedItem as BridgedInterruptData.InterruptType;
-                this.textBoxDescription.Text = type.Name;
-                entry.InterruptInstance = type.Number;
-                entry.InterruptType = type.Name;
+                // Every group full leaves the lists empty and no type chosen.
+                if (type != null)
+                {
+                    this.textBoxDescription.Text = type.Name;
+                    entry.InterruptInstance = type.Number;
+                    entry.InterruptType = type.Name;
+                }
                 // A new entry has no program yet, and PouNumber stays at its default until a
                 // program is picked.
                 entry.AssignedPou = this.ConfigObj.PouNameAssignedTo(entry);

@@ -190,15 +190,16 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             if (viewModel != null)
             {
                 // The controller page gets a newly generated view model because
-                // DisposeControllerDiagnostic released the previous one on hide. Refresh therefore
-                // runs twice: once on the new model inside the helper, then again here through the
-                // stale reference.
+                // DisposeControllerDiagnostic released the previous one on hide; the helper
+                // refreshes the new model, and the stale one is left alone.
                 if (viewModel is ControllerDiagnosticViewModel)
                 {
                     UpdateControllerDiagnoseViewModel();
                 }
-
-                viewModel.Refresh();
+                else
+                {
+                    viewModel.Refresh();
+                }
             }
         }
 

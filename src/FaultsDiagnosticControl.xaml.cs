@@ -111,8 +111,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             catch (Exception exception)
             {
                 // Every failure, including folder creation, the dialog, saving and opening the
-                // file, is logged only; the user sees no message.
+                // file, is logged and shown to the user.
                 Logger.ErrorFormat(exception.Message);
+                System.Windows.Forms.MessageBox.Show(MainWindowWrapper.GetMainWindow(), exception.Message);
             }
         }
 

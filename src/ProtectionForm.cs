@@ -119,9 +119,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// </summary>
         private void OnChangePasswordClick(object sender, EventArgs e)
         {
-            ChangePasswordForm changePasswordForm = new ChangePasswordForm(passwordProvider);
-
-            changePasswordForm.ShowDialog();
+            using (ChangePasswordForm changePasswordForm = new ChangePasswordForm(passwordProvider))
+            {
+                changePasswordForm.ShowDialog();
+            }
 
             UpdateChangeButton();
         }

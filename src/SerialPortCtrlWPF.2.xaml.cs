@@ -54,9 +54,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
         private void SerialPortCtrlWPF_Unloaded(object sender, RoutedEventArgs e)
         {
-            // DriverCombo is wired in the markup, not in the constructor, so after an unload
-            // followed by a reload it no longer raises this handler. The station address handler
-            // is also removed here but is only added again in the constructor.
+            // Both handlers are attached again on the next Loaded.
             this.DriverCombo.SelectionChanged -= new SelectionChangedEventHandler(this.DriverCombo_SelectionChanged);
             this.StationAddressUpDn.EntryControl.TextChanged -= new TextChangedEventHandler(this.NumericUPDownEntryControl_TextChanged);
         }
@@ -68,6 +66,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
         private void SerialPortCtrlWPF_Loaded(object sender, RoutedEventArgs e)
         {
+            this.DriverCombo.SelectionChanged -= new SelectionChangedEventHandler(this.DriverCombo_SelectionChanged);
+            this.DriverCombo.SelectionChanged += new SelectionChangedEventHandler(this.DriverCombo_SelectionChanged);
+            this.StationAddressUpDn.EntryControl.TextChanged -= new TextChangedEventHandler(this.NumericUPDownEntryControl_TextChanged);
+            this.StationAddressUpDn.EntryControl.TextChanged += new TextChangedEventHandler(this.NumericUPDownEntryControl_TextChanged);
             // Runs on Loaded because ActualWidth is zero before the first layout pass.
             this.UpdateSerialPortCommonGrid();
         }

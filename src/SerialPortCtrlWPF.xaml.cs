@@ -30,8 +30,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
     {
       this.InitializeComponent();
 
-      // Subscribed once in the constructor but removed on every Unloaded. If the control is loaded
-      // again after being unloaded, this handler is not reattached.
+      // Removed on every Unloaded and attached again on the next Loaded.
       stationAddressUpDn.EntryControl.TextChanged += new TextChangedEventHandler(NumericUPDownEntryControl_TextChanged);
       this.Loaded += SerialPortCtrlWPF_Loaded;
       this.Unloaded += SerialPortCtrlWPF_Unloaded;
@@ -72,6 +71,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
     /// </summary>
     void SerialPortCtrlWPF_Loaded(object sender, System.Windows.RoutedEventArgs e)
     {
+      stationAddressUpDn.EntryControl.TextChanged -= new TextChangedEventHandler(NumericUPDownEntryControl_TextChanged);
+      stationAddressUpDn.EntryControl.TextChanged += new TextChangedEventHandler(NumericUPDownEntryControl_TextChanged);
       UpdateSerialPortCommonGrid();
     }
 
@@ -500,11 +501,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
 
     /// <summary>
-    /// Each new view model gets a PropertyChanged subscription. The previous view model is never
-    /// unsubscribed.
+    /// Each new view model gets a PropertyChanged subscription, and the previous one loses it.
     /// </summary>
     private void UserControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
     {
+      if (viewModel != null)
+        viewModel.PropertyChanged -= ViewModel_PropertyChanged;
       viewModel = e.NewValue as SerialPortViewModel;
       if (viewModel != null)
         viewModel.PropertyChanged += ViewModel_PropertyChanged;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
@@ -177,7 +178,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
             // fields, so after the first rebuild those designer fields point at disposed controls.
             // The title label is removed first so it survives and is re-added at row 0, spanning
             // both columns.
-            foreach (Control ctrl in layoutPnl.Controls) ctrl.Dispose();
+            foreach (Control ctrl in layoutPnl.Controls.Cast<Control>().ToArray()) ctrl.Dispose();
             layoutPnl.Controls.Clear();
             layoutPnl.RowStyles.Clear();
             layoutPnl.RowCount = 1;
@@ -322,18 +323,22 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
 
         }
         /// <summary>
-        /// The handlers are detached when the window handle goes away so the managers no longer
-        /// call back into this control. base.OnHandleDestroyed is not called here.
+        /// The handlers are detached when the window handle goes away for good so the managers no
+        /// longer call back into this control; a handle that is only recreated keeps them.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            foreach (var lblMgr in ControlMgrDict.Values)
+            if (!RecreatingHandle)
             {
-                if (lblMgr is LabeledIntegerBoxMgr)
+                foreach (var lblMgr in ControlMgrDict.Values)
                 {
-                    (lblMgr as LabeledComponentMgr).ValueChanged-=new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
+                    if (lblMgr is LabeledIntegerBoxMgr)
+                    {
+                        (lblMgr as LabeledComponentMgr).ValueChanged-=new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
+                    }
                 }
             }
+            base.OnHandleDestroyed(e);
         }
         #endregion
     }

@@ -213,6 +213,7 @@ namespace Micro800Tests
                 Assert.Equal("A", grid.Rows[0].Cells[0].Value);
                 Assert.Equal("400001 - 400002", grid.Rows[0].Cells[3].Value);
                 Assert.Equal(System.Drawing.Color.HotPink, grid.Rows[0].Cells[3].Style.BackColor);
+                Assert.Equal(System.Drawing.SystemColors.ControlText, grid.ColumnHeadersDefaultCellStyle.ForeColor);
             }
         }
 

@@ -224,6 +224,33 @@ namespace Micro800Tests
         }
 
         [Fact]
+        public void OlderWinFormsChannelRowShowsItsTitleAndEditsTheChannelOfItsIndex()
+        {
+            Project.Load("Micro850-24QWB", new UPModuleObject(0, (ushort)PhysicalModuleID.UP_DC_OUTPUT_SRC_4PT));
+
+            using (var form = new Form())
+            using (var page = new UPModuleWithChannels(0))
+            {
+                form.Controls.Add(page);
+                form.Show();
+
+                // A row with a list of its own and no page around it builds its editors, and edits the
+                // channel of the index it is given after they are built.
+                using (var row = new ChannelCtrl { IndexedProperties = page.IndexedProperties, ItemTitle = "Output" })
+                {
+                    row.Index = 1;
+                    ComboBox outputType = All(row).OfType<ComboBox>().First(c => c.Items.Contains("4-20mA"));
+                    outputType.SelectedItem = "4-20mA";
+                    typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(outputType, new object[] { EventArgs.Empty });
+
+                    Assert.Contains(Texts(row), t => t == "Output 1");
+                    Assert.Equal("4-20mA", UPModuleObject.FindInSlot(0).Channels[1].OutputType);
+                    Assert.NotEqual("4-20mA", UPModuleObject.FindInSlot(0).Channels[0].OutputType);
+                }
+            }
+        }
+
+        [Fact]
         public void OlderWinFormsTrimPotPageMarksAnInvalidLimit()
         {
             Project.Load("Micro850-24QWB", new UPModuleObject(0, (ushort)PhysicalModuleID.UP_ANALOG));
@@ -241,6 +268,12 @@ namespace Micro800Tests
                 Assert.Equal(12, boxes.Length);
                 Assert.Equal(System.Drawing.Color.Red, boxes[0].BackColor);
                 Assert.NotEqual(System.Drawing.Color.Red, boxes[1].BackColor);
+
+                // A recreated window handle keeps the edits validated.
+                Control channel = All(page).OfType<TrimPotChannelCtrl>().First();
+                typeof(Control).GetMethod("RecreateHandle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(channel, null);
+                boxes[1].Text = "40000";
+                Assert.Equal(System.Drawing.Color.Red, boxes[1].BackColor);
             }
         }
 

@@ -203,6 +203,18 @@ namespace Micro800Tests
             Assert.Equal(1L, objects.InterruptList[0].PouNumber);
         }
 
+        [Fact]
+        public void TheOlderWinFormsDialogOpensWithNoChoiceWhenEveryGroupIsFull()
+        {
+            UserInterruptObjects objects = page.GetUserInterruptObjects();
+            objects.InterruptList.AddRange(objects.InterruptTypes.Select(type => new BridgedInterruptData.InterruptEntry { InterruptInstance = type.Number }));
+            using (var form = new ConfigureInterruptForm(objects))
+            {
+                form.Show();
+                Assert.Empty(Control(form, "comboBoxID").Items);
+            }
+        }
+
         private static ComboBox Control(Form form, string name)
         {
             return (ComboBox)form.Controls.Find(name, true).Single();

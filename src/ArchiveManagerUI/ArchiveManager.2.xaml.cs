@@ -88,13 +88,16 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
                 foreach (var record in ProjectCompatibilityChecklistListView.ItemsSource)
                 {
                     var cclRecord = record as Micro800ProjectCompatibilityChecklist;
-                    overallChecked = overallChecked && cclRecord.IsItemChecked;
                     if (cclRecord.ItemName == "Host (Studio 5000 Logix Designer)" && !cclRecord.IsItemChecked)
                     {
                         excludeHost = true;
                     }
-                    // The loop stops at the first unchecked item, so excludeHost is only set if
-                    // the unchecked host is met before any other unchecked item.
+                    else
+                    {
+                        overallChecked = overallChecked && cclRecord.IsItemChecked;
+                    }
+                    // The loop stops at the first unchecked item other than the host, so excludeHost
+                    // is only set if the unchecked host is met before any other unchecked item.
                     if (overallChecked == false)
                     {
                         break;

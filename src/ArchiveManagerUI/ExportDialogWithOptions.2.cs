@@ -146,10 +146,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
                 // The hook gets the child dialog, so the visible window is its parent.
                 int parent = GetParent(hdlg);
                 GetWindowRect(parent, ref rect);
-                // The dialog is placed at 100,100 and kept at its current width, while its height
-                // grows by 32 pixels.
-                int left = 100;
-                int top = 100;
+                // The dialog is placed at 100,100 on the owner's screen and kept at its current
+                // width, while its height grows by 32 pixels.
+                int left = Screen.Left + 100;
+                int top = Screen.Top + 100;
                 SetWindowPos(parent, 0, left, top, rect.Right - rect.Left, rect.Bottom - rect.Top + 32 /* 32 is OFN_ENABLEHOOK */, SWP_NOZORDER);
 
                 // The point computed from the filter combo box is worked out in the dialog's

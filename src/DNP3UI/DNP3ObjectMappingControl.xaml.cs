@@ -169,6 +169,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI
             // Moves by the raw wheel delta in pixels, e.g. one notch of 120 scrolls up 120; a
             // positive delta scrolls up.
             scrolly.ScrollToVerticalOffset(scrolly.VerticalOffset - e.Delta);
+            e.Handled = true;
         }
 
         private void OnMouseEnterHandler(object sender, MouseEventArgs e)

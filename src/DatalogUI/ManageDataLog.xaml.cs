@@ -216,9 +216,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
         /// <param name="e">EventArgs</param>
         private void Window_Closed(object sender, EventArgs e)
         {
-            // Resets any wait cursor left behind by a running operation, since OverrideCursor
+            // Clears any wait cursor left behind by a running operation, since OverrideCursor
             // applies across the whole application.
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
 
         }
 

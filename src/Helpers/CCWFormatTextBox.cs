@@ -13,7 +13,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 	/// The following in the text box the validations shall be done.
 	/// a. onkeypress
 	/// b. onpaste
-	/// c. Backspace and Space key down
+	/// c. Backspace, Delete and Space key down
 	/// </summary>
 	public class CCWFormatTextBox
 	{
@@ -76,8 +76,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 		}
 
 		/// <summary>
-		/// TextChanged clears the shared flag so that a repeated key does not insert a character
-		/// twice before the key is released.
+		/// TextChanged clears the shared flag so that a key press does not insert a character
+		/// twice; the next key press sets it again.
 		/// </summary>
 		private static void TextBox_TextChanged(object sender, TextChangedEventArgs e)
 		{
@@ -168,12 +168,13 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 		{
 			// Backspace and Space raise no PreviewTextInput, so the text they would produce is
 			// checked here instead.
+			IsPreviewTextInputRequired = true;
 			TextBox t = sender as TextBox;
 
 			string constructedString = string.Empty;
 			string tag = string.Empty;
 
-			if (e.Key == Key.Back || e.Key == Key.Space)
+			if (e.Key == Key.Back || e.Key == Key.Space || e.Key == Key.Delete)
 			{ 
 				//Preapare the substring to do regex matching
 				if (e.Key == Key.Space)
@@ -193,6 +194,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 					// becomes "ac".
 					constructedString = textField.Substring(0, caretIndex) +
 							 tag + textField.Substring(caretIndex, textField.Length - caretIndex);
+				}
+				else if (e.Key == Key.Delete)
+				{
+					//remove the character after the caret
+					constructedString = caretIndex < textField.Length ? textField.Remove(caretIndex, 1) : textField;
 				}
 				else if (caretIndex > 0)
 				{
@@ -233,7 +239,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 		/// </summary>
 		private static void TextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
 		{
-			//if the text has changed since the last key release or focus, cancel the preview text input event
+			//if the text has changed since the last key press, key release or focus, cancel the preview text input event
 			if (!IsPreviewTextInputRequired)
 			{
 				e.Handled = true;
@@ -278,7 +284,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 						  (caretIndex < textBox.Text.Length ? textField.Substring(caretIndex) : string.Empty);
 
 			//Assign the new caret position in front of the inserted text
-			caretIndex++;
+			caretIndex += e.Text.Length;
 			textBox.CaretIndex = caretIndex;
 
 			e.Handled = true;
@@ -307,7 +313,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 
 		/// <summary>
 		/// Variable used to check if PreviewTextInput has to be cancelled. It is cleared when the text changes
-		/// and set again when a key is released or the TextBox gets the focus.
+		/// and set again when a key is pressed or released or the TextBox gets the focus.
 		/// </summary>
 		private static bool IsPreviewTextInputRequired = true;
 

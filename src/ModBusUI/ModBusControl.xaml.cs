@@ -31,7 +31,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ModBusUI
         {
             // Rejects any typed text whose first character is not numeric, so the address cell
             // only accepts digits; empty text passes through.
-            e.Handled = !String.IsNullOrEmpty(e.Text) && (!Char.IsNumber(Convert.ToChar(e.Text)));
+            e.Handled = !String.IsNullOrEmpty(e.Text) && (!Char.IsNumber(e.Text[0]));
         }
 
         #region INavigationHandler implementation

@@ -2,6 +2,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
 {
     using System;
     using System.Linq;
+    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -21,6 +22,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
                 new PropertyMetadata(null, SynchronizeWidthWithChanged));
 
         /// <summary>
+        /// The layout handler made for each target grid, so that it can be taken off its source again.
+        /// </summary>
+        private static readonly ConditionalWeakTable<DataGrid, EventHandler> Handlers = new ConditionalWeakTable<DataGrid, EventHandler>();
+
+        /// <summary>
         /// This DependecyPropertyChanged handler is supposed to be called from Source side when
         /// source data gridView sets its width. the huge lambda expression will be only executed
         /// when "Width" property of columns is changed.
@@ -36,25 +42,31 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
                 return;
             }
 
+            // The handler made for this target before is taken off its old source.
+            if (dpce.OldValue is DataGrid oldSource && Handlers.TryGetValue(target, out EventHandler oldHandler))
+            {
+                oldSource.LayoutUpdated -= oldHandler;
+                Handlers.Remove(target);
+            }
+
             if (!(dpce.NewValue is DataGrid source))
             {
                 return;
             }
 
-            // Removing before adding prevents a second subscription when the property is set again
-            // with the same source.
-            source.LayoutUpdated -= Handler;
-            source.LayoutUpdated += Handler;
+            EventHandler handler = Handler;
+            Handlers.Add(target, handler);
+            source.LayoutUpdated += handler;
 
             // This is the nested handeler
             void Handler(object sender, EventArgs e)
             {
-                // The dictionary is rebuilt on every layout pass. Two source columns with the same
-                // header text throw on ToDictionary.
+                // The dictionary is rebuilt on every layout pass. Of two source columns with the
+                // same header text, the first is used.
                 var sourceColumns =
                     (from col in source.Columns
                      where col.Header != null
-                     select col).ToDictionary(col => col.Header.ToString(), col => col);
+                     group col by col.Header.ToString()).ToDictionary(group => group.Key, group => group.First());
 
                 foreach (var tmpColumn in target.Columns)
                 {

@@ -18,6 +18,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
             this.Add(PresentationAndUIRes.DF1DriverDF1ModeHDSlave);
             this.Add(PresentationAndUIRes.DF1DriverDF1ModeHDMaster);
             this.Add(PresentationAndUIRes.DF1DriverDF1ModeRadioModem);
+            this.Add(PresentationAndUIRes.DF1DriverDF1ModeAuto);
         }
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

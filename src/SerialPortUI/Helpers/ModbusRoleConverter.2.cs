@@ -24,8 +24,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
         #region IValueConverter Members
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Returns the role's underlying value as a byte, used directly as the list position.
-            return (byte)((ModbusSerialLinkObject.eModbusRole)value);
+            // Returns the role's underlying value as an int, used directly as the list position.
+            return (int)((ModbusSerialLinkObject.eModbusRole)value);
         }
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {

@@ -18,8 +18,8 @@ namespace RA.CCW.UIHelper
 
         /// <summary>
         /// One static flag shared by every attached text box: TextChanged sets it to false, and
-        /// key-up or focus sets it to true again, so input arriving between a text change and the
-        /// next key-up is swallowed.
+        /// a key press, key-up or focus sets it to true again, so only input arriving without a key
+        /// press of its own after a text change is swallowed.
         /// </summary>
         private static bool IsPreviewTextInputRequired = true;
         #endregion
@@ -121,15 +121,16 @@ namespace RA.CCW.UIHelper
         }
 
         /// <summary>
-        /// Backspace and Space do not raise PreviewTextInput for checking, so the text they would
-        /// produce is built here and the key is blocked if that text fails the pattern.
+        /// Backspace, Delete and Space do not raise PreviewTextInput for checking, so the text they
+        /// would produce is built here and the key is blocked if that text fails the pattern.
         /// </summary>
         static void TextBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
+            IsPreviewTextInputRequired = true;
             TextBox myTextBox = sender as TextBox;
             string stringToInsert = string.Empty;
             string newText = string.Empty;
-            if (e.Key == Key.Back || e.Key == Key.Space)
+            if (e.Key == Key.Back || e.Key == Key.Space || e.Key == Key.Delete)
             {
                 if (e.Key == Key.Space)
                 {
@@ -144,6 +145,10 @@ namespace RA.CCW.UIHelper
                             text.Substring(myTextBox.SelectionStart + myTextBox.SelectionLength);
                     caretIndex = myTextBox.SelectionStart;
                     newText = text.Substring(0, caretIndex) + stringToInsert + text.Substring(caretIndex, text.Length - caretIndex);
+                }
+                else if (e.Key == Key.Delete)
+                {// Delete key without any selection removes the character after the caret
+                    newText = caretIndex < text.Length ? text.Remove(caretIndex, 1) : text;
                 }
                 else if (caretIndex > 0)
                 {// Bacspace key without any selection
@@ -202,7 +207,7 @@ namespace RA.CCW.UIHelper
             }
 
             myTextBox.Text = text.Substring(0, caretIndex) + e.Text + ((caretIndex < myTextBox.Text.Length) ? text.Substring(caretIndex) : string.Empty);
-            caretIndex++;
+            caretIndex += e.Text.Length;
 
             //change Caret to next index
             myTextBox.CaretIndex = caretIndex;

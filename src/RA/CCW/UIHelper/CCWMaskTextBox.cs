@@ -20,8 +20,9 @@ namespace RA.CCW.UIHelper
             typeof(CCWMaskTextBox), new FrameworkPropertyMetadata(MaskChangedCallback));
 
         /// <summary>
-        /// Shared by every masked text box; TextChanged clears it and the next key-up or focus sets
-        /// it again, so text input arriving between a text change and key-up is swallowed.
+        /// Shared by every masked text box; TextChanged clears it and the next key press, key-up or
+        /// focus sets it again, so only text input arriving without a key press of its own after a
+        /// text change is swallowed.
         /// </summary>
         private static bool IsPreviewTextInputRequired = true;
 
@@ -42,17 +43,17 @@ namespace RA.CCW.UIHelper
 
         private static void MaskChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // Unhooking only runs when the old mask value is itself a TextBox, which a MaskType
-            // value never is, so re-setting the mask adds the handlers again.
-            if (e.OldValue is TextBox)
+            // The handlers of the old mask are taken off first, so a new mask never adds them twice
+            // and Any leaves none.
+            if (d is TextBox)
             {
-                (e.OldValue as TextBox).PreviewTextInput -= TextBox_PreviewTextInput;
-                (e.OldValue as TextBox).PreviewKeyDown -= TextBox_PreviewKeyDown;
-                (e.OldValue as TextBox).PreviewKeyUp -= TextBox_PreviewKeyUp;
-                (e.OldValue as TextBox).TextChanged -= TextBox_TextChanged;
-                (e.OldValue as TextBox).GotFocus -= TextBox_GotFocus;
-                (e.OldValue as TextBox).LostKeyboardFocus -= TextBox_LostKeyboardFocus;
-                DataObject.RemovePastingHandler((e.OldValue as TextBox), TextBoxPastingEventHandler);
+                (d as TextBox).PreviewTextInput -= TextBox_PreviewTextInput;
+                (d as TextBox).PreviewKeyDown -= TextBox_PreviewKeyDown;
+                (d as TextBox).PreviewKeyUp -= TextBox_PreviewKeyUp;
+                (d as TextBox).TextChanged -= TextBox_TextChanged;
+                (d as TextBox).GotFocus -= TextBox_GotFocus;
+                (d as TextBox).LostKeyboardFocus -= TextBox_LostKeyboardFocus;
+                DataObject.RemovePastingHandler((d as TextBox), TextBoxPastingEventHandler);
             }
             var textBox = d as TextBox;
             if (textBox == null)
@@ -103,8 +104,8 @@ namespace RA.CCW.UIHelper
         {
             TextBox textBox = sender as TextBox;
 
-            // Non-string clipboard data gives null, which concatenates as empty text.
-            string pasteText = e.DataObject.GetData(typeof(string)) as string;
+            // Non-string clipboard data is taken as empty text.
+            string pasteText = e.DataObject.GetData(typeof(string)) as string ?? string.Empty;
 
             // Capture the text before the caret
             // this will be the basis for the tentative text.
@@ -175,6 +176,7 @@ namespace RA.CCW.UIHelper
         {
             TextBox textBox = sender as TextBox;
             e.Handled = false;
+            IsPreviewTextInputRequired = true;
 
             MaskType mask = GetMask(textBox);
 
@@ -376,9 +378,7 @@ namespace RA.CCW.UIHelper
 
                 if (!isSelectionRequired)
                 {
-                    // The length test uses the box's text, not the edited copy, but Substring at
-                    // position equal to length yields empty either way.
-                    oldText = oldText.Substring(0, position) + e.Text + (position < textBox.Text.Length ? oldText.Substring(position) : string.Empty);
+                    oldText = oldText.Substring(0, position) + e.Text + (position < oldText.Length ? oldText.Substring(position) : string.Empty);
                     position++;
                 }
 
@@ -598,8 +598,11 @@ namespace RA.CCW.UIHelper
                     {
                         return string.Empty;
                     }
+                case MaskType.IEC61131Name:
+                    // A name is kept only when each of its characters is valid in a name.
+                    return value.All(c => IsIEC61131Valid(c.ToString())) ? value : string.Empty;
                 default:
-                    // Names and Any are returned trimmed but otherwise unchecked.
+                    // Any is returned trimmed but otherwise unchecked.
                     return value;
             }
         }
