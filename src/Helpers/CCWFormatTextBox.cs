@@ -113,7 +113,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 			int caretIndex = textBox.CaretIndex;
 
 			//Get the Data from pasted object
-			var data = e.DataObject.GetData(typeof(string)) as string;
+			var data = e.DataObject.GetData(typeof(string)) as string ?? string.Empty;
 
 			//If Pasted Text
 			//Get text textBox

@@ -89,7 +89,7 @@ namespace RA.CCW.UIHelper
             string myRegex = GetRegex(myTextBox);
             int caretIndex = myTextBox.CaretIndex;
 
-            string clipboard = e.DataObject.GetData(typeof(string)) as string;
+            string clipboard = e.DataObject.GetData(typeof(string)) as string ?? string.Empty;
 
             string newText = myTextBox.Text;
             if (myTextBox.SelectionLength > 0)
