@@ -214,38 +214,22 @@ namespace Micro800Tests
                 ComboBox[] combos = All(page).OfType<ComboBox>().Where(c => c.Visible && c.Items.Count > 0).ToArray();
                 ComboBox outputType = combos.First(c => c.Items.Contains("4-20mA"));
 
-                outputType.SelectedItem = "4-20mA";
-                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(outputType, new object[] { EventArgs.Empty });
+                Commit(outputType, "4-20mA");
 
                 Assert.Contains(Texts(page), t => t == "2080-OF2");
                 Assert.Equal(4, combos.Length);
                 Assert.Equal("4-20mA", UPModuleObject.FindInSlot(0).Channels[0].OutputType);
-            }
-        }
-
-        [Fact]
-        public void OlderWinFormsChannelRowShowsItsTitleAndEditsTheChannelOfItsIndex()
-        {
-            Project.Load("Micro850-24QWB", new UPModuleObject(0, (ushort)PhysicalModuleID.UP_DC_OUTPUT_SRC_4PT));
-
-            using (var form = new Form())
-            using (var page = new UPModuleWithChannels(0))
-            {
-                form.Controls.Add(page);
-                form.Show();
 
                 // A row with a list of its own and no page around it builds its editors, and edits the
                 // channel of the index it is given after they are built.
                 using (var row = new ChannelCtrl { IndexedProperties = page.IndexedProperties, ItemTitle = "Output" })
                 {
                     row.Index = 1;
-                    ComboBox outputType = All(row).OfType<ComboBox>().First(c => c.Items.Contains("4-20mA"));
-                    outputType.SelectedItem = "4-20mA";
-                    typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(outputType, new object[] { EventArgs.Empty });
+                    Commit(All(row).OfType<ComboBox>().First(c => c.Items.Contains("0-20mA")), "0-20mA");
 
                     Assert.Contains(Texts(row), t => t == "Output 1");
-                    Assert.Equal("4-20mA", UPModuleObject.FindInSlot(0).Channels[1].OutputType);
-                    Assert.NotEqual("4-20mA", UPModuleObject.FindInSlot(0).Channels[0].OutputType);
+                    Assert.Equal("0-20mA", UPModuleObject.FindInSlot(0).Channels[1].OutputType);
+                    Assert.Equal("4-20mA", UPModuleObject.FindInSlot(0).Channels[0].OutputType);
                 }
             }
         }
@@ -286,6 +270,13 @@ namespace Micro800Tests
         {
             page.UpdateDataObjects();
             return page;
+        }
+
+        private static void Commit(ComboBox box, string item)
+        {
+            // The user's choice: the item is selected and the selection committed.
+            box.SelectedItem = item;
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
         }
 
         private static Control[] All(Control root)
