@@ -111,11 +111,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         {
             // SettingsPresenter is added because UpdatePresenterInfo reads the row colours from
             // it.
-            IList<PresenterBase> presev = base.GetPresenters().ToList();
+            IList<PresenterBase> presenters = base.GetPresenters().ToList();
 
-            presev.Add(TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SettingsPresenter.Instance);
+            presenters.Add(TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SettingsPresenter.Instance);
 
-            return presev;
+            return presenters;
         }
 
         /// <summary>

@@ -60,10 +60,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                     item.IsSelected = false;
                 }
 
-                ListViewItem itemPosition = listViewItem as ListViewItem;
-                if (itemPosition != null)
+                ListViewItem clickedItem = listViewItem as ListViewItem;
+                if (clickedItem != null)
                 {
-                    itemPosition.IsSelected = true;
+                    clickedItem.IsSelected = true;
                 }
             }
         }

@@ -61,17 +61,17 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
 		protected override IEnumerable<PresenterBase> GetPresenters()
 		{
-			List<PresenterBase> list = new List<PresenterBase>();
-			IEnumerable<UPModulePresenter> uPModulePresenters = UPModulePresenter.GetUPModulePresenters(Slot);
+			List<PresenterBase> presenters = new List<PresenterBase>();
+			IEnumerable<UPModulePresenter> upModulePresenters = UPModulePresenter.GetUPModulePresenters(Slot);
 			// A null result from the lookup becomes an empty list, so callers never get null back.
-			if (uPModulePresenters != null)
+			if (upModulePresenters != null)
 			{
-				foreach (PresenterBase item in uPModulePresenters)
+				foreach (PresenterBase item in upModulePresenters)
 				{
-					list.Add(item);
+					presenters.Add(item);
 				}
 			}
-			return list;
+			return presenters;
 		}
 
 		protected override void UpdatePresenterInfo()

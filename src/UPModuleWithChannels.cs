@@ -108,13 +108,13 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 		{
 			// Colours are read from settings for each row, so rows built after a settings change
 			// pick up the new values.
-			Color currValue = SettingsPresenter.Instance.DefCellBgColorProp.GetCurrValue();
-			Color currValue2 = SettingsPresenter.Instance.AltRowColor1Prop.GetCurrValue();
+			Color defCellBgColor = SettingsPresenter.Instance.DefCellBgColorProp.GetCurrValue();
+			Color altRowColor = SettingsPresenter.Instance.AltRowColor1Prop.GetCurrValue();
 			ChannelCtrl channelCtrl = new ChannelCtrl
 			{
 				Index = channelIndex,
-				BackColor = currValue,
-				OddIndexBgColor = currValue2
+				BackColor = defCellBgColor,
+				OddIndexBgColor = altRowColor
 			};
 			channelPnl.Controls.Add(channelCtrl);
 		}

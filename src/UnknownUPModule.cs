@@ -62,11 +62,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             List<PresenterBase> presenters = new List<PresenterBase>();
             // A null result from the lookup yields an empty list rather than null, so callers can
             // always enumerate the return value.
-            IEnumerable<UPModulePresenter> presenter = UPModulePresenter.GetUPModulePresenters(this.Slot);
+            IEnumerable<UPModulePresenter> upModulePresenters = UPModulePresenter.GetUPModulePresenters(this.Slot);
 
-            if (presenter != null)
+            if (upModulePresenters != null)
             {
-                foreach (PresenterBase item in presenter)
+                foreach (PresenterBase item in upModulePresenters)
                 {
                     presenters.Add(item);
                 }

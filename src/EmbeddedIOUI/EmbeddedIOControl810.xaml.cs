@@ -22,8 +22,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.EmbeddedIOUI
         /// </summary>
         void EmbeddedIOControl810_GotFocus(object sender, RoutedEventArgs e)
         {
-            var topMap = HelpTopicProvider.Instance.GetTopic("EmbeddedIOControl810");
-            CCWHelpContextProvider.Instance.SetKeyword(topMap);
+            var topic = HelpTopicProvider.Instance.GetTopic("EmbeddedIOControl810");
+            CCWHelpContextProvider.Instance.SetKeyword(topic);
         }
     }
 }
