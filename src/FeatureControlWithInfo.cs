@@ -80,15 +80,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
 		protected override void HandleValueChanged(PresenterBase presenter, ValueChangedEventArgs e)
 		{
-			bool doBaseAction = false;
+			bool skipBaseAction = false;
 			ConfigPresenter cPresenter = presenter as ConfigPresenter;
 			// A catalog ID change is kept from the base handler. Every other property change is
 			// passed on.
 			if (cPresenter != null && e.NewValue.PropDesc == cPresenter.CatalogIDProp)
 			{
-				doBaseAction = true;
+				skipBaseAction = true;
 			}
-			if (!doBaseAction)
+			if (!skipBaseAction)
 			{
 				base.HandleValueChanged(presenter, e);
 			}

@@ -88,14 +88,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         {
             base.SubscribeEvents();
 
-            Loaded += new RoutedEventHandler(ExpansionAdvancedSettingsWindow_Loaded);
+            Loaded += new RoutedEventHandler(ScanCycleChartWindow_Loaded);
         }
        
         /// <summary>
         /// Creates a fresh chart view model each time the window loads; Update does nothing until
         /// then.
         /// </summary>
-        void ExpansionAdvancedSettingsWindow_Loaded(object sender, RoutedEventArgs e)
+        void ScanCycleChartWindow_Loaded(object sender, RoutedEventArgs e)
         {
             DataContext = vm = new ExpansionScanCycleChartViewModel();
         }

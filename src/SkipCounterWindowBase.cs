@@ -23,7 +23,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
         protected virtual void SubscribeEvents()
         {
-            Closed += ExpansionAdvancedSettingsWindow_Closed;
+            Closed += SkipCounterWindowBase_Closed;
             config = Micro800DeviceDetailsDataModel.DeviceInfo.Instance.FindObject<Micro800DeviceDetailsDataModel.CIPObject>(TorvaZa.GarriTia.Micro800DeviceDetailsMetadata.SuperTDBConstants.GUID_ExpansionIOConfig) as Micro800DeviceDetailsDataModel.ExpansionIOConfig;
             if(config != null)
             {
@@ -34,7 +34,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             }
         }
 
-        void ExpansionAdvancedSettingsWindow_Closed(object sender, EventArgs e)
+        void SkipCounterWindowBase_Closed(object sender, EventArgs e)
         {
             // Unhooks on close so the configuration object no longer holds a reference to this
             // closed window.

@@ -14,10 +14,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.UserInterruptUI.Hel
         {
             try
             {
-                object nameTextbox = values[0];
-                bool isTypeSetValid = (bool)values[1];
+                object selectedProgram = values[0];
+                bool isApplyEnabled = (bool)values[1];
 
-                return nameTextbox == null ? false : isTypeSetValid;
+                return selectedProgram == null ? false : isApplyEnabled;
             }
             catch (Exception)
             {
