@@ -217,23 +217,23 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // 
             // vendorMgr
             // 
-            ((RA.CCW.UI.Framework.LabeledControlMgr)(this.vendorMgr)).Label = this.vendorPropLbl;
-            ((RA.CCW.UI.Framework.LabeledComponentMgr)(this.vendorMgr)).LabelTextFormat = "{0}:";
-            ((RA.CCW.UI.Framework.LabeledComponentMgr)(this.vendorMgr)).PropDesc = null;
+            this.vendorMgr.Label = this.vendorPropLbl;
+            this.vendorMgr.LabelTextFormat = "{0}:";
+            this.vendorMgr.PropDesc = null;
             this.vendorMgr.ValueLabel = this.vendorValueLbl;
             // 
             // catalogIDMgr
             // 
-            ((RA.CCW.UI.Framework.LabeledControlMgr)(this.catalogIDMgr)).Label = this.catalogIDPropLbl;
-            ((RA.CCW.UI.Framework.LabeledComponentMgr)(this.catalogIDMgr)).LabelTextFormat = "{0}:";
-            ((RA.CCW.UI.Framework.LabeledComponentMgr)(this.catalogIDMgr)).PropDesc = null;
+            this.catalogIDMgr.Label = this.catalogIDPropLbl;
+            this.catalogIDMgr.LabelTextFormat = "{0}:";
+            this.catalogIDMgr.PropDesc = null;
             this.catalogIDMgr.ValueLabel = this.catalogIDValueLbl;
             // 
             // revisionMgr
             // 
-            ((RA.CCW.UI.Framework.LabeledControlMgr)(this.revisionMgr)).Label = this.revisionPropLbl;
-            ((RA.CCW.UI.Framework.LabeledComponentMgr)(this.revisionMgr)).LabelTextFormat = "{0}:";
-            ((RA.CCW.UI.Framework.LabeledComponentMgr)(this.revisionMgr)).PropDesc = null;
+            this.revisionMgr.Label = this.revisionPropLbl;
+            this.revisionMgr.LabelTextFormat = "{0}:";
+            this.revisionMgr.PropDesc = null;
             this.revisionMgr.ValueLabel = this.revisionValueLbl;
             // 
             // FeatureControlWithInfo

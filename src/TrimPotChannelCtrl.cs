@@ -273,8 +273,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
                         // attached twice.
                         if (mgr is LabeledIntegerBoxMgr)
                         {
-                            (mgr as LabeledComponentMgr).ValueChanged -= new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
-                            (mgr as LabeledComponentMgr).ValueChanged += new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
+                            mgr.ValueChanged -= new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
+                            mgr.ValueChanged += new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
 
                         }
                     }//propDesc.SyncRoot
@@ -334,7 +334,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
                 {
                     if (lblMgr is LabeledIntegerBoxMgr)
                     {
-                        (lblMgr as LabeledComponentMgr).ValueChanged-=new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
+                        lblMgr.ValueChanged-=new System.EventHandler<ValueChangedEventArgs>(valueMgr_ValueChanged);
                     }
                 }
             }

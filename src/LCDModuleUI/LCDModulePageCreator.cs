@@ -37,7 +37,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.LCDModuleUI
 
             var lcdControl = new LCDModuleControl();
             lcdControl.DataContext = lcdViewModel;
-            lcdViewModel.HookUpViewForCleanUp(lcdControl as System.Windows.FrameworkElement);
+            lcdViewModel.HookUpViewForCleanUp(lcdControl);
 
             return lcdControl;
         }
