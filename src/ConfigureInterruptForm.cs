@@ -223,8 +223,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // The resource key is built from the group name. For example, "STI" gives
             // "InterruptSTIFullNameCaption".
             string resKey = "Interrupt" + groupName + "FullNameCaption";
-            string name = PresentationAndUIRes.ResourceManager.GetString(resKey, PresentationAndUIRes.Culture);
-            return name;
+            return PresentationAndUIRes.ResourceManager.GetString(resKey, PresentationAndUIRes.Culture);
         }
 
 
@@ -772,7 +771,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // program is picked.
             if (this.InstanceOfInterrupt.PouNumber == ConfigureInterruptForm.INVALID_POUID)
             {
-                var messageResult = MessageBox.Show(
+                MessageBox.Show(
                    string.Format(DataAndMetadataRes.UserInterruptInvalidMessage, this.InstanceOfInterrupt.InterruptType),
                    PresentationAndUIRes.ConnectedComponentsCaption,
                    MessageBoxButtons.OK,
@@ -783,7 +782,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (this.ConfigObj.IsPOUUsed(this.InstanceOfInterrupt.InterruptInstance, this.InstanceOfInterrupt.PouNumber))
             {
-                var messageResult = MessageBox.Show(
+                MessageBox.Show(
                     PresentationAndUIRes.InterruptDuplicateProgramMessage,
                     PresentationAndUIRes.ConnectedComponentsCaption,
                     MessageBoxButtons.OK,
@@ -804,7 +803,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // own locked ID.
             if (!this.IsConfiguring && this.ConfigObj.IsInterruptUsed(this.ConfigObj.InterruptTypeOf(this.InstanceOfInterrupt)))
             {
-                var messageResult = MessageBox.Show(
+                MessageBox.Show(
                     PresentationAndUIRes.InterruptDuplicateInterruptMessage,
                     PresentationAndUIRes.ConnectedComponentsCaption,
                     MessageBoxButtons.OK,
@@ -876,7 +875,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (isExist)
             {
-                var messageResult = MessageBox.Show(
+                MessageBox.Show(
                     string.Format(PresentationAndUIRes.InterruptInputSelectUsedMessage, this.comboBoxEmbeddedInput.Text),
                     PresentationAndUIRes.ConnectedComponentsCaption,
                     MessageBoxButtons.OK,
@@ -903,7 +902,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             var setPoint = new System.Text.RegularExpressions.Regex(@"^[0-9]+$");
             if (!setPoint.IsMatch(this.textBoxSetPoint.Text))
             {
-                var messageResult = MessageBox.Show(
+                MessageBox.Show(
                     PresentationAndUIRes.InterruptInvalidSetPointRangeMessage,
                     PresentationAndUIRes.ConnectedComponentsCaption,
                     MessageBoxButtons.OK,
@@ -918,7 +917,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // rejected.
             if (!isNumber || result >= 65536)
             {
-                var messageResult = MessageBox.Show(
+                MessageBox.Show(
                     PresentationAndUIRes.InterruptInvalidSetPointRangeMessage,
                     PresentationAndUIRes.ConnectedComponentsCaption,
                     MessageBoxButtons.OK,

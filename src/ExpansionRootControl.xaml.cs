@@ -85,13 +85,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 
             if (navContext != null)
             {
-                var listView = ExpansionsListViewControl;
                 ExpansionsListViewControl.Focus();
                 ExpansionsListViewControl.SelectedItems.Clear();
                 // Level1 is treated as a 1-based module position, so "1" selects container index
                 // 0. CanHandleNavigation lets only a positive number through. A container that has
                 // not been generated yet comes back null; the module is then selected by index.
-                var listViewItem = listView.ItemContainerGenerator.ContainerFromIndex(int.Parse(navContext.Level1) - 1) as ListViewItem;
+                var listViewItem = ExpansionsListViewControl.ItemContainerGenerator.ContainerFromIndex(int.Parse(navContext.Level1) - 1) as ListViewItem;
 
                 if (listViewItem != null)
                 {

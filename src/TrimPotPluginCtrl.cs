@@ -147,10 +147,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// <param name="e">The ValueChangedEventArgs.</param>
         protected override void HandleValueChanged(PresenterBase presenter, ValueChangedEventArgs  e)
         {
-			bool handled = false;
-            
-			if (!handled)
-                base.HandleValueChanged(presenter, e);
+            base.HandleValueChanged(presenter, e);
             return;
         }
 
@@ -244,7 +241,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 		{
 			// WrapContents is false so each row's channels stay on one line. AutoSize with
 			// GrowAndShrink lets the row fit the channels it holds.
-			FlowLayoutPanel rowLayout = new FlowLayoutPanel()
+			return new FlowLayoutPanel()
 			{
 				Name = name,
 				AutoScroll = true,
@@ -257,8 +254,6 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
 				TabIndex = 0,
 				WrapContents = false
 			};
-
-			return rowLayout;
 		}
 
         /// <summary>
