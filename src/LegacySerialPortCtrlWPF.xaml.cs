@@ -9,18 +9,18 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
     using System.Windows.Navigation;
 
     /* This partial class implements the 
-     * logic of SerialPortCtrlWPF control, 
+     * logic of LegacySerialPortCtrlWPF control, 
      * found in the corresponding xaml file.
     */
     /// <summary>
     /// /serialPort user control Logic
     /// </summary>
-    public partial class SerialPortCtrlWPF : UserControl
+    public partial class LegacySerialPortCtrlWPF : UserControl
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="SerialPortCtrlWPF"/> class.
+        /// Initializes a new instance of the <see cref="LegacySerialPortCtrlWPF"/> class.
         /// </summary>
-        public SerialPortCtrlWPF()
+        public LegacySerialPortCtrlWPF()
         {
             this.InitializeComponent();
 
@@ -38,7 +38,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.CCWViewModelBase.NotifyControlTextChange<TextBox>(sender);
         }
         /// <summary>
-        /// Handles the MouseEnter event of the SerialPortCtrlWPF control.
+        /// Handles the MouseEnter event of the LegacySerialPortCtrlWPF control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="MouseEventArgs"/> instance containing the event data.</param>
@@ -48,7 +48,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         }
 
         /// <summary>
-        /// Handles the Unloaded event of the SerialPortCtrlWPF control.
+        /// Handles the Unloaded event of the LegacySerialPortCtrlWPF control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
@@ -60,7 +60,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         }
 
         /// <summary>
-        /// Handles the Loaded event of the SerialPortCtrlWPF control.
+        /// Handles the Loaded event of the LegacySerialPortCtrlWPF control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
