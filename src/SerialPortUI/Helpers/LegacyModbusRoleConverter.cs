@@ -11,9 +11,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SerialPortUI.Helper
     /// Serves both as the list of role names and as the converter, so the string order here must
     /// match the numeric role positions used by Convert and ConvertBack.
     /// </summary>
-    class ModbusRoleConverter : ObservableCollection<String>, IValueConverter
+    class LegacyModbusRoleConverter : ObservableCollection<String>, IValueConverter
     {
-        public ModbusRoleConverter()
+        public LegacyModbusRoleConverter()
         {
             // Index 0 must be the master name, 1 slave, 2 hybrid; ConvertBack maps positions by
             // these indexes.
