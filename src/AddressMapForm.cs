@@ -493,8 +493,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 // can't go out of range. With 3 items and row 5 that adds 3 items.
                 if (mbMapTable.MappingTable.Count < e.RowIndex + 1)
                 {
-                    int index = e.RowIndex - mbMapTable.MappingTable.Count + 1;
-                    for (int lineIndex = 0; lineIndex < index; lineIndex++)
+                    int missingCount = e.RowIndex - mbMapTable.MappingTable.Count + 1;
+                    for (int lineIndex = 0; lineIndex < missingCount; lineIndex++)
                     {
                         mbMapTable.MappingTable.Add(new ModbusServerMapping());
                     }

@@ -68,16 +68,16 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.DataSet
                      where col.Header != null
                      group col by col.Header.ToString()).ToDictionary(group => group.Key, group => group.First());
 
-                foreach (var tmpColumn in target.Columns)
+                foreach (var targetColumn in target.Columns)
                 {
-                    var localClubs = tmpColumn.Header?.ToString();
+                    var headerText = targetColumn.Header?.ToString();
                     // Columns are matched by header text, and target columns with no matching
                     // source header keep their own width.
-                    if (localClubs != null && sourceColumns.ContainsKey(localClubs))
+                    if (headerText != null && sourceColumns.ContainsKey(headerText))
                     {
                         // The actual rendered width is copied as a fixed width, so star sizing on
                         // the target column is replaced.
-                        tmpColumn.Width = sourceColumns[localClubs].ActualWidth;
+                        targetColumn.Width = sourceColumns[headerText].ActualWidth;
                     }
                 }
             }
