@@ -247,7 +247,6 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // variable can be written at this index.
             if (mbMapTable.MappingTable.Count < index + 1)
             {
-                int lineCount = mbMapTable.MappingTable.Count;
                 for (int lineIndex = mbMapTable.MappingTable.Count; lineIndex < index + 1; lineIndex++)
                 {
                     mbMapTable.MappingTable.Insert(lineIndex, new ModbusServerMapping());

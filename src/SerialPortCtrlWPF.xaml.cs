@@ -187,7 +187,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
     }
     private void SetHelpTopic()
     {
-      string helpTopic = HelpTopicProvider.Instance.GetTopic(GetHelpID()) as string;
+      string helpTopic = HelpTopicProvider.Instance.GetTopic(GetHelpID());
       CCWHelpContextProvider.Instance.SetKeyword(helpTopic);
     }
     private string GetHelpID()

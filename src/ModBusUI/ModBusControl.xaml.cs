@@ -115,10 +115,9 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ModBusUI
                 return;
             }
             ModbusListViewControl.SelectedItems.Clear();
-            var selectedListViewItem = listViewItem as ListViewItem;
-            if (selectedListViewItem != null)
+            if (listViewItem != null)
             {
-                selectedListViewItem.IsSelected = true;
+                listViewItem.IsSelected = true;
             }
         }
 

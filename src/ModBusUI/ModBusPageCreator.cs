@@ -20,7 +20,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ModBusUI
             _modBusMappingViewModel = new ModBusMappingViewModel(Micro800Utility.GetMicro800Resource());
             _modBusControl = new ModBusControl(_modBusMappingViewModel);
 
-            ((CCWViewModelBase)_modBusMappingViewModel).HookUpViewForCleanUp(_modBusControl);
+            _modBusMappingViewModel.HookUpViewForCleanUp(_modBusControl);
 
             return _modBusControl;
         }
