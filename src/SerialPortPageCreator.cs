@@ -24,7 +24,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             }
 
 		    //Serial Port object is always in sub instance 2
-		    instance = 2;
+		    instance = PPICDConstants.COMMSChannelID_EMBD_SERIAL_1;
 
             if (tag.Category == SuperTDBConstants.CAT_UPInstance)
             {

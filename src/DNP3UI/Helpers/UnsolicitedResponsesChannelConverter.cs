@@ -51,15 +51,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DNP3UI.Helpers
             {
                 // Each channel code maps to the position of its label in this list, so a channel
                 // that was not added by UpdateItem yields -1, meaning no selection.
-                case 2:
+                case PPICDConstants.COMMSChannelID_EMBD_SERIAL_1:
                     return this.IndexOf(PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelSerialPortValue);
-                case 4:
+                case PPICDConstants.COMMSChannelID_EMBD_ENET_1:
                     return this.IndexOf(PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEthernetPortValue);
-                case 5:
+                case PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN:
                     return this.IndexOf(PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEmbeddedSerialPort1);
-                case 6:
+                case PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN + 1:
                     return this.IndexOf(PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEmbeddedSerialPort2);
-                case 7:
+                case PPICDConstants.COMMSChannelID_UNIV_SLOT_MIN + 2:
                     return this.IndexOf(PresentationAndUIRes.DNP3ApplicationLayerUnsolicitedChannelEmbeddedSerialPort3);
                 default:
                     break;
