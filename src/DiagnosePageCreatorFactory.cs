@@ -130,15 +130,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             {
                 // Only Port0 tracks a selected slot; other ports keep the previous slot, so a
                 // switch of port type alone decides whether to rebuild.
-                ushort selectedIndex = currentSelectedSlot;
+                ushort selectedSlot = currentSelectedSlot;
                 if (diagnosePortType == DiagnosePortType.Port0)
                 {
-                    selectedIndex = CommonDiagnoseFunction.GetSelectedSlot();
+                    selectedSlot = CommonDiagnoseFunction.GetSelectedSlot();
                 }
 
                 // The same port and slot with a live view is refreshed in place. Fault views are
                 // excluded and always recreated, so their content is rebuilt on each show.
-                if (diagnosePortType == currentDiagnosePortType && selectedIndex == currentSelectedSlot
+                if (diagnosePortType == currentDiagnosePortType && selectedSlot == currentSelectedSlot
                     && diagnoseControlContainer.DiagnoseUserControl != null && !(diagnoseControlContainer.DiagnoseUserControl is FaultsDiagnosticControl)
                     && !(diagnoseControlContainer.DiagnoseUserControl is FaultLogListControl))
                 {
@@ -149,7 +149,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
                 else
                 {
                     currentDiagnosePortType = diagnosePortType;
-                    currentSelectedSlot = selectedIndex;
+                    currentSelectedSlot = selectedSlot;
                 }
             }
 

@@ -77,8 +77,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// <returns>FaultLogListControl instance.</returns>
         private FaultLogListControl InitDiagnoseControlLogList()
         {          
-            FaultLogListViewModel faultDiagnosticViewModel = new FaultLogListViewModel();
-            FaultLogListControl diagnosticControl = new FaultLogListControl { DataContext = faultDiagnosticViewModel };
+            FaultLogListViewModel faultLogListViewModel = new FaultLogListViewModel();
+            FaultLogListControl diagnosticControl = new FaultLogListControl { DataContext = faultLogListViewModel };
 
             return diagnosticControl;
         }
