@@ -67,9 +67,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             // A new view model is created per call, so each created control starts from fresh
             // fault data.
             FaultDiagnosticViewModel faultDiagnosticViewModel = new FaultDiagnosticViewModel();
-            FaultsDiagnosticControl diagnoseControl = new FaultsDiagnosticControl { DataContext = faultDiagnosticViewModel };
-
-            return diagnoseControl;
+            return new FaultsDiagnosticControl { DataContext = faultDiagnosticViewModel };
         }
         /// <summary>
         /// Init fault log list control.
@@ -78,9 +76,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         private FaultLogListControl InitDiagnoseControlLogList()
         {          
             FaultLogListViewModel faultLogListViewModel = new FaultLogListViewModel();
-            FaultLogListControl diagnosticControl = new FaultLogListControl { DataContext = faultLogListViewModel };
-
-            return diagnosticControl;
+            return new FaultLogListControl { DataContext = faultLogListViewModel };
         }
         #endregion
     }
