@@ -6,7 +6,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
     /// <summary>
     /// Interaction logic for CIPSerialDiagnoseControl.xaml
     /// </summary>
-    public partial class CIPSerialDiagnoseControl : UserControl, System.Windows.Markup.IComponentConnector
+    public partial class CIPSerialDiagnoseControl : UserControl
     {
         public CIPSerialDiagnoseControl()
         {

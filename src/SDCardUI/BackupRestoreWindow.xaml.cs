@@ -11,7 +11,6 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.SDCardUI
     /// <summary>
     /// This class represents MicroSD Backup & Restore Window. 
     /// </summary>
-    /// <seealso cref="System.Windows.Markup.IComponentConnector"/>
     public partial class BackupRestoreWindow : DialogWindow
     {
         /// <summary>
