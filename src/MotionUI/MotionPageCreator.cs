@@ -121,7 +121,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI
                 {
                     if (cipMotion.ConfiguredAxis.Count > 0)
                     {
-                        ((MotionConfigViewModel)vm).SetAxis(cipMotion.ConfiguredAxis[0]);
+                        vm.SetAxis(cipMotion.ConfiguredAxis[0]);
                     }
                 }
                 page.DataContext = axisMonitorViewModel;
