@@ -37,8 +37,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI.Helpers
             // The list has no entry for enum value 0, so the enum is shifted down by one to give
             // the list index: enum 1 becomes index 0 (CW), and enum 0 becomes -1, which selects
             // nothing.
-            int dirMode = (int)value - 1;
-            return dirMode;
+            return (int)value - 1;
         }
 
         /// <summary>
