@@ -26,12 +26,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI
             // Chinese or Spanish cultures such as zh-TW or es-MX keep the default size.
             switch (CultureInfo.CurrentUICulture.LCID)
             {
-                case 0x0804: // Chinese
+                case (int)LanguageCodeId.ZH_CN: // Chinese
                     // Only the minimum that needs to grow for the culture is raised; the other
                     // dimension stays as the layout sets it.
                     this.MinHeight = 340;
                     break;
-                case 0xC0A: // Spanish
+                case (int)LanguageCodeId.ES_ES: // Spanish
                     this.MinWidth = 550;
                     break;
             }

@@ -18,26 +18,26 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.MotionUI {
             // Matches exact LCIDs only, so regional variants such as en-GB fall through to default
             // and keep the XAML minimums; longer translated labels need more room.
             switch (culture.LCID) {
-                case 1033:
+                case (int)LanguageCodeId.EN_US:
                     this.MinHeight = 340;
                     break;
-                case 2052:
+                case (int)LanguageCodeId.ZH_CN:
                     this.MinHeight = 360;
                     this.MinWidth = 610;
                     break;
-                case 1031:
+                case (int)LanguageCodeId.DE_DE:
                     this.MinHeight = 380;
                     this.MinWidth = 600;
                     break;
                 // Spanish (3082) raises only the height and keeps the width from the XAML.
-                case 3082:
+                case (int)LanguageCodeId.ES_ES:
                     this.MinHeight = 390;
                     break;
-                case 1036:
+                case (int)LanguageCodeId.FR_FR:
                     this.MinHeight = 390;
                     this.MinWidth = 600;
                     break;
-                case 1040:
+                case (int)LanguageCodeId.IT_IT:
                 case 1046:
                     this.MinHeight = 350;
                     this.MinWidth = 590;
