@@ -128,7 +128,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
                 {
                     foreach (var record in ProjectBanksListView.ItemsSource)
                     {
-                        var cclRecord = record as Micro800BanksListing;
+                        var bankRecord = record as Micro800BanksListing;
                     }
                 }
             });

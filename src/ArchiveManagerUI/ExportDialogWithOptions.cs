@@ -156,14 +156,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 
 						SetWindowPos(parent, 0, x, y, parentRect.Right - parentRect.Left, parentRect.Bottom - parentRect.Top + OFN_ENABLEHOOK, SWP_NOZORDER);
 
-						int fileInputBoxHandle = GetDlgItem(parent, 1089);
-						RECT cectlRect = new RECT();
-						GetWindowRect(fileInputBoxHandle, ref cectlRect);
+						int fileTypeLabelHandle = GetDlgItem(parent, 1089);
+						RECT fileTypeLabelRect = new RECT();
+						GetWindowRect(fileTypeLabelHandle, ref fileTypeLabelRect);
 
 						POINT position = new POINT
 						{
-							X = cectlRect.Left,
-							Y = cectlRect.Bottom
+							X = fileTypeLabelRect.Left,
+							Y = fileTypeLabelRect.Bottom
 						};
 						// CreateWindowEx takes child positions in the parent's client coordinates,
 						// so the screen point under control 1089 is converted first.
@@ -171,15 +171,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 
 						if (IsDeveloperEdition)
 						{
-							int sourceHwnd = CreateWindowEx(0, "button", "openAfterSaveChb",
+							int checkBoxHwnd = CreateWindowEx(0, "button", "openAfterSaveChb",
 										WS_TABSTOP | WS_CHILD | WS_VISIBLE | BS_AUTOCHECKBOX,
 																  position.X, position.Y + 12, 160, 25, parent, 0, 0, 0);
 
-							SetWindowText(sourceHwnd, PresentationAndUIRes.IncludeProjectArchivesCaption);
-							int fnt = SendMessage(fileInputBoxHandle, WM_GETFONT, 0, 0);
-							SendMessage(sourceHwnd, WM_SETFONT, fnt, 0);
-							SendMessage(sourceHwnd, BM_SETCHECK, 0, 0);
-							_chbHandle = sourceHwnd;
+							SetWindowText(checkBoxHwnd, PresentationAndUIRes.IncludeProjectArchivesCaption);
+							int fnt = SendMessage(fileTypeLabelHandle, WM_GETFONT, 0, 0);
+							SendMessage(checkBoxHwnd, WM_SETFONT, fnt, 0);
+							SendMessage(checkBoxHwnd, BM_SETCHECK, 0, 0);
+							_chbHandle = checkBoxHwnd;
 						}
 						break;
 					}
@@ -241,35 +241,35 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 
 		public System.Windows.Forms.DialogResult ShowDialog(IWin32Window parent)
 		{
-			OPENFILENAME fileName = new OPENFILENAME();
+			OPENFILENAME ofn = new OPENFILENAME();
 
-			fileName.lStructSize = Marshal.SizeOf(fileName);
+			ofn.lStructSize = Marshal.SizeOf(ofn);
 			// For example, "Text|*.txt" becomes "Text\0*.txt\0", and the marshaller's own
 			// terminator then supplies the double null that ends the list.
-			fileName.lpstrFilter = _filter.Replace('|', '\0') + '\0';
-			fileName.lpstrInitialDir = InitDir;
+			ofn.lpstrFilter = _filter.Replace('|', '\0') + '\0';
+			ofn.lpstrInitialDir = InitDir;
 			// The 512 spaces give the dialog room to write a path longer than the initial name.
 			// nMaxFile reports that capacity.
-			fileName.lpstrFile = _fileName + new string(' ', 512);
-			fileName.nMaxFile = fileName.lpstrFile.Length;
-			fileName.lpstrFileTitle = Path.GetFileName(_fileName) + new string(' ', 512);
-			fileName.nMaxFileTitle = fileName.lpstrFileTitle.Length;
-			fileName.lpstrTitle = PresentationAndUIRes.ExportProjectDialogTitle;
-			fileName.lpstrDefExt = _defaultExt;
+			ofn.lpstrFile = _fileName + new string(' ', 512);
+			ofn.nMaxFile = ofn.lpstrFile.Length;
+			ofn.lpstrFileTitle = Path.GetFileName(_fileName) + new string(' ', 512);
+			ofn.nMaxFileTitle = ofn.lpstrFileTitle.Length;
+			ofn.lpstrTitle = PresentationAndUIRes.ExportProjectDialogTitle;
+			ofn.lpstrDefExt = _defaultExt;
 
 			IntPtr hwnd = parent.Handle;
-			fileName.hwndOwner = parent.Handle;
+			ofn.hwndOwner = parent.Handle;
 			// Must be set before GetSaveFileName, because HookProc reads it on WM_INITDIALOG.
 			_activeScreen = Screen.FromHandle(hwnd);
-			fileName.Flags = OFN_EXPLORER | OFN_HIDEREADONLY | OFN_NOTESTFILECREATE | OFN_PATHMUSTEXIST | OFN_ENABLEHOOK;
-			fileName.lpfnHook = HookProc;
+			ofn.Flags = OFN_EXPLORER | OFN_HIDEREADONLY | OFN_NOTESTFILECREATE | OFN_PATHMUSTEXIST | OFN_ENABLEHOOK;
+			ofn.lpfnHook = HookProc;
 
 			// The size is reduced by 12 bytes to exclude the three trailing Int32 fields
 			// (pvReserved, dwReserved, FlagsEx).
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-				fileName.lStructSize = fileName.lStructSize - 12;
+				ofn.lStructSize = ofn.lStructSize - 12;
 
-			bool retval = GetSaveFileName(ref fileName);
+			bool retval = GetSaveFileName(ref ofn);
 
 			if (retval == false)
 			{
@@ -289,7 +289,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 			else
 			{
 				// FileName is replaced only when the user confirms.
-				_fileName = fileName.lpstrFile;
+				_fileName = ofn.lpstrFile;
 				return DialogResult.OK;
 			}
 		}

@@ -141,15 +141,15 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
             // default processing.
             if (msg == WM_INITDIALOG)
             {
-                Rectangle Screen = _activeScreen.Bounds;
+                Rectangle bounds = _activeScreen.Bounds;
                 RECT rect = new RECT();
                 // The hook gets the child dialog, so the visible window is its parent.
                 int parent = GetParent(hdlg);
                 GetWindowRect(parent, ref rect);
                 // The dialog is placed at 100,100 on the owner's screen and kept at its current
                 // width, while its height grows by 32 pixels.
-                int left = Screen.Left + 100;
-                int top = Screen.Top + 100;
+                int left = bounds.Left + 100;
+                int top = bounds.Top + 100;
                 SetWindowPos(parent, 0, left, top, rect.Right - rect.Left, rect.Bottom - rect.Top + 32 /* 32 is OFN_ENABLEHOOK */, SWP_NOZORDER);
 
                 // The point computed from the filter combo box is worked out in the dialog's
