@@ -153,14 +153,14 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
             if (e.Data.GetDataPresent("myFormat"))
             {
                 DataGrid grid = sender as DataGrid;
-                DataGridRow ob = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
+                DataGridRow row = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
                 // A drop is accepted only onto a row, while the variable limit is not reached and
                 // a drag started from the variable grid is running; anything else is refused.
-                if (null != ob && !datalogViewModel.IsVariableLimitReached(grid.ItemContainerGenerator.ItemFromContainer(ob)) && mouseButtonPressed == true)
+                if (null != row && !datalogViewModel.IsVariableLimitReached(grid.ItemContainerGenerator.ItemFromContainer(row)) && mouseButtonPressed == true)
                 {
                     // Maps the row container under the cursor back to its data set item, which
                     // becomes the drop target.
-                    object model = grid.ItemContainerGenerator.ItemFromContainer(ob);
+                    object model = grid.ItemContainerGenerator.ItemFromContainer(row);
                     datalogViewModel.DropVariables(model);
                 }
                 else
@@ -174,11 +174,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
         {
             if (e.LeftButton == MouseButtonState.Pressed)
             {
-                DataGridRow ob = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
-                if (ob != null) ob.IsSelected = true;
+                DataGridRow row = FindAncestor<DataGridRow>((DependencyObject)e.OriginalSource);
+                if (row != null) row.IsSelected = true;
                 // SelectedVariable is read before the null check on datalogViewModel, so that
                 // check never guards the first access.
-                if ((null != ob) && (null != this.datalogViewModel.SelectedVariable) && (null!= this.datalogViewModel) && (this.datalogViewModel.IsViewEditable))
+                if ((null != row) && (null != this.datalogViewModel.SelectedVariable) && (null!= this.datalogViewModel) && (this.datalogViewModel.IsViewEditable))
                 {
                     DataObject data = datalogViewModel.DragVariables();
                     if (data != null)
@@ -189,7 +189,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
                             // DoDragDrop blocks until the drop completes or is cancelled, so the
                             // flag is true only while this drag is in progress; the finally clears
                             // it even if the drop handler throws.
-                            DragDrop.DoDragDrop(ob, data, DragDropEffects.Copy);
+                            DragDrop.DoDragDrop(row, data, DragDropEffects.Copy);
                         }
                         finally
                         {

@@ -81,11 +81,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
             // Clears any earlier picks so the month range below becomes the only selection.
             this.dataLogCalendar.SelectedDate = null;
 
-            var temp = this.dataLogCalendar.DisplayDate;
+            var displayDate = this.dataLogCalendar.DisplayDate;
 
             // Selects day 1 through the month's last day of the month on display; for a February
             // 2024 display that is 1 to 29 February.
-            this.dataLogCalendar.SelectedDates.AddRange(new DateTime(temp.Year, temp.Month, 1), new DateTime(temp.Year, temp.Month, DateTime.DaysInMonth(temp.Year, temp.Month)));
+            this.dataLogCalendar.SelectedDates.AddRange(new DateTime(displayDate.Year, displayDate.Month, 1), new DateTime(displayDate.Year, displayDate.Month, DateTime.DaysInMonth(displayDate.Year, displayDate.Month)));
 
         }
 
@@ -129,8 +129,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
         /// <summary>
         /// To enable or disable close button in the dialog window 
         /// </summary>
-        /// <param name="flag">To set enable dsable for close button</param>
-        private void EnableDisableCloseButton(bool flag)
+        /// <param name="isEnabled">To set enable dsable for close button</param>
+        private void EnableDisableCloseButton(bool isEnabled)
         {
             // The native handle is only valid once the window has been shown; calls before that
             // get no system menu.
@@ -139,7 +139,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.DatalogUI
             // place.
             IntPtr hmenu = GetSystemMenu(objWindowInteropHelper.Handle, false);
 
-            if (flag)
+            if (isEnabled)
             {
                 EnableMenuItem(hmenu, SC_CLOSE, MF_BYCOMMAND);
             }

@@ -59,11 +59,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
             }
         }
 
-        private void EnableDisableCloseButton(bool flag)
+        private void EnableDisableCloseButton(bool isEnabled)
         {
             System.Windows.Interop.WindowInteropHelper helper = new System.Windows.Interop.WindowInteropHelper(this);
             IntPtr hwndMenu = GetSystemMenu(helper.Handle, false);
-            if (flag)
+            if (isEnabled)
             {
                 // MF_BYCOMMAND is zero, so passing it alone as the flags re-enables the item,
                 // found by its command id.

@@ -118,12 +118,12 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
             if (recipeViewModel.IsProgramMode)
             {
                 manageRecipeViewModel = new ManageRecipeViewModel();
-                ManageDownload YNpopup = new ManageDownload(manageRecipeViewModel);
+                ManageDownload manageDownloadDialog = new ManageDownload(manageRecipeViewModel);
                 // Setting Owner to the main window handle keeps the modal dialog over the main
                 // window.
-                System.Windows.Interop.WindowInteropHelper interopHelper = new System.Windows.Interop.WindowInteropHelper(YNpopup);
+                System.Windows.Interop.WindowInteropHelper interopHelper = new System.Windows.Interop.WindowInteropHelper(manageDownloadDialog);
                 interopHelper.Owner = MainWindowWrapper.GetMainWindow().Handle;
-                YNpopup.ShowModal();
+                manageDownloadDialog.ShowModal();
 
             }
         }
@@ -147,10 +147,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
         private void ShowManageDialog(bool IsUpload)
         {
             manageRecipeViewModel = new ManageRecipeViewModel();
-            ManageRecipe YNpopup = new ManageRecipe(manageRecipeViewModel, IsUpload);
-            System.Windows.Interop.WindowInteropHelper interopHelper = new System.Windows.Interop.WindowInteropHelper(YNpopup);
+            ManageRecipe manageRecipeDialog = new ManageRecipe(manageRecipeViewModel, IsUpload);
+            System.Windows.Interop.WindowInteropHelper interopHelper = new System.Windows.Interop.WindowInteropHelper(manageRecipeDialog);
             interopHelper.Owner = MainWindowWrapper.GetMainWindow().Handle;
-            YNpopup.ShowModal();
+            manageRecipeDialog.ShowModal();
         }
         private void DataSetGrid_Drop(object sender, DragEventArgs e)
         {
@@ -185,8 +185,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
                 // cannot prevent a null reference here.
                 if (dataGridRow != null && this.recipeViewModel.SelectedVariable != null && recipeViewModel != null && this.recipeViewModel.IsViewEditable)
                 {
-                    DataObject obj = this.recipeViewModel.DragVariables();                    
-                    if (null != obj)
+                    DataObject data = this.recipeViewModel.DragVariables();                    
+                    if (null != data)
                     {
                         this.mouseButtonPressed = true;
                         try
@@ -194,7 +194,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
                             // DoDragDrop blocks until the drop finishes, so the Drop handler runs
                             // while mouseButtonPressed is still true; the finally resets it even
                             // if the drag throws, so a later drop from another source is refused.
-                            DragDrop.DoDragDrop(dataGridRow, obj, DragDropEffects.Copy);
+                            DragDrop.DoDragDrop(dataGridRow, data, DragDropEffects.Copy);
                         }
                         finally
                         {
