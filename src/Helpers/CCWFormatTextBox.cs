@@ -172,13 +172,13 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 			TextBox t = sender as TextBox;
 
 			string constructedString = string.Empty;
-			string tag = string.Empty;
+			string stringToInsert = string.Empty;
 
 			if (e.Key == Key.Back || e.Key == Key.Space || e.Key == Key.Delete)
 			{ 
 				//Preapare the substring to do regex matching
 				if (e.Key == Key.Space)
-					tag = " ";
+					stringToInsert = " ";
 
 				int caretIndex = t.CaretIndex;
 				string textField = t.Text;
@@ -193,7 +193,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 					// Removes the character before the caret. For example, "abc" with caret 2
 					// becomes "ac".
 					constructedString = textField.Substring(0, caretIndex) +
-							 tag + textField.Substring(caretIndex, textField.Length - caretIndex);
+							 stringToInsert + textField.Substring(caretIndex, textField.Length - caretIndex);
 				}
 				else if (e.Key == Key.Delete)
 				{
@@ -204,7 +204,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.Helpers
 				{
 					//remove the character in front of the caret
 					constructedString = textField.Substring(0, caretIndex - 1) +
-								  tag + textField.Substring(caretIndex, textField.Length - caretIndex);
+								  stringToInsert + textField.Substring(caretIndex, textField.Length - caretIndex);
 				}
 				else
 				{

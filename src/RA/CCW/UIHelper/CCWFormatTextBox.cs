@@ -72,10 +72,10 @@ namespace RA.CCW.UIHelper
             TextBox tb = sender as TextBox;
             // The text binding is pushed to its source when focus leaves, whatever the binding's
             // own update trigger is.
-            var text = BindingOperations.GetBindingExpression(tb, TextBox.TextProperty);
-            if (null != text)
+            var bindingExpression = BindingOperations.GetBindingExpression(tb, TextBox.TextProperty);
+            if (null != bindingExpression)
             {
-                text.UpdateSource();
+                bindingExpression.UpdateSource();
             }
         }
 

@@ -78,13 +78,13 @@ namespace RA.CCW.UIHelper
         }
 
 
-        private static void ValidateTextBox(TextBox _this)
+        private static void ValidateTextBox(TextBox textBox)
         {
-            if (GetMask(_this) != MaskType.Any)
+            if (GetMask(textBox) != MaskType.Any)
             {
                 // Text that fails to parse for the mask becomes empty, so setting a numeric mask
                 // on a box holding letters clears it.
-                _this.Text = ValidateValue(GetMask(_this), _this.Text);
+                textBox.Text = ValidateValue(GetMask(textBox), textBox.Text);
             }
         }
 
