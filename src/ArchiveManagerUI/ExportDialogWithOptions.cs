@@ -154,7 +154,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 						int x = (bounds.Right + bounds.Left - (parentRect.Right - parentRect.Left)) / 2;
 						int y = (bounds.Bottom + bounds.Top - (parentRect.Bottom - parentRect.Top)) / 2;
 
-						SetWindowPos(parent, 0, x, y, parentRect.Right - parentRect.Left, parentRect.Bottom - parentRect.Top + OFN_ENABLEHOOK, SWP_NOZORDER);
+						SetWindowPos(parent, 0, x, y, parentRect.Right - parentRect.Left, parentRect.Bottom - parentRect.Top + 32, SWP_NOZORDER);
 
 						int fileTypeLabelHandle = GetDlgItem(parent, 1089);
 						RECT fileTypeLabelRect = new RECT();

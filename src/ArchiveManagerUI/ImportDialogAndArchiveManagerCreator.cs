@@ -150,7 +150,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
                 // width, while its height grows by 32 pixels.
                 int left = bounds.Left + 100;
                 int top = bounds.Top + 100;
-                SetWindowPos(parent, 0, left, top, rect.Right - rect.Left, rect.Bottom - rect.Top + 32 /* 32 is OFN_ENABLEHOOK */, SWP_NOZORDER);
+                SetWindowPos(parent, 0, left, top, rect.Right - rect.Left, rect.Bottom - rect.Top + 32, SWP_NOZORDER);
 
                 // The point computed from the filter combo box is worked out in the dialog's
                 // client coordinates but not used afterwards.
@@ -188,7 +188,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.ArchiveManagerUI
 
             _activeScreen = Screen.FromHandle(hwndOwner);
 
-            ofn.Flags = (int)OFN_HIDEREADONLY | OFN_ENABLEHOOK | OFN_EXPLORER | OFN_NOTESTFILECREATE | OFN_PATHMUSTEXIST;
+            ofn.Flags = OFN_HIDEREADONLY | OFN_ENABLEHOOK | OFN_EXPLORER | OFN_NOTESTFILECREATE | OFN_PATHMUSTEXIST;
             ofn.lpfnHook = HookProc;
 
             // On a non-NT platform the trailing 12 bytes for pvReserved, dwReserved and FlagsEx
