@@ -68,10 +68,10 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
             }
 
 
-            view.DataContext = (object)this.recipeViewModel;
+            view.DataContext = this.recipeViewModel;
             InitializeEvents(view);
             // Passes the view so the view model can clean up along with it.
-            this.recipeViewModel.HookUpViewForCleanUp((FrameworkElement)view);
+            this.recipeViewModel.HookUpViewForCleanUp(view);
         }
 
         void recipeViewModel_evtOnBuildDone()
@@ -166,7 +166,7 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.RecipeUI
                     // ItemFromContainer turns the row under the cursor back into its data set
                     // item, so the variables go to the data set that was dropped on, not the
                     // selected one.
-                    recipeViewModel.DropVariables(dataGrid.ItemContainerGenerator.ItemFromContainer((DependencyObject)ancestor));                    
+                    recipeViewModel.DropVariables(dataGrid.ItemContainerGenerator.ItemFromContainer(ancestor));                    
                 }
                 else
                     e.Effects = DragDropEffects.None;
