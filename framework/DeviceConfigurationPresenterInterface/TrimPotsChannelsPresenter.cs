@@ -41,12 +41,12 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
         public bool Validate(object value, ref string errorMessage)
         {
             long number;
-            bool isNumber = value != null && long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number)
+            bool isValid = value != null && long.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number)
                 && number >= UPModuleCatalog.TrimPotLimitMinimum && number <= UPModuleCatalog.TrimPotLimitMaximum;
-            errorMessage = isNumber
+            errorMessage = isValid
                 ? string.Empty
                 : string.Format(CultureInfo.CurrentCulture, "Enter a whole number from {0} to {1}.", UPModuleCatalog.TrimPotLimitMinimum, UPModuleCatalog.TrimPotLimitMaximum);
-            return isNumber;
+            return isValid;
         }
     }
 }
