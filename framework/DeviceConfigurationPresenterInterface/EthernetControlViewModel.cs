@@ -262,17 +262,17 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             set { Write(value, v => dnp3.EndPointType = v, dnp3); }
         }
 
-        public string LocalUDPPort { get { return Port(dnp3.LocalUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.LocalUDPPort = v, dnp3); } }
+        public string LocalUDPPort { get { return ToText(dnp3.LocalUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.LocalUDPPort = v, dnp3); } }
 
-        public string LocalTCPPort { get { return Port(dnp3.LocalTCPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.LocalTCPPort = v, dnp3); } }
+        public string LocalTCPPort { get { return ToText(dnp3.LocalTCPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.LocalTCPPort = v, dnp3); } }
 
-        public string KeepAliveInterval { get { return Port(dnp3.KeepAliveInterval); } set { WriteNumber(value, 1, 65535, v => dnp3.KeepAliveInterval = v, dnp3); } }
+        public string KeepAliveInterval { get { return ToText(dnp3.KeepAliveInterval); } set { WriteNumber(value, 1, 65535, v => dnp3.KeepAliveInterval = v, dnp3); } }
 
-        public string MasterTCPPort { get { return Port(dnp3.MasterTCPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.MasterTCPPort = v, dnp3); } }
+        public string MasterTCPPort { get { return ToText(dnp3.MasterTCPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.MasterTCPPort = v, dnp3); } }
 
-        public string UnsolicitedMasterUDPPort { get { return Port(dnp3.UnsolicitedMasterUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.UnsolicitedMasterUDPPort = v, dnp3); } }
+        public string UnsolicitedMasterUDPPort { get { return ToText(dnp3.UnsolicitedMasterUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.UnsolicitedMasterUDPPort = v, dnp3); } }
 
-        public string InitialUnsolicitedMasterUDPPort { get { return Port(dnp3.InitialUnsolicitedMasterUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.InitialUnsolicitedMasterUDPPort = v, dnp3); } }
+        public string InitialUnsolicitedMasterUDPPort { get { return ToText(dnp3.InitialUnsolicitedMasterUDPPort); } set { WriteNumber(value, 1, 65535, v => dnp3.InitialUnsolicitedMasterUDPPort = v, dnp3); } }
 
         public override void UpdateDataObjects()
         {
@@ -357,7 +357,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface
             IsPageShown = shown;
         }
 
-        private static string Port(ushort value)
+        private static string ToText(ushort value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
