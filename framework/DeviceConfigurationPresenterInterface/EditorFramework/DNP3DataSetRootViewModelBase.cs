@@ -23,7 +23,7 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
         private IList<TItem> table;
         private TItem selectedItem;
 
-        protected DNP3DataSetRootViewModelBase(TMap map, System.Func<TMap, IList<TItem>> table)
+        protected DNP3DataSetRootViewModelBase(TMap map, System.Func<TMap, IList<TItem>> tableOf)
         {
             if (map == null)
             {
@@ -32,8 +32,8 @@ namespace TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.EditorFramework
             }
 
             this.map = map;
-            tableOf = table;
-            this.table = table(map);
+            this.tableOf = tableOf;
+            this.table = tableOf(map);
             Items = new ObservableCollection<TItem>(this.table);
             AddCommand = new RelayCommand(Add);
             deleteCommand = new RelayCommand(Delete, () => SelectedItem != null);
