@@ -17,7 +17,7 @@ namespace RA.CCW.Micro800Controller
 
         public bool IsOnline { get; set; }
 
-        // Diagnose (area A): the clock, the faults and the communication counters of the controller.
+        // Diagnose: the clock, the faults and the communication counters of the controller.
         private readonly System.Collections.Generic.List<FaultRecord> faultLog = new System.Collections.Generic.List<FaultRecord>();
         private readonly System.Collections.Generic.Dictionary<ushort, System.Collections.Generic.Dictionary<string, uint>> counters =
             new System.Collections.Generic.Dictionary<ushort, System.Collections.Generic.Dictionary<string, uint>>();
@@ -89,7 +89,7 @@ namespace RA.CCW.Micro800Controller
             }
         }
 
-        // Identity, clock battery, USB port and memory card backup (area A).
+        // Identity, clock battery, USB port and memory card backup.
         public string CatalogID { get; set; }
 
         public string Series { get; set; }
@@ -133,7 +133,7 @@ namespace RA.CCW.Micro800Controller
         /// </summary>
         public ProjectImage MemoryCardProject { get; set; }
 
-        // Data log and recipe files (area E): the controller mode and the files on its memory card.
+        // Data log and recipe files: the controller mode and the files on its memory card.
 
         /// <summary>
         /// True while the controller runs its program; false = program mode.
@@ -152,14 +152,14 @@ namespace RA.CCW.Micro800Controller
         /// </summary>
         public System.Collections.Generic.IDictionary<string, byte[]> MemoryCardFiles { get; } = new System.Collections.Generic.Dictionary<string, byte[]>();
 
-        // Ethernet page (area E): the IP settings the controller runs with.
+        // Ethernet page: the IP settings the controller runs with.
         public string EthernetIPAddress { get; set; }
 
         public string EthernetSubnetMask { get; set; }
 
         public string EthernetGatewayAddress { get; set; }
 
-        // Motion (area B): the live status of each axis, by axis name.
+        // Motion: the live status of each axis, by axis name.
 
         /// <summary>
         /// The status the controller reports for each of its axes, by axis name.
