@@ -30,11 +30,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
             Dispose(isDisposing: false);
         }
 
-        public void SetDataContextProperty(object DataContext)
+        public void SetDataContextProperty(object dataContext)
         {
-            if (DataContext is EthernetControlViewModel)
+            if (dataContext is EthernetControlViewModel)
             {
-                ethernetControlViewModel = (DataContext as EthernetControlViewModel);
+                ethernetControlViewModel = (dataContext as EthernetControlViewModel);
             }
         }
 

@@ -49,11 +49,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages
         /// Any object that is not a NetworkDiagnoseViewModel is ignored and the previous view model
         /// is kept.
         /// </summary>
-        public void SetDataContextProperty(object DataContext)
+        public void SetDataContextProperty(object dataContext)
         {
-            if (DataContext is NetworkDiagnoseViewModel)
+            if (dataContext is NetworkDiagnoseViewModel)
             {
-                this.networkDiagnoseViewModel = DataContext as NetworkDiagnoseViewModel;
+                this.networkDiagnoseViewModel = dataContext as NetworkDiagnoseViewModel;
             }
         }
 

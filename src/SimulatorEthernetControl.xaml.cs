@@ -26,11 +26,11 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages {
             }
         }
         
-        public void SetDataContextProperty(object DataContext) {
+        public void SetDataContextProperty(object dataContext) {
             // A context that is not this view model type is ignored and leaves any earlier view
             // model in place, so a null argument never clears it.
-            if (DataContext is TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SimulatorEthernetControlViewModel) {
-                this.ethernetControlViewModel = DataContext as TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SimulatorEthernetControlViewModel;
+            if (dataContext is TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SimulatorEthernetControlViewModel) {
+                this.ethernetControlViewModel = dataContext as TorvaZa.GarriTia.DeviceConfigurationPresenterInterface.SimulatorEthernetControlViewModel;
             }
         }
         

@@ -32,8 +32,8 @@ namespace TorvaZa.GarriTia.Micro800DeviceDetailsFeaturePages.GeneralUI
         private void OnMouseEnterHandler(object sender, MouseEventArgs e)
         {
             string ccwGeneralControl = "GeneralPageControl";
-            string topMap = HelpTopicProvider.Instance.GetTopic(ccwGeneralControl);
-            CCWHelpContextProvider.Instance.SetKeyword(topMap);
+            string topic = HelpTopicProvider.Instance.GetTopic(ccwGeneralControl);
+            CCWHelpContextProvider.Instance.SetKeyword(topic);
         }
 
         #endregion
